@@ -1,0 +1,356 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
+using System.Text;
+using System.Net;
+
+public class ii_cgi_l
+{
+    private ii_z_l cgi_z_p;
+    private ii_z_mt_l cgi_z_mt_p;
+
+    private int begin;
+    private bool form_b;
+    public void console_write_v(string si)
+    {
+        Console.WriteLine(si);
+    }
+
+    public bool begin_b(string s_si)
+    {
+        cgi_z_p.cgi_info_s = s_si;
+        begin = cgi_z_p.last_index2c_i(s_si, '/');
+        begin++;
+        int i, j;
+        int end = cgi_z_p.last_index2c_i(s_si, '.');
+        if (0 == cgi_z_p.sw_cgi)
+        {
+            cgi_z_p.sw_cgi = 1;
+            cgi_z_p.person_s = "CGI";
+            Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+            // HTMLヘッダー
+            console_write_v("Content-Type: text/html;");
+            console_write_v("");
+            console_write_v("<!DOCTYPE html><html lang=\"" + (cgi_z_p.length(s_si) > begin + 7 ? WebUtility.HtmlEncode(cgi_z_p.lower_s(cgi_z_p.substring3_s(s_si, begin + 5, 2))) : "ja") + "\"><head><meta charset=\"UTF-8\">");
+            console_write_v("<style type=\"text/css\"><!--");
+            console_write_v(".bold,.BOLD{font-weight:bold}");
+            console_write_v(".black,.BLACK{color:white;background:black}");
+            console_write_v(".silver,.SILVER{color:black;background:silver}");
+            console_write_v(".gray,.GRAY{color:white;background:gray}");
+            console_write_v(".white,.WHITE{color:black;background:white}");
+            console_write_v(".maroon,.MAROON{color:white;background:maroon}");
+            console_write_v(".red,.RED{color:white;background:red}");
+            console_write_v(".purple,PURPLE{color:white;background:purple}");
+            console_write_v(".fuchsia,.FUCHSIA{color:black;background:fuchsia}");
+            console_write_v(".green,.GREEN{color:white;background:green}");
+            console_write_v(".lime,.LIME{color:black;background:lime}");
+            console_write_v(".olive,.OLIVE{color:white;background:olive}");
+            console_write_v(".yellow,.YELLOW{color:black;background:yellow}");
+            console_write_v(".navy,.NAVY{color:white;background:navy}");
+            console_write_v(".blue,.BLUE{color:white;background:blue}");
+            console_write_v(".teal,.TEAL{color:white;background:teal}");
+            console_write_v(".aqua,.AQUA{color:black;background:aqua}");
+            console_write_v("--></style>");
+        }
+        string err = "???";
+        cgi_z_p.person_s = " (CGI)";
+        if (-1 != end)
+        {
+            if (begin + 18 > end)
+            {
+                err = "length(over 18)";
+                goto ERROR;
+            }
+            cgi_z_p.cgi_info_begin_s = cgi_z_p.substring3_s(s_si, 0, begin + 8);
+            cgi_z_p.cgi_info_job_s = cgi_z_p.upper_s(cgi_z_p.substring3_s(s_si, begin + 8, 10));
+            cgi_z_p.cgi_info_end_s = cgi_z_p.substring2_s(s_si, end);
+            if (cgi_z_p.e2s_b("real_", cgi_z_p.substring3_s(cgi_z_p.cgi_info_begin_s, begin, 5)))
+            {
+                cgi_z_p.test_s = "REAL";
+            }
+            else if (cgi_z_p.e2s_b("test_", cgi_z_p.substring3_s(cgi_z_p.cgi_info_begin_s, begin, 5)))
+            {
+                cgi_z_p.test_s = "TEST";
+            }
+            else
+            {
+                err = "real_/test_";
+                goto ERROR;
+            }
+            if ('_' != cgi_z_p.at_s_c(cgi_z_p.cgi_info_begin_s, begin + 7))
+            {
+                err = "not(_,8)";
+                goto ERROR;
+            }
+            cgi_z_p.lang_s = cgi_z_p.upper_s(cgi_z_p.substring3_s(cgi_z_p.cgi_info_begin_s, begin + 5, 2));
+            if (!job_b(cgi_z_p.cgi_info_job_s))
+            {
+                err = "not found job";
+                goto ERROR;
+            }
+            string parameter = "";
+            string sm2 = cgi_z_p.environment_s("REQUEST_METHOD");      // GET/POST
+            if (null == sm2) sm2 = "";
+            if (cgi_z_p.e2s_b(sm2, "GET"))     //GET
+            {
+                parameter = cgi_z_p.environment_s("QUERY_STRING");
+                if (null == parameter) parameter = "";
+            }
+            else    // POST
+            {
+                string sm3 = cgi_z_p.environment_s("CONTENT_LENGTH");
+                if (null == sm3) sm3 = "";
+                if (!cgi_z_p.e2s_b(sm3, ""))
+                {
+                    int length = cgi_z_p.to_int1s_i(sm3);
+                    try
+                    {
+                        for (i = 0; i < length; i++)
+                        {
+                            parameter += ((char)Console.Read());
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+            }
+            if (!cgi_z_p.e2s_b(parameter, ""))
+            {
+                string[] p = cgi_z_p.split_sx(parameter, '&');
+                ii_zz_l na = new ii_zz_l();
+                ii_zz_l va = new ii_zz_l();
+                bool result = true;
+                for (i = 0; i < cgi_z_p.count_sx_i(p); i++)
+                {
+                    if (!cgi_z_mt_p.name_value_b(na, va, p[i]))
+                    {
+                        abort_v("NAME=VALUE[" + p[i] + "]");
+                        result = false;
+                        break;
+                    }
+                    if (!decode_b(na, na.s))
+                    {
+                        abort_v("ENCODE NAME[" + p[i] + "]");
+                        result = false;
+                        break;
+                    }
+                    if (!decode_b(va, va.s))
+                    {
+                        abort_v("ENCODE VALUE[" + p[i] + "]");
+                        result = false;
+                        break;
+                    }
+                    if (-1 == cgi_z_p.index2c_i(na.s, '='))
+                    {
+                        if (common_set_data_n(cgi_z_p.upper_s(na.s), va.s))
+                        {
+                            continue;
+                        }
+                        result = false;
+                        break;
+                    }
+                    string[] nep = cgi_z_p.split_sx(na.s, ',');
+                    for (j = 0; j < cgi_z_p.count_sx_i(nep); j++)
+                    {
+                        cgi_z_mt_p.name_value_b(na, va, nep[j]);
+                        if (common_set_data_n(na.s, va.s))
+                        {
+                            continue;
+                        }
+                        result = false;
+                        break;
+                    }
+                }
+                return result;
+            }
+            return true;
+        }
+        ERROR:
+        abort_v("PATH_INFO(" + err + ")");
+        return false;
+    }
+
+    private bool common_set_data_n(string name_si, string value_si)
+    {
+        if (cgi_z_p.e2s_b(name_si, "#_JOB"))
+        {
+            value_si = cgi_z_p.upper_s(value_si);
+            if (!job_b(value_si))
+            {
+                abort_v("_JOB[" + value_si + "]");
+                return false;
+            }
+            cgi_z_p.job_cgi_s = cgi_z_p.job_s = value_si;
+        }
+        else if (cgi_z_p.e2s_b(name_si, "#_PERSON"))
+        {
+            cgi_z_p.person_cgi_s = value_si;
+        }
+        else if (cgi_z_p.e2s_b(name_si, "#_PASSWORD"))
+        {
+            cgi_z_p.password_cgi_s = value_si;
+        }
+        else
+        {
+            cgi_z_mt_p.common_set_data_n(name_si, value_si);
+        }
+        return true;
+    }
+
+    public ii_cgi_l(ii_z_l z_ni, ii_z_mt_l cgi_z_mt_pi)
+    {
+        cgi_z_p = z_ni;
+        cgi_z_mt_p = cgi_z_mt_pi;
+    }
+
+    public bool job_b(string s_si)
+    {
+        int i = 0;
+        if (10 != cgi_z_p.length(s_si))
+        {
+            return false;
+        }
+        if ('V' < cgi_z_p.at_s_c(s_si, 0) && 'Z' > cgi_z_p.at_s_c(s_si, 0))
+        {
+            return false;
+        }
+        for (i = 0; i < 4; i++)
+        {
+            if ('A' > cgi_z_p.at_s_c(s_si, i) || 'Z' < cgi_z_p.at_s_c(s_si, i))
+            {
+                return false;
+            }
+        }
+        if ('8' != cgi_z_p.at_s_c(s_si, 4) || '0' != cgi_z_p.at_s_c(s_si, 5))
+        {
+            return false;
+        }
+        for (i = 6; i < 10; i++)
+        {
+            if ('0' > cgi_z_p.at_s_c(s_si, i) || '9' < cgi_z_p.at_s_c(s_si, i))
+            {
+                return false;
+            }
+        }
+        cgi_z_p.job_cgi_s = cgi_z_p.job_s = s_si;
+        return true;
+    }
+
+    private bool decode_b(ii_zz_l s_ni, string s_si)
+    {
+        int i = 0;
+        Encoding us_de = System.Text.Encoding.GetEncoding("UTF-8");
+        List<byte> cbuf = new List<byte> { };
+
+        i = 0;
+        while (i < cgi_z_p.length(s_si))
+        {
+            if ('%' != cgi_z_p.at_s_c(s_si, i))
+            {
+                cgi_z_p.add_b(cbuf, (byte)(('+' != cgi_z_p.at_s_c(s_si, i)) ? cgi_z_p.at_s_c(s_si, i) : 0x20));
+                i++;
+                continue;
+            }
+            i = i + 3;
+            if (i <= cgi_z_p.length(s_si))
+            {
+                cgi_z_p.add_b(cbuf, (byte)cgi_z_p.to_int2s_i(cgi_z_p.substring3_s(s_si, i - 2, 2), 16));
+            }
+            else
+            {
+                return false;
+            }
+        }
+        byte[] bytes_a = new byte[cgi_z_p.count_b_i(cbuf)];
+        for (i = 0; i < cgi_z_p.count_b_i(cbuf); i++)
+        {
+            bytes_a[i] = cgi_z_p.at_b(cbuf, i);
+        }
+        s_ni.s = cgi_z_p.trim_s(us_de.GetString(bytes_a));
+        return true;
+    }
+
+    public void test_v()
+    {
+        if (!cgi_z_p.e2s_b(cgi_z_p.test_s, "REAL"))
+        {
+            console_write_v("<div class=\"purple\">");
+            console_write_v("*(test)*(test)*(test)*<br>");
+            console_write_v("*(test)*(test)*(test)*</div>");
+        }
+    }
+    public void body_v()
+    {
+        if (1 == cgi_z_p.sw_cgi)
+        {
+            cgi_z_p.sw_cgi = 2;
+            console_write_v("</head><body>");
+            test_v();
+        }
+    }
+    public void end_v()
+    {
+        body_v();
+        if (2 == cgi_z_p.sw_cgi)
+        {
+            cgi_z_p.sw_cgi = 3;
+            test_v();
+            console_write_v("</body></html>");
+        }
+    }
+
+    public void error_v(string s_si)
+    {
+        body_v();
+        console_write_v("<div class=\"red\">*ERROR* " + s_si + "</div>");
+    }
+
+    public void abort_v(string s_si)
+    {
+        body_v();
+        console_write_v("<div class=\"red\">");
+        console_write_v("********************************************************************************<br>");
+        console_write_v("**********************( program error )********************************************<br>");
+        console_write_v(WebUtility.HtmlEncode(s_si) + "<br>");
+        console_write_v("********************************************************************************<br>");
+        console_write_v("********************************************************************************</div>");
+        cgi_z_mt_p.error_log_v(s_si);
+    }
+
+    public void form_v(string s_si)
+    {
+        if (form_b)
+        {
+            return;
+        }
+        form_b = true;
+        body_v();
+        console_write_v("<form action=\"" + WebUtility.HtmlEncode(cgi_z_p.substring2_s(cgi_z_p.cgi_info_s, begin)) + "\" method=\"post\">");
+        console_write_v("<input type=\"hidden\" name=\"_job\" value=\"" + cgi_z_p.lower_s(cgi_z_p.job_cgi_s) + "\">");
+        console_write_v("<br>" + s_si);                  //パラメータ
+        if (cgi_z_p.e4s_b(cgi_z_p.menu_security_s, "J", "P", "A"))
+        {
+            console_write_v("<br>PERSON <input type=\"text\" name=\"_person\" size=\"8\" maxlength=\"8\"");        //パスワード
+            console_write_v(" value=\"" + WebUtility.HtmlEncode(cgi_z_p.person_cgi_s) + "\">");        //パスワード
+            console_write_v("PASSWORD <input type=\"password\" name=\"_password\" size=\"16\" maxlength=\"16\">");        //パスワード
+        }
+        else
+        {
+            console_write_v("<br><br>");
+        }
+        console_write_v("<input type=\"submit\" value=\"EXECUTION\"></form>");
+    }
+
+    public void password_v()
+    {
+        if (cgi_z_p.e4s_b(cgi_z_p.menu_security_s, "J", "P", "A"))
+        {
+            if (!cgi_z_mt_p.program_p.password_b(0))
+            {
+                error_v("PERSON OR PASSWORD");
+                cgi_z_p.cgi_password_b = false;
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+public class ii_obfuscate_l
+{
+public readonly string s = "";
+
+public ii_obfuscate_l()				// class-new
+    {
+   s="";
+}
+}

@@ -1,0 +1,4 @@
+using System.Security.Cryptography;
+using System.Security.Policy;
+using System.Web;
+using System.Numerics;

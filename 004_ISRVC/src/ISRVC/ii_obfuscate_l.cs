@@ -1,0 +1,6 @@
+namespace ISRVC;
+
+public class ii_obfuscate_l
+{
+    public readonly string s = "";
+}

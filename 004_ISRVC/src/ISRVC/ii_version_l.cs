@@ -1,0 +1,48 @@
+namespace ISRVC;
+
+public class ii_version_l
+{
+    private ii_z_l z_p;
+
+    /* HOUSEKEEPING ********************************************************/
+    public ii_version_l(ii_z_l z_ni)
+    {
+        z_p = z_ni;
+    }
+
+    public readonly string VERSION2_S = "000800015";
+    public readonly int VERSION1 = 37;
+    public readonly int VERSION_PRINT = 14;
+    public readonly int VERSION_CHART = 2;
+
+    /* VERSION VERSION ******************************************************/
+
+    public bool version_b(List<string> s_arg_ai)
+    {
+        if (2 != z_p.count_s_i(s_arg_ai))
+        {
+            return false;
+        }
+        if (!z_p.e2s_b(z_p.upper_s(z_p.at_s(s_arg_ai, 0)), "VERSION") ||
+            !z_p.e2s_b(z_p.upper_s(z_p.at_s(s_arg_ai, 1)), "VERSION"))
+        {
+            return false;
+        }
+        var file_s = z_p.os_drive_s + z_p.dir_s + "I" + z_p.dir_s + "TMP" + z_p.dir_s + "VERSION_" +
+                     z_p.main_program_s + ".TXT";
+        var Write_ = new ii_write_l(z_p);
+        if (Write_.open_b(file_s, "OT", "/"))
+        {
+            if (z_p.e2s_b(z_p.main_program_s, "ICHART"))
+            {
+                Write_.write_b(z_p.to_i_s(VERSION_CHART));
+            }
+            else
+            {
+                Write_.write_b(z_p.e2s_b(z_p.main_program_s, "IPRINT") ? z_p.to_i_s(VERSION_PRINT) : z_p.to_i_s(VERSION1) + "\t" + VERSION2_S);
+            }
+            Write_.write_close_v();
+        }
+        return true;
+    }
+}

@@ -1,0 +1,5 @@
+public class ii_password_l
+{
+	public ii_password_l() {
+	}
+}
