@@ -6,7 +6,7 @@ using System.Windows.Forms;
 /// <summary>
 /// Main system class
 /// </summary>
-public class ii_z_mt_l
+public partial class ii_z_mt_l
 {
 /// <summary>
 /// Read list Table

@@ -430,6 +430,8 @@ public partial class ii_section_l
 
 	public int section(int prog_i) { return section("?", z_p.at_da(z_mt_p.program_p.da_now_ap, z_mt_p.program_p.now_cnt), prog_i); }
 
+	public int section(string kind_si, ii_data_l data_ni, int prog_i) { throw new System.NotImplementedException("issue 4: section"); }
+
 	string shift_comma_s(string si, int ii)
 	{ z_p.t_v(z_p.SE, "shift_comma_s(");
 		int i = -1;

@@ -402,4 +402,7 @@ public class ii_socket_l
     { }
     return err_xi;
   }
+  public void receive_cancel()   // no receiver is started here: nothing to cancel
+  {
+  }
 };

@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.Threading;
 using System.Text;
 
-public class ii_z_l {
+public partial class ii_z_l {
 	public readonly char FRAMEWORK_C = 'D';
 
 	public void t_v(int trace_i,string s_i) {
@@ -2044,6 +2044,12 @@ public class ii_z_l {
 		}
 		return_b = true;
 		return r_l;
+	}
+	public double to_double_o(string s_si,char type_ci,double o_oi) {
+		return to_double_o(s_si,type_ci,o_oi,0);
+	}
+	public int to_int_check(string s_si,char type_ci,int i_ni) {
+		return to_int_check(s_si,type_ci,i_ni,0);
 	}
 	public int to_int_check(string s_si,char type_ci,int i_ni,int sw_ii) {
 		int r_l = 0;
