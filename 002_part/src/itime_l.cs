@@ -27,25 +27,7 @@ internal class itime_l
 
 	public static int Main(string[] arg_sxi)
 	{
-        z_n = new ii_z_l("ITIME", arg_sxi);
-        z_p = z_n;
-        z_mt_n = new ii_z_mt_l(z_n);
-        i = 0;
-        rc = 0;
-        sw_menu3_b = false;
-        menu0_s = "????";
-        menu1_s = "??";
-        menu2_s = "??";
-        menu3_s = "  ";
-        jobg_s = "";
-        step_s = "";
-        opt_s = "ALL";
-        end_s = " ";
-        client_s = "";
-        time_job_s = "??-??";
-        net_send_s = "End";
-        w_err_s = "";
-        bool sw_start_b = true;                                 // TIME_TALBE 開始
+        begin_v(arg_sxi);
 
         z_mt_n.jobg_begin_time_s = z_p.date_time_s(z_p.date_time_now_s(), 0);
         if (z_p.version_n.version_b(z_p.s_arg_a))
@@ -81,8 +63,50 @@ internal class itime_l
             {
                 rc = 9;
                 err9_v();
+                return rc;
+            }
+            if (!cgi_b())
+            {
                 return 0;
             }
+        }
+        mid_v();
+        systemn = "I_" + z_p.server_name_s + "_" + z_p.system_s + ".I";
+        if (0 == z_p.sw_cgi && !z_mt_n.option_b(systemn))
+        {
+            rc = 9;
+            err9_v();
+            return rc;
+        }
+        return main2_i();
+    }
+
+    // The start's first lines: the program's objects and initial values.
+    internal static void begin_v(string[] arg_sxi)
+    {
+        z_n = new ii_z_l("ITIME", arg_sxi);
+        z_p = z_n;
+        z_mt_n = new ii_z_mt_l(z_n);
+        i = 0;
+        rc = 0;
+        sw_menu3_b = false;
+        menu0_s = "????";
+        menu1_s = "??";
+        menu2_s = "??";
+        menu3_s = "  ";
+        jobg_s = "";
+        step_s = "";
+        opt_s = "ALL";
+        end_s = " ";
+        client_s = "";
+        time_job_s = "??-??";
+        net_send_s = "End";
+        w_err_s = "";
+    }
+
+    // CGI: PATH_INFO (or argument 2) read after the option file is accepted.
+    internal static bool cgi_b()
+    {
             string pci = z_p.environment_s("PATH_INFO");
             if (null == pci)
             {
@@ -106,10 +130,15 @@ internal class itime_l
                 if (!z_mt_n.cgi_n.begin_b(pci))                         // CGIを解析する
                 {
                     fin_v();
-                    return 0;
+                    return false;
                 }
             }
-        }
+        return true;
+    }
+
+    // The arguments read before the batch run's option file.
+    internal static void mid_v()
+    {
         z_mt_n.program_list_n = new ii_program_list_l(z_n, z_mt_n);
         z_mt_n.program_c = 'T';                                 // TIME
         if (0 == z_p.sw_cgi && 0 < z_p.count_s_i(z_p.s_arg_a))
@@ -136,13 +165,12 @@ internal class itime_l
         {
             z_p.system_s = z_p.upper_s(z_p.at_s(z_p.s_arg_a, 4));
         }
-        systemn = "I_" + z_p.server_name_s + "_" + z_p.system_s + ".I";
-        if (0 == z_p.sw_cgi && !z_mt_n.option_b(systemn))
-        {
-            rc = 9;
-            err9_v();
-            return 0;
-        }
+    }
+
+    // From the line after the option file check to the end of the run.
+    internal static int main2_i()
+    {
+        bool sw_start_b = true;                                 // TIME_TALBE 開始
         if (6 < z_p.count_s_i(z_p.s_arg_a))
         {
             z_p.hh_s = z_p.upper_s(z_p.at_s(z_p.s_arg_a, 6));
