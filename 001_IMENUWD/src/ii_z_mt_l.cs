@@ -1380,7 +1380,7 @@ public string sql_permission_s ( )
 {
 	try
 	{
-	return program_p.job_permission_s;
+	return program_p.sql_permission_s;
 	} catch( Exception e )
 	{
 		_ = e;

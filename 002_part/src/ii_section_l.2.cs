@@ -841,7 +841,7 @@ z_mt_p.init_fix_b();
 			else
 			if(z_p.e2s_b(ww_s,"_RESTORE_DB")) 
 				{
-				z_mt_p.program_p.restore_db_s = w2_s_n.s;
+				z_mt_p.restore_db_s = w2_s_n.s;
 				}
 			else
 			if(z_p.e2s_b(ww_s,"_SQL_LIMIT")) 
