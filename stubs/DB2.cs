@@ -1,5 +1,6 @@
 // A stand-in for IBM.Data.DB2.Core (IBM's DB2 client), because that client is not served for net48.
-// It holds only the members ii_sql2i_l calls and hands each call on to MySqlConnector and the local MariaDB.
+// It holds only the members ii_sql2i_l calls and hands each call on to MySqlConnector and the local MariaDB,
+// with the DB2 words of ii_db_l's SQL (CURRENT TIMESTAMP/DATE, CHAR() of them, SYSIBM.SYSDUMMY1) put in MariaDB's.
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -50,7 +51,13 @@ namespace IBM.Data.DB2.Core
 	public class DB2Command
 	{	MySqlCommand m = new MySqlCommand();
 		public int CommandTimeout { set { m.CommandTimeout = value; } }
-		public string CommandText { set { m.CommandText = value; } }
+		public string CommandText
+		{	set
+			{	m.CommandText = value.Replace( "CHAR(CURRENT TIMESTAMP)", "DATE_FORMAT(NOW(6),'%Y-%m-%d-%H.%i.%s.%f')" )
+					.Replace( "CHAR(CURRENT DATE)", "CAST(CURRENT_DATE AS CHAR(10))" ).Replace( "CURRENT TIMESTAMP", "CURRENT_TIMESTAMP" )
+					.Replace( "CURRENT DATE", "CURRENT_DATE" ).Replace( "SYSIBM.SYSDUMMY1", "DUAL" );
+			}
+		}
 		public DB2Connection Connection { set { m.Connection = value.m; } }
 		public DB2Transaction Transaction { set { m.Transaction = value.m; } }
 

@@ -1415,7 +1415,7 @@ public int use_job ( int sw_ii )
 	where_s = " WHERE SYSTEM_YEAR_MONTH=" + db_n.sql_yyyymm_s + " AND SYSTEM_JOB=" + sql_char_s( z_p.job_s ) + " AND SYSTEM_COMPUTER=" + sql_char_s( z_p.computer_s ) + " AND SYSTEM_PERSON='" + ( z_p.e2s_b( z_p.person_s, "" ) ? "?" : sql_string_s( z_p.person_s ) ) + "'";
 
 	// add
-	if ( 0 != sql_n.sql_dbo_zzzz1 ( "INSERT INTO  " + table_s + "(Z_ADD,SYSTEM_YEAR_MONTH,SYSTEM_JOB,SYSTEM_COMPUTER,SYSTEM_PERSON,SYSTEM_USE)SELECT " + db_n.now17_s + "," + db_n.sql_yyyymm_s + "," + sql_char_s ( z_p.job_s ) + "," + sql_char_s ( z_p.computer_s ) + ",'" + ( z_p.e2s_b ( z_p.person_s, "" ) ? "?" : sql_string_s ( z_p.person_s ) ) + "',0 " + z_p.replace_s_s ( db_n.from_dual_s, "*", z_p.system_s + z_p.substring3_s ( z_p.real_test_s, 0, 1 ) ) + ( 'L' == z_p.db_c ? "" : " WHERE NOT EXISTS(SELECT SYSTEM_YEAR_MONTH FROM " + table_s + where_s + ")" ) ) ) return 5;
+	if ( 0 != sql_n.sql_dbo_zzzz1 ( "INSERT " + ( 'L' == z_p.db_c ? "IGNORE " : "" ) + "INTO  " + table_s + "(Z_ADD,SYSTEM_YEAR_MONTH,SYSTEM_JOB,SYSTEM_COMPUTER,SYSTEM_PERSON,SYSTEM_USE)SELECT " + db_n.now17_s + "," + db_n.sql_yyyymm_s + "," + sql_char_s ( z_p.job_s ) + "," + sql_char_s ( z_p.computer_s ) + ",'" + ( z_p.e2s_b ( z_p.person_s, "" ) ? "?" : sql_string_s ( z_p.person_s ) ) + "',0 " + z_p.replace_s_s ( db_n.from_dual_s, "*", z_p.system_s + z_p.substring3_s ( z_p.real_test_s, 0, 1 ) ) + ( 'L' == z_p.db_c ? "" : " WHERE NOT EXISTS(SELECT SYSTEM_YEAR_MONTH FROM " + table_s + where_s + ")" ) ) ) return 5;
 
 	// update
 	if ( 0 != sql_n.sql_dbo_zzzz1 ( "UPDATE " + table_s + " SET SYSTEM_USE=SYSTEM_USE+1,Z_CANCEL=' '" + where_s ) ) return 5;
