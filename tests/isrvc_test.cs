@@ -64,9 +64,8 @@ public class isrvc_test
 
 			// SERVER_BAT: BAT/<path> runs and writes "!!!" into the exit file of server_bat, one reply '0';
 			// a script that leaves the exit file as it is answers '9' + its text.
-			// (Under Mono ii_z_l.command passes sh -c ""script args"", so the script gets no arguments: it writes every exit file.)
 			string bat_s = SYSTEM_PATH_S + "/BAT/ISRVC_TEST.sh";
-			File.WriteAllText(bat_s, "#!/bin/sh\nfor f in " + SYSTEM_PATH_S + "/TMP_TEST/*.EXIT; do echo '!!! OK' > \"$f\"; done\n"
+			File.WriteAllText(bat_s, "#!/bin/sh\necho '!!! OK' > /home/I/I.$4/TMP_$3/$5.EXIT\n"
 			                        + "date > " + SERVER_PATH_S + "/ISRVC_TEST.BAT\n");
 			File.WriteAllText(SYSTEM_PATH_S + "/BAT/ISRVC_TEST_NG.sh", "#!/bin/sh\n");
 			System.Diagnostics.Process.Start("chmod", "+x " + bat_s + " " + SYSTEM_PATH_S + "/BAT/ISRVC_TEST_NG.sh").WaitForExit();

@@ -1151,7 +1151,7 @@ public partial class ii_z_l {
 		if('W'==os_c) {
 			rc_l = process("cmd","/c "+s_si,s2_si,true);
 		} else {
-			rc_l = process("sh","-c \"\""+s_si+"\"\"",s2_si,true);
+			rc_l = process("sh","-c \""+s_si+"\"",s2_si,true);
 		}
 		return rc_l;
 	}
