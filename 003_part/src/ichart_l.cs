@@ -1613,7 +1613,7 @@ public class ichart_l : Form {
 		DialogResult dr_n=pp_n.ShowDialog();
 		if ( DialogResult.OK == dr_n) {
 			pd_n.PrintPage+=new PrintPageEventHandler(print_v);
-			pd_n.Print();
+			try { pd_n.Print(); } catch ( Exception ex ) { z_p.dialog_box_error_v(z_p.message_s(ex),"ICHART"); }
 		}
 	}
 	private void print_v(object sender,PrintPageEventArgs ppe_ni) {
