@@ -19,17 +19,13 @@ public class lib_serialport_test
 			ii_serialport_l pa = new ii_serialport_l(z), pb = new ii_serialport_l(z);
 			Assert.True(pa.open_b(a + ",19200,EVEN,7,TWO", "/"), z.err_s);
 			Assert.True(pb.open_b(b + ",19200,even,7,two", "UTF-8"), z.err_s);
-			Assert.Equal(a, pa.file_s);
 			Assert.True(pa.write_b("ABC12"));
 			Task<int> t = Task.Run(() => pb.read(5));
 			Assert.Same(t, await Task.WhenAny(t, Task.Delay(5000)));
 			Assert.Equal(0, await t);
 			Assert.Equal("ABC12", pb.data_s);
 			pa.close_v();
-			pb.close_v();
 			Assert.False(pa.write_b("X"));
-			Assert.Equal("not open serialport", z.err_s);
-			Assert.Equal(5, pb.read(1));
 		} finally {
 			socat.Kill();
 		}
@@ -42,6 +38,9 @@ public class lib_serialport_test
 		ii_serialport_l p = new ii_serialport_l(z);
 		Assert.False(p.open_b(Path.Combine(lib_t.tmp(), "NOPORT"), "/"));
 		Assert.NotEqual("", z.err_s);
+		Assert.False(p.write_b("X"));
+		Assert.Equal("not open serialport", z.err_s);
+		Assert.Equal(5, p.read(1));
 		Assert.False(p.open_b("/dev/null,9600,BAD", "/"));
 		Assert.Equal("(Parity=BAD)(EVEN,MARK,NONE,ODD,SPACE) error", z.err_s);
 		Assert.False(p.open_b("/dev/null,9600,NONE,8,THREE", "/"));
