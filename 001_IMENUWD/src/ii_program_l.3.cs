@@ -32,6 +32,7 @@ public partial class ii_program_l
         upper_s = "", url_decode_s = "", url_encode_decode_s = "", url_encode_s = "", variable_s = "", wmi_s = "";
     public bool sw_click_program_b, sw_data_first_b, sw_esc_b, sw_resize_b, sw_set_input_b, sw_set_key_input_b;
     public Keys modori_keys;
+    public string join_s = "";      // the JOIN clauses s_join_after_v made (INNER=,LEFT=,.. with JOIN_KEY=, JOIN_ON=)
     public string[] sx;
     public ii_z_l z_p;
     public ii_z_mt_l z_mt_p;
@@ -72,6 +73,8 @@ public partial class ii_program_l
         foreach (string s in new string[] { "BEGIN", "STOP_BEFORE", "STOP_AFTER", "END", "SQL", "COLOR", "JUDGE" }) {
             z_p.add_da(da_etc_a, new ii_data_l(s, z_p));
         }
+        z_p.add_da(da_data_a, new ii_data_l("_START", z_p));      // [0]: START (fetch_b, main_v)
+        z_p.add_da(da_set_a, new ii_data_l(z_p));                 // [0]: not a SET= data (fetch_b counts from 1)
         da_now_ap = da_data_a;
         da_now_p = da_work_data_p = da_work_section_p = da_find_name_data_p = z_p.at_da(da_etc_a, BEGIN_0);
         msg_data_n = new ii_data_l(z_p);
@@ -80,69 +83,224 @@ public partial class ii_program_l
         keyboard_n = new ii_keyboard_l(z_p, z_mt_p);
     }
 
+    // ZZZZZZ_ETC_TABLE: the switches (%) and the constants (@)
     public bool read_etc_b()
     {
-        throw new System.NotImplementedException("issue 4: read_etc_b");
+        return z_mt_p.init_sw_b() && z_mt_p.init_fix_b();
     }
 
-    public int section(string kind_si, int prog_ii)
+    // run the section of da_etc_a[idx] (BEGIN_0, STOP_BEFORE_1, STOP_AFTER_2, END_3, SQL_4, COLOR_5, JUDGE_6) as kind_si
+    public int section(string kind_si, int idx_ii)
     {
-        throw new System.NotImplementedException("issue 4: section");
+        string now_kind_save_s = now_kind_s;
+        now_kind_s = kind_si;
+        int rc_i = section_n.section(kind_si, z_p.at_da(da_etc_a, idx_ii), 0);
+        if (-2 != z_p.sw_program) { now_kind_s = now_kind_save_s; }
+        return rc_i;
     }
 
+    // the value (data_ni.s) and the type (data2_ni.c: type1 '+','-','F',' ') of a name or a literal:
+    // 'text', $name (the calling program's data, else the text), a number, NAME (DATA=,SET=,WORK=,W..), #common, %switch, @constant,
+    // _COUNTER, _reserved (the values SET{_..=} left), &alias.TABLE
     public bool get_data_b(ii_zz_l data_ni, ii_zz_l data2_ni, string name_si)
     {
-        throw new System.NotImplementedException("issue 4: get_data_b");
+        string s = z_p.trim_s(name_si ?? "");
+        data2_ni.c = ' ';
+        data_ni.s = "";
+        if (z_p.e2s_b(s, "")) { return true; }
+        if ('\'' == z_p.at_s_c(s, 0)) {
+            int e = z_p.length(s) - 1;
+            if (1 > e || '\'' != z_p.at_s_c(s, e)) { z_p.err_s = "not found (') \"" + s + "\""; return false; }
+            data_ni.s = z_p.replace_s_s(z_p.substring3_s(s, 1, e - 1), "''", "'");
+            return true;
+        }
+        if ('$' == z_p.at_s_c(s, 0)) {
+            data_ni.s = set_old_data_data_b(z_p.substring2_s(s, 1)) ? set_data_data_s : z_p.substring2_s(s, 1);
+            return true;
+        }
+        char c = z_p.at_s_c(s, 0);
+        if ('0' <= c && '9' >= c || z_p.e4c_b(c, '-', '+', '.') && 1 < z_p.length(s)) {
+            z_p.to_decimal_d(s, '-', z_p.decimal_d(0), 0);
+            if (z_p.return_b) { data_ni.s = s; data2_ni.c = '-'; return true; }
+        }
+        string u = z_p.upper_s(s);
+        ii_data_l da = null;
+        if (z_p.e2s_b(u, "_COUNTER")) { da = z_p.at_da(z_p.da_common_a, 0); }
+        else if (find_name_b(s)) { da = da_find_name_data_p; }
+        else if ('#' == c && z_mt_p.get_name_b(z_p.da_common_a, u)) { da = z_mt_p.get_name_data_n; }
+        else if ('%' == c && z_mt_p.get_name_b(z_p.da_sw_a, z_p.substring2_s(u, 1))) { da = z_mt_p.get_name_data_n; }
+        else if ('@' == c && z_mt_p.get_name_b(z_p.da_fix_a, z_p.substring2_s(u, 1))) { da = z_mt_p.get_name_data_n; }
+        else if ('&' == c && z_p.ends_with_b(u, ".TABLE")) {
+            string alias_s = z_p.substring3_s(s, 1, z_p.length(s) - 7);
+            int i = z_p.index2as_i(s_keep_alias_a, alias_s);
+            if (-1 == i) { z_p.err_s = "not found (alias name) \"" + s + "\""; return false; }
+            data_ni.s = z_p.at_s(s_keep_table_a, i);
+            return true;
+        }
+        else if ('_' == c) {
+            string[] names_sx = { "_DRIVE_FREE", "_DRIVE_TYPE", "_PART", "_JOB_PART", "_JOB_PERMISSION", "_SQL_PERMISSION", "_WMI", "_CODE", "_CODE39", "_DATE", "_DATE_GOOD", "_DIGIT11", "_EDIT", "_DATETIME", "_DATETIME_GOOD", "_EDIT_ERROR", "_ENVIRONMENT", "_SPACE", "_SPACE_ERASE", "_FULL_SIZE", "_JAN", "_NEXT", "_REAL_TEST", "_RESTORE_DB", "_TRACE", "_JOB", "_JOB_CGI", "_PASSWORD", "_LOGIN_PASSWORD", "_LOGIN_ID", "_UPPER", "_LOWER", "_X", "_SET", "_TRIM", "_HAVING", "_ARG", "_FIND_CHAR", "_FIND_CHAR_NOT", "_FIND_CHAR_LAST", "_FIND_CHAR_LAST_NOT", "_FIND_COUNT", "_FIND_STRING", "_FIND_STRING_NOT", "_FIND_STRING_LAST", "_FIND_STRING_LAST_NOT", "_AND_SPACE", "_VARIABLE", "_URL_DECODE", "_URL_ENCODE", "_URL_ENCODE_DECODE", "_REGISTRY", "_SYSTEM", "_SYSTEM_NAME", "_SERVER_NAME", "_PERSON", "_LANG_SYSTEM", "_SQL_LIMIT", "_RANDOM", "_DB_SOFT", "_INSTANCE" };
+            string[] values_sx = { drive_free_s, drive_type_s, z_p.part_s, job_part_s, job_permission_s, sql_permission_s, wmi_s, code_s, code39_s, date_s, date_good_s, digit11_s, edit_s, date_time_s, date_time_good_s, edit_error_s, environment_s, space_s, space_erase_s, full_size_s, jan_s, next_s, z_p.real_test_s, z_mt_p.restore_db_s, z_p.sw_trace_s, z_p.job_s, z_p.job_cgi_s, z_p.password_s, login_password_s, login_id_s, upper_s, lower_s, z_p.x_s, z_p.set_s, z_p.trim_trim_s, having_s, arg_s, find_char_s, find_char_not_s, find_char_last_s, find_char_last_not_s, find_count_s, find_string_s, find_string_not_s, find_string_last_s, find_string_last_not_s, and_space_s, variable_s, url_decode_s, url_encode_s, url_encode_decode_s, z_p.registry_s, z_p.system_s, z_p.system_name_s, z_p.server_name_s, z_p.person_s, z_p.lang_system_s, z_p.to_i_s(sql_limit_org), z_mt_p.random_s(random_i), z_p.db_soft_s, z_p.instance_s };
+            int i = z_p.index2sx_i(names_sx, u);
+            if (-1 == i) { z_p.err_s = "not found (data name) \"" + s + "\""; return false; }
+            data_ni.s = values_sx[i] ?? "";
+            return true;
+        }
+        if (null == da) { z_p.err_s = "not found (data name) \"" + s + "\""; return false; }
+        data_ni.s = da.data_s;
+        data2_ni.c = z_p.at_s_c(da.type1_s, 0);
+        return true;
     }
 
+    // DATA= (da_data_a[1..]), SET= (da_set_a[1..]), WORK= and W.. (da_work_a): da_find_name_data_p, find_name_kind_s
     public bool find_name_b(string name_si)
     {
-        throw new System.NotImplementedException("issue 4: find_name_b");
+        string s = z_p.upper_s(z_p.trim_s(name_si ?? ""));
+        List<ii_data_l>[] da_ax = { da_data_a, da_set_a, da_work_a };
+        string[] kind_sx = { "DATA", "SET", "WORK" };
+        for (int k = 0; 3 > k; k++) {
+            for (int i = 2 == k ? 0 : 1; z_p.count_da_i(da_ax[k]) > i; i++) {
+                if (!z_p.e2s_b(s, "") && z_p.e2s_b(s, z_p.at_da(da_ax[k], i).name_s)) {
+                    da_find_name_data_p = z_p.at_da(da_ax[k], i);
+                    find_name_kind_s = kind_sx[k];
+                    return true;
+                }
+            }
+        }
+        return false;
     }
 
+    // DATA=$NAME: the data NAME of the calling program (the one before this in program_list_n) -> set_data_data_s
     public bool set_old_data_data_b(string name_si)
     {
-        throw new System.NotImplementedException("issue 4: set_old_data_data_b");
+        set_data_data_s = "";
+        List<ii_program_l> pr_a = z_mt_p.program_list_n.pr_a;
+        int i = z_p.count_pr_i(pr_a) - 1;
+        for (; 0 <= i && this != z_p.at_pr(pr_a, i); i--) { }
+        if (0 >= i || !z_p.at_pr(pr_a, i - 1).find_name_b(name_si)) { return false; }
+        set_data_data_s = z_p.at_pr(pr_a, i - 1).da_find_name_data_p.data_s;
+        return true;
     }
 
+    // the rest of the program line (after CMD=) with ?name? put in, trimmed
     public bool data_set_b(ii_zz_l s_ni)
     {
-        throw new System.NotImplementedException("issue 4: data_set_b");
+        bool b = z_mt_p.edit_b(s_ni, z_p.substring2_s(z_p.prog_s_n.s, z_p.prog_n.i));
+        s_ni.s = z_p.trim_s(s_ni.s);
+        z_p.prog_n.i = z_p.length(z_p.prog_s_n.s);
+        return b;
     }
 
+    // sw_ii 1: a name as written (NAME=, NAME2=)  2: with ?name? put in (COPY=, LINE=, JOB_PART=, ..); upper case
     public bool data_set_b(ii_zz_l s_ni, int sw_ii)
     {
-        throw new System.NotImplementedException("issue 4: data_set_b");
+        bool b = true;
+        if (1 == sw_ii) { s_ni.s = z_p.trim_s(z_p.substring2_s(z_p.prog_s_n.s, z_p.prog_n.i)); z_p.prog_n.i = z_p.length(z_p.prog_s_n.s); }
+        else { b = data_set_b(s_ni); }
+        s_ni.s = z_p.upper_s(s_ni.s);
+        return b;
     }
 
+    // a condition at the head of a program line (fetch_b): 0 none here, 1 false, 2 true (the condition is passed over).
+    // kind_ii with digits at prog_n: that many digits == s1_si (REPEAT count);
+    // else "KEY:" with KEY 1: os_c or db_c (s2_si)  2: lang  3: INPUT/OUTPUT/NOT  4: REAL/TEST  10: MENU_kind
     public int sw_check_b(int kind_ii, string s1_si, string s2_si)
     {
-        throw new System.NotImplementedException("issue 4: sw_check_b");
+        string s = z_p.prog_s_n.s;
+        int p = z_p.prog_n.i;
+        if (p < z_p.length(s) && '0' <= z_p.at_s_c(s, p) && '9' >= z_p.at_s_c(s, p)) {
+            z_p.prog_n.i = p + kind_ii;
+            return z_p.e2s_b(z_p.substring3_s(s, p, kind_ii), s1_si) ? 2 : 1;
+        }
+        int e = z_p.index3c_i(s, ':', p);
+        if (-1 == e || 16 < e - p) { return 0; }
+        string key_s = z_p.upper_s(z_p.substring3_s(s, p, e - p));
+        bool b;
+        if (1 == kind_ii && 1 == z_p.length(key_s)) { b = z_p.e3s_b(key_s, s1_si, s2_si); }
+        else if (2 == kind_ii && 3 == z_p.length(key_s) && !z_p.e4s_b(key_s, "NOT", "ALL", "ONE")) { b = z_p.e2s_b(key_s, z_p.upper_s(s1_si)); }
+        else if (3 == kind_ii && z_p.e4s_b(key_s, "INPUT", "OUTPUT", "NOT")) { b = z_p.e2s_b(key_s, s1_si); }
+        else if (4 == kind_ii && z_p.e3s_b(key_s, "REAL", "TEST")) { b = z_p.e2s_b(key_s, s1_si); }
+        else if (10 == kind_ii && z_p.starts_with_b(key_s, "MENU_")) { b = z_p.e2s_b(key_s, z_p.upper_s(s1_si)); }
+        else { return 0; }
+        z_p.prog_n.i = e + 1;
+        return b ? 2 : 1;
     }
 
+    // REPEAT=, REPEAT0=, REPEAT2=: "max" (from 1) or "from,max" -> repeat_set_cnt, repeat_set_max ("" : none)
     public bool repeat_set_b()
     {
-        throw new System.NotImplementedException("issue 4: repeat_set_b");
+        ii_zz_l s_n = new ii_zz_l();
+        if (!data_set_b(s_n, 2)) { return false; }
+        repeat_set_cnt = 1;
+        repeat_set_max = 0;
+        if (z_p.e2s_b(s_n.s, "")) { return true; }
+        string[] sx = z_p.split_sx(s_n.s, ',');
+        if (1 < z_p.count_sx_i(sx)) {
+            repeat_set_cnt = z_p.to_int_check(z_p.trim_s(sx[0]), '+', 0, 1);
+            if (!z_p.return_b) { return false; }
+        }
+        repeat_set_max = z_p.to_int_check(z_p.trim_s(sx[z_p.count_sx_i(sx) - 1]), '+', 0, 1);
+        return z_p.return_b;
     }
 
+    // FROM= / PROGRAM=kind,alias,table: the main table (table_alias_s, table_s) and its columns
     public bool set_table_b()
     {
-        throw new System.NotImplementedException("issue 4: set_table_b");
+        z_p.add_s(s_keep_alias_a, table_alias_s);
+        z_p.add_s(s_keep_table_a, table_s);
+        return 0 == z_mt_p.sql_n.set_table_da_i(da_table_a, "&" + table_alias_s, z_mt_p.edit_s(table_s), z_p.inp_out_s, 0);
     }
 
+    // the end of INNER=/LEFT=/RIGHT=/FULL=/COMMA= and its JOIN_KEY=, JOIN_ON=: the JOIN clause -> join_s
     public void s_join_after_v()
     {
-        throw new System.NotImplementedException("issue 4: s_join_after_v");
+        int n = z_p.count_s_i(s_join_alias_my_a) - 1;
+        string alias_s = z_p.at_s(s_join_alias_my_a, n);
+        string other_s = z_p.at_s(s_join_alias_other_a, n);
+        string on_s = "";
+        string[] key_sx = z_p.split_sx(join_key_s, ',');
+        for (int i = 0; z_p.count_s_i(s_join_key_my_a) > i; i++) {
+            string key_s = i < z_p.count_sx_i(key_sx) && !z_p.e2s_b(z_p.trim_s(key_sx[i]), "") ? z_p.trim_s(key_sx[i]) : z_p.at_s(s_join_key_othor_a, i);
+            on_s += (z_p.e2s_b(on_s, "") ? "" : " AND ") + alias_s + "." + z_p.at_s(s_join_key_my_a, i) + "=" + other_s + "." + key_s;
+        }
+        if (!z_p.e2s_b(join_on_s, "")) { on_s += (z_p.e2s_b(on_s, "") ? "" : " AND ") + "(" + join_on_s + ")"; }
+        string kind_s = z_p.replace_s_s(join_cmd_s, "2", "");
+        join_s += z_p.e2s_b(kind_s, "COMMA") ? "," + join_table_s + " " + alias_s
+            : z_p.new_line_s() + (z_p.e2s_b(kind_s, "INNER") ? "" : kind_s + " OUTER") + " JOIN " + join_table_s + " " + alias_s + (z_p.e2s_b(on_s, "") ? "" : " ON " + on_s);
+        join_cmd_s = join_key_s = join_on_s = "";
+        z_p.clear_s_v(s_join_key_my_a);
+        z_p.clear_s_v(s_join_key_othor_a);
     }
 
+    // a table name head (z_mt_p.db_n.db_s): database (main/work, REAL/TEST) + permission + part + INP/OUT
     public string _pmx_s(string head_si, string real_test_si, string inp_out_si, string permission_si, string part_si)
     {
-        throw new System.NotImplementedException("issue 4: _pmx_s");
+        return z_mt_p.db_n.db_s(head_si, real_test_si, inp_out_si, permission_si, part_si, z_p.db_c);
     }
 
+    // sw_ii 0: the person and password given (_person/_password of the CGI, PERSON/PASSWORD of the window) against
+    //          ZZZZZZ_I_PERSON_TABLE; the person's permission, security and name are kept
+    // sw_ii 1: the person already in (pass_date_s today) may run this menu without giving them again
     public bool password_b(int sw_ii)
     {
-        throw new System.NotImplementedException("issue 4: password_b");
+        if (1 == sw_ii) {
+            return !z_p.e2s_b(z_p.person_security_s, "") && (z_p.e2s_b(z_p.menu_permission_s, "ZZZZ") || z_p.e3s_b(z_p.person_permission_s, "ZZZZ", z_p.menu_permission_s));
+        }
+        string person_s = 0 != z_p.sw_cgi ? z_p.person_cgi_s : z_p.at_da(z_p.da_security_a, PERSON_0).data_s;
+        string password_s = 0 != z_p.sw_cgi ? z_p.password_cgi_s : z_p.at_da(z_p.da_security_a, PASSWORD_1).data_s;
+        person_s = z_p.trim_s(person_s ?? "");
+        if (z_p.e2s_b(person_s, "")) { z_p.err_s = "PERSON"; return false; }
+        if (0 != z_mt_p.sql_n.sql_dbo_zzzz1("SELECT SYSTEM_PASSWORD,SYSTEM_PERMISSION,SYSTEM_SECURITY,SYSTEM_PERSON_NAME FROM " + z_mt_p.sql_n.m_real_dbo_zzzzzz_s() + "_I_PERSON_TABLE WHERE SYSTEM_PERSON=" + z_mt_p.sql_char_s(person_s) + " AND Z_CANCEL=' '")) { return false; }
+        if (1 != z_p.db_record_cnt || !z_p.e2s_b(z_p.trim_s(z_p.at_s(z_mt_p.sql_n.s_sql_a, 0)), z_p.password_n.pwd_s(person_s, z_p.setup_s, password_s ?? ""))) {
+            z_p.err_s = "PERSON OR PASSWORD";
+            return false;
+        }
+        string permission_s = z_p.trim_s(z_p.at_s(z_mt_p.sql_n.s_sql_a, 1));
+        if (!z_p.e2s_b(z_p.menu_permission_s, "ZZZZ") && !z_p.e3s_b(permission_s, "ZZZZ", z_p.menu_permission_s)) { z_p.err_s = "PERMISSION"; return false; }
+        z_p.person_s = person_s;
+        z_p.person_permission_s = permission_s;
+        z_p.person_security_s = z_p.trim_s(z_p.at_s(z_mt_p.sql_n.s_sql_a, 2));
+        z_p.person_name_s = z_p.trim_s(z_p.at_s(z_mt_p.sql_n.s_sql_a, 3));
+        z_mt_p.pass_date_s = z_p.substring3_s(z_p.date_time_s(z_p.date_time_now_s(), 0), 0, 8);
+        return true;
     }
-
 }

@@ -19,6 +19,6 @@ public class ii_program_list_l
 
 	public void del_last_v() {
 		z_p.remove_pr_v(pr_a, z_p.count_pr_i(pr_a) - 1);
-		z_mt_p.program_p = z_p.at_pr(pr_a, z_p.count_pr_i(pr_a) - 1);
+		if (0 < z_p.count_pr_i(pr_a)) { z_mt_p.program_p = z_p.at_pr(pr_a, z_p.count_pr_i(pr_a) - 1); }
 	}
 }

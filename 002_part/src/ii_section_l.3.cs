@@ -994,7 +994,7 @@ public partial class ii_section_l
         for (; loop_from < file_no_ni; loop_from++) 
         {
             parameters2_s = parameters2_s + (z_p.e2s_b(parameters2_s, "") ? "" : " ") + 
-                                    z_p.get_tmp_path_s(z_p.dir_s) + z_p.job_s + z_mt_p.window_s + z_p.mm_s + cmd2_s + opt3_si + z_p.to_i_s(loop_from) + ".TXT";
+                                    z_p.get_tmp_path_s(z_p.dir_s) + z_p.job_s + z_mt_p.window_s + cmd2_s + opt3_si + z_p.to_i_s(loop_from) + ".TXT";
         } 
         rc = z_p.process('U' == z_p.os_c ? "mono" : 
                             (z_p.bin_path_s +

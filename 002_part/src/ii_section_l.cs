@@ -430,7 +430,332 @@ public partial class ii_section_l
 
 	public int section(int prog_i) { return section("?", z_p.at_da(z_mt_p.program_p.da_now_ap, z_mt_p.program_p.now_cnt), prog_i); }
 
-	public int section(string kind_si, ii_data_l data_ni, int prog_i) { throw new System.NotImplementedException("issue 4: section"); }
+	//----------------------------------------
+	// The section language: the text fetch_b left in section1_s + section2_s, run from prog_i (0, or modori_prog).
+	// Commands "CMD{operand}{operand}..;" (';' or a new line between commands; ?name? in an operand is put in by edit_b):
+	//   SET{NAME=value,NAME+=value,NAME@TYPE1=..,_RESERVED=..}  COMPUTE{W=A*B,..}[CUT] (rounds; CUT or COMPUTE_CUT cuts)
+	//   READ{file,NAME,..} (a line of file into the names; rc 1 at its end)  WRITE{file,NAME,'text',..}
+	//   REPLACE_ALL|REPLACE_ALL2|REPLACE_PART|REPLACE_PART2|REPLACE_PART_ADD|REPLACE_PART_ADD2|REPLACE_PART_CHANGE|REPLACE_PART_CHANGE2|
+	//   REPLACE_PART_CANCEL{out table}{in table}{keys}{names}{out condition}{in condition}
+	//   OUTPUT{NAME,..}  OUTPUT_CLEAR  INSERT{table}{names}
+	//   PROGRAM|PROGRAM2{mode 0-3 + E,P,N,0}{data names}{table}{key names}{condition}  ICHART|IPRINT{name}{kind}{file}{sql}
+	//   IF{A=B} (= <> < > <= >=) .. ELSE .. END_IF   IF_ERROR .. (the command before gave rc!=0) .. END_IF
+	//   LOOP{count} .. LOOP_END (_COUNTER 1..count; LOOP{} until SKIP_LOOP)  SKIP_LOOP  CONTINUE  JUMP{label} .. LABEL{label}  JUMP{}
+	//   EXIT|EXIT2|EXIT3{name} (z_mt_p.sw_exit, exit_cnt)  SKIP{name} (skip_cnt)  MSG{lang name} (sw_msg)
+	//   RETURN  RETURN1  ERROR{message}  ABORT{message}
+	// Returns 0, or rc (z_mt_p.sw_err SW_ERROR_5) / 9 (SW_ABORT_9) with z_p.err_s and z_p.err2_s = the command.
+	//----------------------------------------
+	List<int[]> frame_a = new List<int[]>();       // {0:IF|1:LOOP, start, max, saved _COUNTER}
+
+	public int section(string kind_si, ii_data_l data_ni, int prog_i)
+	{
+		z_p.t_v(z_p.SE, "section(");
+		ii_program_l pr_p = z_mt_p.program_p;
+		in_kind_s = z_p.e2s_b(kind_si, "?") ? pr_p.now_kind_s : kind_si;
+		in_data_n = data_ni;
+		usr_s = z_p.e4s_b(pr_p.sel_s, "", "INP", "OUT") ? "" : pr_p.sel_s;     // CONTROL=SQL_DBO/SQL_OUT/SQL_LOGIN
+		if (0 == prog_i) { frame_a.Clear(); }
+		z_p.prog_s_n.s = data_ni.section1_s + z_p.new_line_s() + data_ni.section2_s;
+		z_p.prog_n.i = prog_i;
+		sw_if_error = 0;
+		int cmd_start = 0;
+		while (true) {
+			rc = 0;
+			sw = CHECK_RC_10;
+			sw_continue = CONTINUE_NORMAL_0;
+			if (!cmd_b()) { break; }
+			cmd_start = z_p.prog_n.i - z_p.length(w_cmd_s_n.s);
+			string c = cmd2_s;
+			if (z_p.e2s_b(c, "IF")) {
+				if (!prog_edit2_b() || 9 == (rc = if_i())) { sw = ABORT_24; }
+				else if (0 == rc) { frame_a.Add(new int[] { 0, 0, 0, 0 }); sw_continue = CONTINUE_IF_M1; }
+				else { rc = 0; sw_continue = SKIP_IF_2; skip_v(true); }
+			}
+			else if (z_p.e2s_b(c, "IF_ERROR")) {
+				if (0 != sw_if_error) { frame_a.Add(new int[] { 0, 0, 0, 0 }); }
+				else { sw_continue = IF_ERROR_3; skip_v(true); }
+			}
+			else if (z_p.e2s_b(c, "ELSE")) { sw_continue = SKIP_NORMAL_1; skip_v(false); pop_v(0); }
+			else if (z_p.e2s_b(c, "END_IF")) { pop_v(0); }
+			else if (z_p.e2s_b(c, "LOOP")) {
+				int max_i = 0;
+				bool count_b = false;
+				ii_zz_l v_n = new ii_zz_l();
+				if (!prog_edit2_b()) { sw = ABORT_24; }
+				else if ((count_b = !z_p.e2s_b(z_p.trim_s(edit_s), "")) && !get_data_b(v_n, w_type_c_n, edit_s)) { sw = ABORT_24; }
+				else if (count_b && ((max_i = z_p.to_int_check(v_n.s, '+', 0, 1)) < 0 || !z_p.return_b)) { sw = ABORT_24; }
+				else {
+					semi_v();
+					frame_a.Add(new int[] { 1, z_p.prog_n.i, max_i, z_p.to_int1s_i(z_p.at_da(z_p.da_common_a, 0).data_s) });
+					sw_counter_b = false;
+					sw = COUNTER_SET_3;
+					z_p.at_da(z_p.da_common_a, 0).set_i("1");
+					if (count_b && 1 > max_i) { sw = SKIP_LOOP_1; }
+				}
+			}
+			else if (z_p.e3s_b(c, "LOOP_END", "CONTINUE")) {
+				if (z_p.e2s_b(c, "CONTINUE")) { skip_loop_v(); cmd_b(); }
+				int[] f = loop_frame_x();
+				if (null == f) { z_p.err_s = "not after (LOOP)"; sw = ABORT_24; }
+				else {
+					counter = z_p.to_int1s_i(z_p.at_da(z_p.da_common_a, 0).data_s) + 1;
+					if (0 == f[2] || counter <= f[2]) { sw = LOOP_2; z_p.at_da(z_p.da_common_a, 0).set_i(z_p.to_i_s(counter)); z_p.prog_n.i = f[1]; }
+					else { pop_v(1); z_p.at_da(z_p.da_common_a, 0).set_i(z_p.to_i_s(f[3])); }
+				}
+			}
+			else if (z_p.e2s_b(c, "SKIP_LOOP")) { sw = SKIP_LOOP_1; }
+			else if (z_p.e2s_b(c, "JUMP")) {
+				if (!prog_edit2_b()) { sw = ABORT_24; }
+				else if (z_p.e2s_b(z_p.trim_s(edit_s), "")) { sw_jump_null = 1; sw = RETURN0_29; }
+				else {
+					int j = z_p.index2s_i(z_p.upper_s(z_p.prog_s_n.s), "LABEL{" + z_p.upper_s(z_p.trim_s(edit_s)) + "}");
+					if (-1 == j) { z_p.err_s = "not found (LABEL) \"" + edit_s + "\""; sw = ABORT_24; }
+					else { z_p.prog_n.i = j; }
+				}
+			}
+			else if (z_p.e2s_b(c, "LABEL")) { if (!prog_edit2_b()) { sw = ABORT_24; } }
+			else if (z_p.e2s_b(c, "SET")) {
+				if (!prog_edit2_b()) { sw = ABORT_24; }
+				else { set_set_b(true); }
+			}
+			else if (z_p.e3s_b(c, "COMPUTE", "COMPUTE_CUT")) {
+				if (!prog_edit2_b()) { sw = ABORT_24; }
+				else {
+					int cut_i = z_p.e2s_b(c, "COMPUTE_CUT") || z_p.prog_left_b("CUT") ? 1 : 0;     // COMPUTE{..}CUT
+					rc_v(compute(cut_i));
+				}
+			}
+			else if (z_p.e3s_b(c, "READ", "WRITE")) {
+				if (!prog_edit2_b()) { sw = ABORT_24; }
+				else if (!edit_word_b(w1_s_n, ",}") || z_p.e2s_b(w1_s_n.s, "")) { z_p.err_s = "file name is null (" + c + ")"; sw = ERROR_OPT1_NULL_11; }
+				else {
+					string file_s = z_p.get_tmp_file_s(w1_s_n.s);
+					edit = 0;
+					if (z_p.e2s_b(c, "READ")) {
+						int i = z_p.index2as_i(z_mt_p.s_read_name_a, file_s);
+						if (-1 == i) {
+							ii_read_l r_n = new ii_read_l(z_p);
+							if (!r_n.open_b(file_s, "")) { rc = z_p.SW_ERROR_5; }
+							else { r_n.read_name_s = file_s; z_p.add_re(z_mt_p.re_read_a, r_n); z_p.add_s(z_mt_p.s_read_name_a, file_s); i = z_p.count_re_i(z_mt_p.re_read_a) - 1; }
+						}
+						if (-1 != i) { rc_v(read(z_p.at_re(z_mt_p.re_read_a, i), 1)); if (1 == rc) { z_p.err_s = "end of file (READ) \"" + file_s + "\""; } }
+					}
+					else {
+						int i = z_p.index2as_i(z_mt_p.s_write_name_a, file_s);
+						if (-1 == i) {
+							ii_write_l w_n = new ii_write_l(z_p);
+							if (!w_n.open_b(file_s, "OT", "")) { rc = z_p.SW_ERROR_5; }
+							else { w_n.write_name_s = file_s; z_p.add_wr(z_mt_p.wr_write_a, w_n); z_p.add_s(z_mt_p.s_write_name_a, file_s); i = z_p.count_wr_i(z_mt_p.wr_write_a) - 1; }
+						}
+						if (-1 != i) { rc_v(write(z_p.at_wr(z_mt_p.wr_write_a, i), 1)); }
+					}
+				}
+			}
+			else if (z_p.starts_with_b(c, "REPLACE_") && z_p.e10s_b(c, "REPLACE_ALL", "REPLACE_ALL2", "REPLACE_PART", "REPLACE_PART2", "REPLACE_PART_ADD", "REPLACE_PART_ADD2", "REPLACE_PART_CHANGE", "REPLACE_PART_CHANGE2", "REPLACE_PART_CANCEL")) {
+				if (opt_b(3, 6)) { rc_v(replace(opt1_s, opt2_s, opt3_s, opt4_s, opt5_s, opt6_s)); }
+			}
+			else if (z_p.e2s_b(c, "OUTPUT")) {
+				if (!prog_edit2_b()) { sw = ABORT_24; }
+				else { rc_v(output()); }
+			}
+			else if (z_p.e2s_b(c, "OUTPUT_CLEAR")) { output_clear_v(); }
+			else if (z_p.e2s_b(c, "INSERT")) {
+				if (opt_b(2, 2)) { rc_v(insert(z_p.trim_s(opt1_s), z_p.replace_rn_s(opt2_s, ' '))); }
+			}
+			else if (z_p.e3s_b(c, "PROGRAM", "PROGRAM2")) {
+				if (opt_b(3, 5)) {
+					string m_s = z_p.upper_s(z_p.trim_s(opt1_s));
+					sw_e_program_b = -1 != z_p.index2c_i(m_s, 'E');
+					sw_p_program_b = -1 != z_p.index2c_i(m_s, 'P');
+					sw_n_program_b = -1 != z_p.index2c_i(m_s, 'N');
+					sw_0_program_b = -1 != z_p.index3c_i(m_s, '0', 1);
+					sw_data_b = !z_p.e2s_b(z_p.trim_s(opt2_s), "");
+					if (!z_p.e4c_b(z_p.at_s_c(m_s, 0), '0', '1', '2') && '3' != z_p.at_s_c(m_s, 0)) { z_p.err_s = "bad (mode 0-3) \"" + opt1_s + "\" (" + c + ")"; sw = ABORT_24; }
+					else if (!keys_b(m_s)) { sw = ABORT_24; }
+					else { rc_v(program(m_s, opt2_s, z_p.trim_s(opt3_s), opt4_s, opt5_s)); }
+				}
+			}
+			else if (z_p.e3s_b(c, "ICHART", "IPRINT")) {
+				if (opt_b(1, 4)) { ichart_iprint_v(z_p.trim_s(opt1_s), z_p.upper_s(z_p.trim_s(opt2_s)), z_p.trim_s(opt3_s), opt4_s); }
+			}
+			else if (z_p.e4s_b(c, "EXIT", "EXIT2", "EXIT3") || z_p.e2s_b(c, "SKIP")) {
+				if (!prog_edit2_b()) { sw = ABORT_24; }
+				else {
+					int i = 0;
+					for (; z_p.count_da_i(pr_p.da_now_ap) > i && !z_p.e2s_b(z_p.at_da(pr_p.da_now_ap, i).name_s, z_p.upper_s(z_p.trim_s(edit_s))); i++) { }
+					if (z_p.count_da_i(pr_p.da_now_ap) == i) { z_p.err_s = "not found (data name) \"" + edit_s + "\" (" + c + ")"; sw = ABORT_24; }
+					else if (z_p.e2s_b(c, "SKIP")) { pr_p.skip_cnt = i; }
+					else { pr_p.exit_cnt = i; z_mt_p.sw_exit = z_p.e2s_b(c, "EXIT") ? 1 : z_p.e2s_b(c, "EXIT2") ? 2 : 3; sw = RETURN0_29; }
+				}
+			}
+			else if (z_p.e2s_b(c, "MSG")) {
+				if (!prog_edit2_b()) { sw = ABORT_24; }
+				else if (-1 == (pr_p.sw_msg = z_p.index2as_i(z_p.s_lang_name_a, z_p.upper_s(z_p.trim_s(edit_s))))) { z_p.err_s = "not found (message) \"" + edit_s + "\""; sw = ABORT_24; }
+			}
+			else if (z_p.e2s_b(c, "RETURN")) { sw = RETURN0_29; }
+			else if (z_p.e2s_b(c, "RETURN1")) { sw = RETURN1_28; }
+			else if (z_p.e3s_b(c, "ERROR", "ABORT")) {
+				if (prog_edit2_b()) { z_p.err_s = edit_s; }
+				sw = z_p.e2s_b(c, "ERROR") ? ERR_26 : ABORT_24;
+			}
+			else {
+				z_p.err_s = "bad command \"" + w_cmd_s_n.s + "\"";
+				sw = ABORT_CMD_20;
+			}
+			//----- after the command
+			if (SKIP_LOOP_1 == sw) {
+				skip_loop_v();
+				if (!cmd_b() || !z_p.e2s_b(cmd2_s, "LOOP_END")) { z_p.err_s = "not found (LOOP_END)"; sw = ABORT_24; }
+				else { int[] f = loop_frame_x(); pop_v(1); if (null != f) { z_p.at_da(z_p.da_common_a, 0).set_i(z_p.to_i_s(f[3])); } sw = CHECK_RC_10; }
+			}
+			if (CHECK_RC_10 >= sw) {
+				semi_v();
+				sw_if_error = rc;
+				if (0 == rc) { continue; }
+				if (z_p.SW_ABORT_9 != rc && next_if_error_b()) { continue; }
+				if (z_p.SW_ABORT_9 == rc) { sw = ABORT_24; }
+				else { sw = ERR_26; }
+			}
+			if (RETURN1_28 == sw) { rc = 1; break; }
+			if (RETURN0_29 == sw) { rc = 0; break; }
+			if (ERR_26 == sw) { if (0 == rc) { rc = z_p.SW_ERROR_5; } z_mt_p.sw_err = z_p.SW_ERROR_5; }
+			else { rc = z_p.SW_ABORT_9; z_mt_p.sw_err = z_p.SW_ABORT_9; }
+			z_p.err2_s = "[" + in_kind_s + "] " + z_p.substring3_s(z_p.prog_s_n.s, cmd_start, z_p.prog_n.i - cmd_start);
+			z_mt_p.trace_v(0, "*?(" + cmd2_s + ")?*" + z_p.err_s);
+			break;
+		}
+		z_p.t_v(z_p.SE, "section)");
+		return rc;
+	}
+
+	// the next command name -> w_cmd_s_n.s, cmd2_s (upper case); false at the end of the text
+	bool cmd_b()
+	{
+		string s = z_p.prog_s_n.s;
+		while (z_p.prog_n.i < z_p.length(s) && (' ' >= z_p.at_s_c(s, z_p.prog_n.i) || ';' == z_p.at_s_c(s, z_p.prog_n.i))) { z_p.prog_n.i++; }
+		if (z_p.prog_n.i >= z_p.length(s)) { return false; }
+		int i = z_p.prog_n.i;
+		for (; i < z_p.length(s) && ' ' < z_p.at_s_c(s, i) && !z_p.e3c_b(z_p.at_s_c(s, i), '{', ';'); i++) { }
+		w_cmd_s_n.s = z_p.substring3_s(s, z_p.prog_n.i, i - z_p.prog_n.i);
+		z_p.prog_n.i = i;
+		cmd2_s = z_p.upper_s(w_cmd_s_n.s);
+		z_mt_p.trace_v(0, ">" + cmd2_s);
+		return true;
+	}
+
+	// pass over the operands {..}{..} and the ';'
+	void semi_v()
+	{
+		ii_zz_l s_n = new ii_zz_l();
+		while (next_operand_b()) { z_p.prog_left_b("{"); z_p.prog_word_b(s_n, "}"); }
+		z_p.prog_left_b(";");
+	}
+
+	// IF false (b_bi) / ELSE: pass over commands past the ELSE (b_bi: its END_IF closes a frame) or the END_IF of this IF
+	void skip_v(bool b_bi)
+	{
+		int depth = 0;
+		semi_v();
+		while (true) {
+			if (!cmd_b()) { return; }
+			if (z_p.e3s_b(cmd2_s, "IF", "IF_ERROR")) { depth++; }
+			else if (z_p.e2s_b(cmd2_s, "END_IF") && 0 == depth--) { semi_v(); return; }
+			else if (b_bi && 0 == depth && z_p.e2s_b(cmd2_s, "ELSE")) { frame_a.Add(new int[] { 0, 0, 0, 0 }); semi_v(); return; }
+			semi_v();
+		}
+	}
+
+	// SKIP_LOOP, CONTINUE: pass over commands to the LOOP_END of this loop (left before it)
+	void skip_loop_v()
+	{
+		int depth = 0;
+		semi_v();
+		while (true) {
+			int i = z_p.prog_n.i;
+			if (!cmd_b()) { return; }
+			if (z_p.e2s_b(cmd2_s, "LOOP")) { depth++; }
+			else if (z_p.e2s_b(cmd2_s, "LOOP_END") && 0 == depth--) { z_p.prog_n.i = i; return; }
+			semi_v();
+		}
+	}
+
+	// the innermost LOOP (the IF's opened in it are left)
+	int[] loop_frame_x()
+	{
+		while (0 < frame_a.Count && 0 == frame_a[frame_a.Count - 1][0]) { frame_a.RemoveAt(frame_a.Count - 1); }
+		return 0 < frame_a.Count ? frame_a[frame_a.Count - 1] : null;
+	}
+
+	void pop_v(int kind_ii)
+	{
+		if (0 < frame_a.Count && kind_ii == frame_a[frame_a.Count - 1][0]) { frame_a.RemoveAt(frame_a.Count - 1); }
+	}
+
+	// after a failing command: is IF_ERROR next?
+	bool next_if_error_b()
+	{
+		int i = z_p.prog_n.i;
+		bool b = cmd_b() && z_p.e2s_b(cmd2_s, "IF_ERROR");
+		z_p.prog_n.i = i;
+		return b;
+	}
+
+	// a command method's return: 0, 1 (not found, end of file), 5 (error), 9 (bad operand)
+	void rc_v(int rc_ii)
+	{
+		rc = rc_ii;
+		if (z_p.SW_ABORT_9 == rc) { sw = ABORT_24; }
+	}
+
+	// IF{A op B}: 0 true, 1 false, 9 bad
+	int if_i()
+	{
+		if (!edit_word_b(w1_s_n, "=<>!}") || '}' == edit_c) { z_p.err_s = "not found (= <> < > <= >=) \"" + edit_s + "\""; return 9; }
+		string op_s = z_p.to_c_s(edit_c);
+		if (edit < z_p.length(edit_s) && z_p.e3c_b(z_p.at_s_c(edit_s, edit), '=', '>')) { op_s += z_p.to_c_s(z_p.at_s_c(edit_s, edit)); edit++; }
+		if (!edit_word_b(w2_s_n, "}")) { return 9; }
+		ii_zz_l t2_n = new ii_zz_l();
+		if (!get_data_b(w1_s_n, w_type_c_n, w1_s_n.s) || !get_data_b(w2_s_n, t2_n, w2_s_n.s)) { return 9; }
+		type_cx[0] = w_type_c_n.c;
+		type_cx[1] = t2_n.c;
+		char t = z_p.e4c_b(type_cx[0], '+', '-', 'F') ? type_cx[0] : z_p.e4c_b(type_cx[1], '+', '-', 'F') ? '-' : ' ';
+		int[] gel = z_p.e2s_b(op_s, "=") ? new int[] { 0, 1, 0 } : z_p.e3s_b(op_s, "<>", "!=") ? new int[] { 1, 0, 1 } : z_p.e2s_b(op_s, "<") ? new int[] { 0, 0, 1 }
+			: z_p.e2s_b(op_s, ">") ? new int[] { 1, 0, 0 } : z_p.e2s_b(op_s, "<=") ? new int[] { 0, 1, 1 } : z_p.e2s_b(op_s, ">=") ? new int[] { 1, 1, 0 } : null;
+		if (null == gel) { z_p.err_s = "bad (compare) \"" + op_s + "\""; return 9; }
+		ii_zz_l s_n = new ii_zz_l();
+		int r = z_p.compare(s_n, w1_s_n.s, t, gel[0], gel[1], gel[2], w2_s_n.s);
+		z_mt_p.trace_v(0, ":IF \"" + w1_s_n.s + "\"" + op_s + "\"" + w2_s_n.s + "\" " + (0 == r ? "TRUE" : "FALSE"));
+		return r;
+	}
+
+	// from_ii..to_ii operands {..} -> opt1_s..opt7_s ("" when not given)
+	bool opt_b(int from_ii, int to_ii)
+	{
+		string[] sx = new string[7];
+		for (int i = 0; 7 > i; i++) {
+			sx[i] = "";
+			if (to_ii <= i || 0 < i && !next_operand_b()) { if (i < from_ii) { z_p.err_s = "not found operand " + z_p.to_i_s(i + 1) + " (" + cmd2_s + ")"; sw = ERROR_OPT1_NULL_11 + (4 < i ? 4 : i); } continue; }
+			if (!prog_edit2_b()) { sw = ABORT_24; return false; }
+			sx[i] = edit_s;
+		}
+		opt1_s = sx[0]; opt2_s = sx[1]; opt3_s = sx[2]; opt4_s = sx[3]; opt5_s = sx[4]; opt6_s = sx[5]; opt7_s = sx[6];
+		return CHECK_RC_10 == sw;
+	}
+
+	// PROGRAM: the key names (opt4_s) and the data names (opt2_s) with their values
+	bool keys_b(string m_si)
+	{
+		z_p.clear_s_v(s_work_key_a); z_p.clear_s_v(s_key_a);
+		if (!z_p.e2s_b(z_p.trim_s(opt4_s), "") && !split_data_b(s_work_key_a, s_key_a, opt4_s)) { return false; }
+		if ('0' == z_p.at_s_c(m_si, 0)) {
+			z_p.clear_s_v(s_work_data_a);
+			z_p.split_comma_s_v(s_work_data_a, z_p.replace_rn_s(opt2_s, ' '));
+			if (0 == z_p.count_s_i(s_work_data_a)) { z_p.add_s(s_work_data_a, ""); }
+			return true;
+		}
+		if (!sw_data_b) { z_p.clear_s_v(s_work_data_a); z_p.add_s(s_work_data_a, ""); z_p.clear_s_v(s_data_a); return true; }
+		return split_data_b(s_work_data_a, s_data_a, opt2_s);
+	}
 
 	string shift_comma_s(string si, int ii)
 	{ z_p.t_v(z_p.SE, "shift_comma_s(");
