@@ -10,10 +10,12 @@ public partial class ii_z_l
 	public Graphics Graphics_n;
 	public Brush[] Brush_nx = { Brushes.White, Brushes.LightGray, new SolidBrush(Color.FromArgb(240, 240, 240)), Brushes.DarkGray, Brushes.Black, Brushes.Yellow, Brushes.Red, Brushes.Green, Brushes.Blue };
 	Font font_n;
+	string font_key_s = "";
 
 	public Font Font_n {
 		get {
-			if (null == font_n) {
+			if (null == font_n || font_key_s != lang_font_org_s + "," + lang_font_org) {
+				font_key_s = lang_font_org_s + "," + lang_font_org;
 				font_n = new Font(lang_font_org_s, lang_font_org, GraphicsUnit.Pixel);
 			}
 			return font_n;
@@ -28,6 +30,8 @@ public partial class ii_z_l
 			case 'Y': return Brush_nx[5];
 			case 'K': return Brush_nx[4];
 			case 'W': return Brush_nx[0];
+			case 'L': return Brush_nx[1];
+			case 'D': return Brush_nx[3];
 		}
 		return Brush_nx[BACKCOLOR];
 	}
@@ -49,6 +53,7 @@ public partial class ii_z_l
 	}
 
 	public void dialog_box_error_v(string msg_si, string title_si) {
+		System.Console.Error.WriteLine(title_si + ": " + msg_si);
 		MessageBox.Show(msg_si, title_si, MessageBoxButtons.OK, MessageBoxIcon.Error);
 	}
 

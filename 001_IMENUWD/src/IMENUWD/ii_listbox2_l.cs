@@ -14,7 +14,7 @@ public ii_listbox2_l( ii_z_l z_ni, ii_z_mt_l z_mt_ni)
 
         z_p.t_v(z_p.LI,"ii_listbox2_l()");
 }  
-void key_down_v(object o_i, System.Windows.Forms.PreviewKeyDownEventArgs e_ni)
+public void key_down_v(object o_i, System.Windows.Forms.PreviewKeyDownEventArgs e_ni)
 {
 	z_p.t_v(z_p.LI,"ii_listbox2_l(keyPress(");
 	z_mt_p.menu_p.key_down_v(o_i,e_ni);
