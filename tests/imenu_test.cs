@@ -1,0 +1,108 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+// IMENU under Xvfb: the menu of I_MENU.TXT behind the licence check, keys into it; the real exe stops at the check.
+public class imenu_test
+{
+	static string root_s() {
+		string s = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(s, "001_IMENUWD", "I_MENU.TXT"))) s = Path.GetDirectoryName(s.TrimEnd('/'));
+		return s + "/";
+	}
+
+	// the window, started behind the licence check: the fields option_b sets are set here, then ii_menu_l.start2_b
+	static ii_menu_l start_n() {
+		Directory.CreateDirectory("/home/I/TMP");
+		ii_z_l z_n = new ii_z_l("IMENU", new string[] { "JA", "30/600", "I_TEST_TEST.I" });
+		z_n.bin_path_s = root_s() + "001_IMENUWD/";
+		imenu_l imenu_n = new imenu_l(z_n);
+		ii_menu_l menu_n = (ii_menu_l)imenu_n.Controls[0];
+		menu_n.arg_v();
+		z_n.lang_system_s = "JA";
+		z_n.system_s = "TEST";
+		z_n.system_name_s = "TEST";
+		z_n.db_soft_s = "MRDB";
+		z_n.db_c = 'L';
+		Assert.True(menu_n.start2_b(), z_n.err_s + " " + z_n.err2_s);
+		imenu_n.Show();
+		Application.DoEvents();
+		return menu_n;
+	}
+
+	static bool painted_b(ii_menu_l menu_n, string s_si) {
+		foreach (IMENUWD.ii_paint_l paint_n in menu_n.z_mt_n.program_p.paint_list_n.pa_paint_a) {
+			if (paint_n.data_s.Contains(s_si)) return true;
+		}
+		return false;
+	}
+
+	static void type_v(ii_menu_l menu_n, string s_si, Keys keys_ni) {
+		foreach (char c in s_si) menu_n.z_mt_n.program_p.keyboard_n.key_char_v(c);
+		menu_n.key_v(keys_ni, false, false);
+		Application.DoEvents();
+	}
+
+	static void end_v(ii_menu_l menu_n) {
+		menu_n.z_mt_n.imenu_p.close_v();
+		Application.DoEvents();
+	}
+
+	[Fact]
+	public void the_menu_is_fetched_and_painted() {
+		ii_menu_l menu_n = start_n();
+		ii_program_l program_n = menu_n.z_mt_n.program_p;
+		Assert.Equal("NOT", program_n.program_s);
+		Assert.Equal("DATA", program_n.now_kind_s);
+		Assert.Equal("MENU_NO", program_n.da_now_p.name_s);
+		Assert.True(painted_b(menu_n, "Ｉ　メニュー"));
+		Assert.True(painted_b(menu_n, "01  販売入力"));
+		Assert.True(painted_b(menu_n, "00  終了"));
+		Assert.True(painted_b(menu_n, "番号を入れて"));
+		end_v(menu_n);
+	}
+
+	[Fact]
+	public void a_menu_number_and_return_run_its_section_and_set_job() {
+		ii_menu_l menu_n = start_n();
+		type_v(menu_n, "02", Keys.Return);
+		Assert.Equal("MENU010002", menu_n.z_mt_n.z_p.job_s);
+		end_v(menu_n);
+	}
+
+	[Fact]
+	public void escape_types_00() {
+		ii_menu_l menu_n = start_n();
+		type_v(menu_n, "0", Keys.Escape);
+		Assert.Equal("MENU010000", menu_n.z_mt_n.z_p.job_s);
+		end_v(menu_n);
+	}
+
+	[Fact]
+	public void a_wrong_entry_shows_the_message_of_the_language_file() {
+		ii_menu_l menu_n = start_n();
+		type_v(menu_n, "77", Keys.Return);
+		Assert.True(painted_b(menu_n, "入力に誤りがあります"));
+		Assert.Equal("MENU_NO", menu_n.z_mt_n.program_p.da_now_p.name_s);
+		Assert.NotEqual("MENU010077", menu_n.z_mt_n.z_p.job_s);
+		end_v(menu_n);
+	}
+
+	[Fact]
+	public void the_exe_without_an_accepted_option_file_reports_the_error() {
+		string exe_s = root_s() + "001_IMENUWD/bin/Debug/IMENU.exe";
+		Assert.True(File.Exists(exe_s), "build 001_IMENUWD/IMENU.csproj first");
+		ProcessStartInfo info_n = new ProcessStartInfo("mono", "\"" + exe_s + "\" JA 30/600 I_NOSERVER_NOSYSTEM.I") {
+			UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true
+		};
+		using (Process process_n = Process.Start(info_n)) {
+			System.Threading.Tasks.Task<string> line_n = process_n.StandardError.ReadLineAsync();
+			bool ok_b = line_n.Wait(60000);
+			try { process_n.Kill(); } catch (Exception) { }
+			Assert.True(ok_b, "no error reported");
+			Assert.Contains("I_NOSERVER_NOSYSTEM.I", line_n.Result);
+		}
+	}
+}
