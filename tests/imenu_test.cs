@@ -39,10 +39,24 @@ public class imenu_test
 		return false;
 	}
 
+	static string painted_s(ii_menu_l menu_n) {
+		string s = "";
+		foreach (IMENUWD.ii_paint_l paint_n in menu_n.z_mt_n.program_p.paint_list_n.pa_paint_a) s += paint_n.y + "," + paint_n.x + ":" + paint_n.data_s + "|";
+		return s;
+	}
+
 	static void type_v(ii_menu_l menu_n, string s_si, Keys keys_ni) {
 		foreach (char c in s_si) menu_n.z_mt_n.program_p.keyboard_n.key_char_v(c);
 		menu_n.key_v(keys_ni, false, false);
 		Application.DoEvents();
+	}
+
+	// IMENU_SHOT=file.png: a screenshot of the display (ImageMagick's import)
+	static void shot_v(string env_si) {
+		string file_s = Environment.GetEnvironmentVariable(env_si);
+		if (string.IsNullOrEmpty(file_s)) return;
+		for (int i = 0; 20 > i; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+		using (Process process_n = Process.Start("import", "-window root " + file_s)) process_n.WaitForExit(30000);
 	}
 
 	static void end_v(ii_menu_l menu_n) {
@@ -57,10 +71,11 @@ public class imenu_test
 		Assert.Equal("NOT", program_n.program_s);
 		Assert.Equal("DATA", program_n.now_kind_s);
 		Assert.Equal("MENU_NO", program_n.da_now_p.name_s);
-		Assert.True(painted_b(menu_n, "Ｉ　メニュー"));
-		Assert.True(painted_b(menu_n, "01  販売入力"));
-		Assert.True(painted_b(menu_n, "00  終了"));
-		Assert.True(painted_b(menu_n, "番号を入れて"));
+		Assert.True(painted_b(menu_n, "Ｉ　メニュー"), painted_s(menu_n));
+		Assert.True(painted_b(menu_n, "01  販売入力"), painted_s(menu_n));
+		Assert.True(painted_b(menu_n, "00  終了"), painted_s(menu_n));
+		Assert.True(painted_b(menu_n, "番号を入れて"), painted_s(menu_n));
+		shot_v("IMENU_SHOT");
 		end_v(menu_n);
 	}
 
@@ -84,7 +99,7 @@ public class imenu_test
 	public void a_wrong_entry_shows_the_message_of_the_language_file() {
 		ii_menu_l menu_n = start_n();
 		type_v(menu_n, "77", Keys.Return);
-		Assert.True(painted_b(menu_n, "入力に誤りがあります"));
+		Assert.True(painted_b(menu_n, "入力に誤りがあります"), painted_s(menu_n));
 		Assert.Equal("MENU_NO", menu_n.z_mt_n.program_p.da_now_p.name_s);
 		Assert.NotEqual("MENU010077", menu_n.z_mt_n.z_p.job_s);
 		end_v(menu_n);

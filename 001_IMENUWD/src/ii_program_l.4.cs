@@ -128,6 +128,7 @@ public partial class ii_program_l
         ii_data_l judge_p = z_p.at_da(da_etc_a, JUDGE_6);
         if (0 == judge_p.line) { judge_p.line = 2; judge_p.column = 1; judge_p.length0 = judge_p.length1 = 1; }
         if (0 != sw_y_scroll) z_mt_p.menu_p.y_scroll_n.set_max_large_v(y_maximum, y_largechange);
+        sw_msg = -1;
         now_kind_s = "BEGIN";
         rc = section("BEGIN", BEGIN_0);
         if (-2 == z_p.sw_program)
