@@ -26,6 +26,7 @@ public class ii_menu_l : UserControl
 	/// 'M' the menu of I_MENU.TXT, 'J' a job: what the first program is
 	/// </summary>
 	char program_c = 'M';
+	Keys preview_keys = Keys.None;
 
 	public ii_menu_l(ii_z_l z_ni, imenu_l imenu_ni) {
 		z_p = z_ni;
@@ -172,6 +173,7 @@ public class ii_menu_l : UserControl
 
 	// PreviewKeyDown of this control and of the list box: the field editor first, then the program
 	public void key_down_v(object o_ni, PreviewKeyDownEventArgs e_ni) {
+		preview_keys = e_ni.KeyCode;
 		if (0 != sw_start || null == z_mt_p.program_p) return;
 		e_ni.IsInputKey = true;
 		if (Keys.ShiftKey == e_ni.KeyCode || Keys.ControlKey == e_ni.KeyCode || Keys.Menu == e_ni.KeyCode) return;
@@ -190,6 +192,13 @@ public class ii_menu_l : UserControl
 	protected override void OnKeyPress(KeyPressEventArgs e_ni) {
 		if (0 != sw_start || null == z_mt_p.program_p) return;
 		if (!char.IsControl(e_ni.KeyChar)) z_mt_p.program_p.keyboard_n.key_char_v(e_ni.KeyChar);
+		e_ni.Handled = true;
+	}
+
+	// Mono raises no PreviewKeyDown here: the key comes on from KeyDown unless PreviewKeyDown had it
+	protected override void OnKeyDown(KeyEventArgs e_ni) {
+		if (preview_keys != e_ni.KeyCode) key_down_v(this, new PreviewKeyDownEventArgs(e_ni.KeyData));
+		preview_keys = Keys.None;
 		e_ni.Handled = true;
 	}
 
