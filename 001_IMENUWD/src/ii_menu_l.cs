@@ -104,20 +104,18 @@ public class ii_menu_l : UserControl
 		if (!z_mt_p.window_begin_b()) return false;
 		z_mt_p.program_list_n = new ii_program_list_l(z_p, z_mt_p);
 		Graphics_v();
-		if (!program_begin_b()) return false;
+		if (!program_begin_b(true)) return false;
 		program_v();
 		return 9 != sw_start;
 	}
 
-	// the program on top of program_list_n: read and fetch it (fetch_b paints it and starts it)
-	bool program_begin_b() {
+	// the program on top of program_list_n: read (the menu, or the job chosen from it) and fetch it (fetch_b paints it and starts it)
+	bool program_begin_b(bool read_bi) {
 		ii_program_l program_p = z_mt_p.program_p;
 		if (0 == z_p.count_da_i(program_p.da_data_a)) z_p.add_da(program_p.da_data_a, new ii_data_l("_START", z_p));
 		if (0 == z_p.count_da_i(program_p.da_set_a)) z_p.add_da(program_p.da_set_a, new ii_data_l("_SET", z_p));
 		z_mt_p.sw_err = z_p.SW_OFF_0;
-		if (1 == z_p.count_pr_i(z_mt_p.program_list_n.pr_a) || 'M' == z_mt_p.program_c) {
-			if (!z_mt_p.read_program_b()) return false;
-		}
+		if (read_bi && !z_mt_p.read_program_b()) return false;
 		if (!program_p.fetch_b()) return false;
 		Invalidate();
 		Focus();
@@ -142,9 +140,10 @@ public class ii_menu_l : UserControl
 			}
 			if (-2 == z_p.sw_program) {
 				z_p.sw_program = -1;
-				if ('M' == z_mt_p.program_c) z_mt_p.program_c = 'J';
+				bool read_b = 'M' == z_mt_p.program_c;
+				if (read_b) z_mt_p.program_c = 'J';
 				z_mt_p.program_list_n.add_last_v();
-				if (!program_begin_b()) z_mt_p.sw_err = z_p.SW_ABORT_9;
+				if (!program_begin_b(read_b)) z_mt_p.sw_err = z_p.SW_ABORT_9;
 			} else if (0 <= z_p.sw_program && z_p.sw_program < count_i) {
 				int to_i = z_p.sw_program;
 				z_p.sw_program = -1;
