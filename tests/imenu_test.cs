@@ -113,11 +113,14 @@ public class imenu_test
 			UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true
 		};
 		using (Process process_n = Process.Start(info_n)) {
-			System.Threading.Tasks.Task<string> line_n = process_n.StandardError.ReadLineAsync();
+			string err_s = "";
+			System.Threading.Tasks.Task line_n = System.Threading.Tasks.Task.Run(() => {
+				for (string s; null != (s = process_n.StandardError.ReadLine()) && !err_s.Contains("I_NOSERVER_NOSYSTEM.I"); ) { err_s += s; }
+			});
 			bool ok_b = line_n.Wait(60000);
 			try { process_n.Kill(); } catch (Exception) { }
 			Assert.True(ok_b, "no error reported");
-			Assert.Contains("I_NOSERVER_NOSYSTEM.I", line_n.Result);
+			Assert.Contains("I_NOSERVER_NOSYSTEM.I", err_s);
 		}
 	}
 }
