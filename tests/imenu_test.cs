@@ -115,7 +115,7 @@ public class imenu_test
 		using (Process process_n = Process.Start(info_n)) {
 			string err_s = "";
 			System.Threading.Tasks.Task line_n = System.Threading.Tasks.Task.Run(() => {
-				for (string s; null != (s = process_n.StandardError.ReadLine()) && !err_s.Contains("I_NOSERVER_NOSYSTEM.I"); ) { err_s += s; }
+				for (string s; !err_s.Contains("I_NOSERVER_NOSYSTEM.I") && null != (s = process_n.StandardError.ReadLine()); ) { err_s += s; }
 			});
 			bool ok_b = line_n.Wait(60000);
 			try { process_n.Kill(); } catch (Exception) { }
