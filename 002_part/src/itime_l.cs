@@ -28,15 +28,11 @@ internal class itime_l
 	public static int Main(string[] arg_sxi)
 	{
         begin_v(arg_sxi);
-
-        z_mt_n.jobg_begin_time_s = z_p.date_time_s(z_p.date_time_now_s(), 0);
         if (z_p.version_n.version_b(z_p.s_arg_a))
         {
             fine_v();
             return 0;
         }
-        z_p.person_s = " (TIME)";                               // TIME
-        z_mt_n.common_counter_v();
         string path_file = System.Reflection.Assembly.GetEntryAssembly().Location;
         string systemn;
 
@@ -81,7 +77,7 @@ internal class itime_l
         return main2_i();
     }
 
-    // The start's first lines: the program's objects and initial values.
+    // The start's first lines: the program's objects and initial values (and the job group's begin time, person, _COUNTER).
     internal static void begin_v(string[] arg_sxi)
     {
         z_n = new ii_z_l("ITIME", arg_sxi);
@@ -102,6 +98,9 @@ internal class itime_l
         time_job_s = "??-??";
         net_send_s = "End";
         w_err_s = "";
+        z_mt_n.jobg_begin_time_s = z_p.date_time_s(z_p.date_time_now_s(), 0);
+        z_p.person_s = " (TIME)";                               // TIME
+        z_mt_n.common_counter_v();
     }
 
     // CGI: PATH_INFO (or argument 2) read after the option file is accepted.
@@ -328,6 +327,10 @@ internal class itime_l
             {
                 z_p.menu_security_s = z_p.at_s(s_menu_a, i + 2);
                 z_mt_n.cgi_n.password_v();
+                if (!z_p.cgi_password_b)
+                {
+                    break;                                                  // 人・パスワードが違えば 実行しないで フォームを出す
+                }
             }
             else
             {
