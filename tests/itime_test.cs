@@ -39,7 +39,7 @@ public class itime_test
 			+ prog_s("TIME500101", "WORK=T_KEY{4}", "WORK=T_NAME{20}", "=SET{T_KEY='S1',T_NAME='ONE'};INSERT{" + OUT_S + "}{T_KEY,T_NAME}") + ","
 			+ prog_s("TIME500102", "WORK=T_KEY{4}", "WORK=T_NAME{20}", "=SET{T_KEY='S2',T_NAME='TWO'};INSERT{" + OUT_S + "}{T_KEY,T_NAME}") + ","
 			+ prog_s("TIME500201", "WORK=T_KEY{4}", "=SET{T_KEY='S3'};ERROR{STEP FAILED}") + ","
-			+ prog_s("TIME800101", "WORK=T_A{20}", "=SET{T_A=#A};WRITE{/dev/stdout,'<p>',T_A,'</p>'}"),
+			+ prog_s("TIME800101", "WORK=T_A{40}", "=SET{T_A='<p>'+#A+'</p>'};WRITE{/dev/stdout,T_A}"),
 			"INSERT INTO " + T_S + "TIME_TABLE(SYSTEM_HH,SYSTEM_MIN,SYSTEM_TEST,SYSTEM_MENU0,SYSTEM_MENU1,SYSTEM_MENU2) VALUES('23','59',' ','TIME','50','01'),('23','58',' ','TIME','50','02')",
 			"INSERT INTO " + T_S + "PERSON_TABLE(SYSTEM_PERSON,SYSTEM_PASSWORD,SYSTEM_PERMISSION,SYSTEM_SECURITY,SYSTEM_PERSON_NAME) VALUES('TUSER','" + z_p.password_n.pwd_s("TUSER", "SETUP", "PW") + "','ZZZZ','P','TEST USER')");
 	}
@@ -83,11 +83,14 @@ public class itime_test
 	[DllImport("libc")] static extern int dup2(int fd_i, int fd2_i);
 	[DllImport("libc")] static extern int close(int fd_i);
 	[DllImport("libc")] static extern IntPtr read(int fd_i, byte[] b_ai, IntPtr n_i);
-	static string cgi_s(string path_info_si, string query_si)
+	// method GET: QUERY_STRING; POST: CONTENT_LENGTH characters of stdin
+	static string cgi_s(string path_info_si, string method_si, string query_si)
 	{
 		Environment.SetEnvironmentVariable("PATH_INFO", path_info_si);
-		Environment.SetEnvironmentVariable("REQUEST_METHOD", "GET");
-		Environment.SetEnvironmentVariable("QUERY_STRING", query_si);
+		Environment.SetEnvironmentVariable("REQUEST_METHOD", method_si);
+		Environment.SetEnvironmentVariable("QUERY_STRING", "GET" == method_si ? query_si : "");
+		Environment.SetEnvironmentVariable("CONTENT_LENGTH", "GET" == method_si ? "" : query_si.Length.ToString());
+		Console.SetIn(new StringReader(query_si));
 		int[] fd_a = new int[2];
 		pipe(fd_a);
 		TextWriter out_n = Console.Out;
@@ -116,15 +119,17 @@ public class itime_test
 	[Fact]
 	public void cgi_runs_the_job_with_its_form_and_shows_the_error_box()
 	{
-		string s = cgi_s("/cgi-bin/test_ja_TIME800101.cgi", "a=Hello+%E3%81%82&_person=TUSER&_password=PW");
+		string s = cgi_s("/cgi-bin/test_ja_TIME800101.cgi", "GET", "a=Hello+%E3%81%82&_person=TUSER&_password=PW");
 		Assert.StartsWith("Content-Type: text/html;\n\n<!DOCTYPE html><html lang=\"ja\">", s);
-		Assert.Contains("<p>\tHello あ\t</p>", s);
+		Assert.Contains("</head><body>\n<div class=\"purple\">", s);
+		Assert.Contains("</div>\n<p>Hello あ</p>\n<form action=\"test_ja_TIME800101.cgi\" method=\"post\">", s);
 		Assert.Contains("<input type=\"hidden\" name=\"_job\" value=\"time800101\">", s);
 		Assert.Contains("PASSWORD <input type=\"password\" name=\"_password\"", s);
 		Assert.EndsWith("</body></html>\n", s);
-		Assert.DoesNotContain("Hello", s = cgi_s("/cgi-bin/test_ja_TIME800101.cgi", "a=Hello&_person=TUSER&_password=NG"));
+		Assert.DoesNotContain("Hello", s = cgi_s("/cgi-bin/test_ja_TIME800101.cgi", "POST", "a=Hello&_person=TUSER&_password=NG"));
 		Assert.Contains("*ERROR* PERSON OR PASSWORD", s);
-		s = cgi_s("/cgi-bin/test_ja_TIME500101.cgi", "a=1");
+		Assert.Contains(" value=\"TUSER\">", s);
+		s = cgi_s("/cgi-bin/test_ja_TIME500101.cgi", "GET", "a=1");
 		Assert.Contains("<div class=\"red\">", s);
 		Assert.Contains("PATH_INFO(not found job)<br>", s);
 		Assert.EndsWith("</body></html>\n", s);

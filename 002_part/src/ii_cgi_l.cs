@@ -40,7 +40,7 @@ public class ii_cgi_l
             console_write_v(".white,.WHITE{color:black;background:white}");
             console_write_v(".maroon,.MAROON{color:white;background:maroon}");
             console_write_v(".red,.RED{color:white;background:red}");
-            console_write_v(".purple,PURPLE{color:white;background:purple}");
+            console_write_v(".purple,.PURPLE{color:white;background:purple}");
             console_write_v(".fuchsia,.FUCHSIA{color:black;background:fuchsia}");
             console_write_v(".green,.GREEN{color:white;background:green}");
             console_write_v(".lime,.LIME{color:black;background:lime}");
