@@ -8,6 +8,7 @@ using Xunit;
 
 // ITIME behind the licence check: Main's path from the line after the check (begin_v, [cgi_b,] mid_v, what option_b sets, main2_i)
 // on the local MariaDB, with the test's own menu, program, time and person rows; and the real exe, which stops at the check.
+[Collection("itime_l")]   // itime_l's statics: its runs one at a time
 public class itime_test
 {
 	const string T_S = "i_sys_r_m_zzzz.ZZZZZZ_I_", OUT_S = "i_sys_r_m_zzzz.TIME_OUT";

@@ -3,6 +3,7 @@ using System.IO;
 using Xunit;
 
 // The programs' starts: IROOT runs a program and reports its exit code; VERSION VERSION writes the version file.
+[Collection("itime_l")]   // itime_l's statics: its runs one at a time
 public class start_test
 {
 	static string run_s(Action a)
