@@ -71,7 +71,7 @@ public class ii_sql_l
 
 	// command_si "SQL":s_data_ai へ "FILE..":file_si へ  real_test_si/usr_si:ユーザーとパスワード  s_si:未使用(呼出し側は "")
 	public int sql_sql( List<string> s_data_ai, string command_si, string real_test_si, string usr_si, string s_si, string sql_si, string file_si, string add_si, string encode_si, string login_si )
-	{	string ltr_s = ( null == usr_si || z_p.e2s_b( usr_si, "" ) ) ? real_test_si : usr_si;
+	{	string ltr_s = ( null == usr_si || z_p.e2s_b( usr_si, "" ) ) ? real_test_si : z_p.e2s_b( usr_si, "DBO" ) ? "REAL" : z_p.e2s_b( usr_si, "LOGIN" ) ? "LINK" : usr_si;	// CONTROL=SQL_DBO:所有者 SQL_LOGIN:LINK
 		string user_id_s = "I" + z_mt_p.db_n.user_sep_s + z_p.system_s + z_mt_p.db_n.user_sep_s + z_p.substring3_s( ltr_s, 0, 1 );
 
 		if( ! sql2_b() )
