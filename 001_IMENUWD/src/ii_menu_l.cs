@@ -26,6 +26,10 @@ public class ii_menu_l : UserControl
 	/// 'M' the menu of I_MENU.TXT, 'J' a job: what the first program is
 	/// </summary>
 	char program_c = 'M';
+	/// <summary>
+	/// the menu program, kept aside while the job chosen from it runs (the job's programs count from 0, as in a window of their own)
+	/// </summary>
+	ii_program_l menu_program_p;
 	Keys preview_keys = Keys.None;
 
 	public ii_menu_l(ii_z_l z_ni, imenu_l imenu_ni) {
@@ -141,13 +145,22 @@ public class ii_menu_l : UserControl
 			if (-2 == z_p.sw_program) {
 				z_p.sw_program = -1;
 				bool read_b = 'M' == z_mt_p.program_c;
-				if (read_b) z_mt_p.program_c = 'J';
+				if (read_b) {
+					z_mt_p.program_c = 'J';
+					menu_program_p = z_mt_p.program_p;
+					z_mt_p.program_list_n.pr_a.Clear();
+				}
 				z_mt_p.program_list_n.add_last_v();
-				if (!program_begin_b(read_b)) z_mt_p.sw_err = z_p.SW_ABORT_9;
+				if (!program_begin_b(read_b)) {
+					if (null == menu_program_p) z_mt_p.sw_err = z_p.SW_ABORT_9;
+					else menu_back_v(true);
+				}
 			} else if (0 <= z_p.sw_program && z_p.sw_program < count_i) {
 				int to_i = z_p.sw_program;
 				z_p.sw_program = -1;
-				if (0 == to_i) {
+				if (0 == to_i && null != menu_program_p) {
+					menu_back_v(false);
+				} else if (0 == to_i) {
 					sw_start = 9;
 					imenu_p.close_v();
 					return;
@@ -168,6 +181,26 @@ public class ii_menu_l : UserControl
 				break;
 			}
 		}
+	}
+
+	// back from the job to the menu it was chosen from (err_bi: the job did not open; its error on the message line)
+	void menu_back_v(bool err_bi) {
+		string err_s = z_p.err_s + (z_p.e2s_b(z_p.err2_s, "") ? "" : " " + z_p.err2_s);
+		z_mt_p.program_list_n.pr_a.Clear();
+		z_p.add_pr(z_mt_p.program_list_n.pr_a, menu_program_p);
+		z_mt_p.program_p = menu_program_p;
+		menu_program_p = null;
+		z_mt_p.program_c = 'M';
+		z_mt_p.sw_err = z_p.SW_OFF_0;
+		z_p.inp_out_s = "OUT";
+		ii_program_l program_p = z_mt_p.program_p;
+		z_mt_p.title_bar_v();
+		y_scroll_n.set_max_large_v(0, 0);
+		resize_v(1);
+		program_p.begin_data_v();
+		program_p.main_v(Keys.None, false, 0);
+		if (err_bi) program_p.display_v(err_s, program_p.keyboard_n.MSG_LINE, 1, z_p.X_MAX - 1, 'R');
+		Invalidate();
 	}
 
 	// PreviewKeyDown of this control and of the list box: the field editor first, then the program

@@ -45,7 +45,7 @@ public partial class ii_program_l
         for (int i = 0; z_p.count_da_i(da_form_data_a) > i; i++)
         {
             ii_data_l data_p = z_p.at_da(da_form_data_a, i);
-            if (start_ii <= data_p.line && end_ii >= data_p.line) display_v(1, data_p, line_ii - start_ii, column_offset);
+            if (start_ii <= data_p.line && end_ii >= data_p.line) display_v(1, data_p, line_ii, column_offset);
         }
     }
 
@@ -69,7 +69,7 @@ public partial class ii_program_l
     {
         if (2 == sw_y_scroll)
         {
-            line = line_start - (form_occurs_start < 0 ? 0 : form_occurs_start) + (line_cnt - 1) * line_offset;
+            line = line_start + (line_cnt - 1) * line_offset;
             column = column_offset + (column_cnt - 1) * form_column_offset;
         }
         else
@@ -147,6 +147,7 @@ public partial class ii_program_l
             now_kind_s = "START";
             da_now_ap = da_data_a;
             now_cnt = 0;
+            if (!run_sql_b() && z_p.SW_ABORT_9 == z_mt_p.sw_err) return;
         }
         set_line_column_v();
         main_v(Keys.None, false, 0);
@@ -182,12 +183,14 @@ public partial class ii_program_l
         return 0 != set_ii;
     }
 
-    // the STOP sections (and for OUTPUT/INPUT programs the writes: issue 7)
+    // the STOP sections; between them the write of the record (_START 1 cancel, 2 change or add, 3 add) when the program has a table;
+    // a menu entry that set _JOB then opens that job (z_p.sw_program -2)
     public int program_i(int sw_ii, string test_si)
     {
-        if (!z_p.e2s_b(program_s, "NOT")) throw new System.NotImplementedException("issue 7: program_i");
+        string mode_s = z_p.at_da(da_data_a, 0).data_s;
         foreach (int i in new int[] { STOP_BEFORE_1, STOP_AFTER_2 })
         {
+            if (STOP_AFTER_2 == i && !z_p.e2s_b(table_s, "") && z_p.e4s_b(mode_s, "1", "2", "3") && 0 != (rc = write_i(mode_s))) return rc;
             rc = section(1 == i ? "STOP_BEFORE" : "STOP_AFTER", i);
             if (-2 == z_p.sw_program)
             {
@@ -196,17 +199,122 @@ public partial class ii_program_l
             }
             if (0 != rc || -2 == z_p.sw_program) return rc;
         }
+        if ('M' == z_mt_p.program_c && !z_p.e2s_b(z_p.job_s, "")) z_p.sw_program = -2;
         return 0;
     }
 
-    public bool run_sql_b()
+    // the record under the caret into the table: INSERT, UPDATE (by the keys as read), or the cancel mark (Z_CANCEL)
+    int write_i(string mode_si)
     {
-        throw new System.NotImplementedException("issue 7: run_sql_b");
+        string t_s = z_mt_p.edit_s(table_s), name_s = "", value_s = "", set_s = "", sql_s;
+        bool read_b = record_cnt <= record_max;
+        for (int i = 1; z_p.count_da_i(da_data_a) > i; i++)
+        {
+            ii_data_l data_p = z_p.at_da(da_data_a, i);
+            string column_s = z_p.dot_string_s(data_p.name_s);
+            if ('N' == data_p.mark2_c || z_p.starts_with_b(column_s, "Z_") || !z_p.e2s_b(z_mt_p.alias_s(w_sya_n, w_at_n, w_ast_n, w_amp_n, data_p), table_alias_s)) continue;
+            string s = z_mt_p.sql_data_s(data_p, "");
+            name_s += "," + column_s;
+            value_s += "," + s;
+            set_s += column_s + "=" + s + ",";
+        }
+        if (z_p.e2s_b(mode_si, "1")) sql_s = "UPDATE " + t_s + " SET " + z_mt_p.z_update_s("CANCEL", "", "") + " WHERE " + key_where_s(1, "");
+        else if (z_p.e2s_b(mode_si, "2") && read_b) sql_s = "UPDATE " + t_s + " SET " + set_s + z_mt_p.z_update_s("CHANGE", "", "") + " WHERE " + key_where_s(1, "");
+        else
+        {
+            if (0 != z_mt_p.sql_n.sql_usr2("SELECT Z_CANCEL FROM " + t_s + " WHERE " + key_where_s(0, ""), z_p.inp_out_s)) return write_error_i(z_mt_p.txt_ng_xxxx);
+            if (0 < z_p.db_record_cnt && z_p.e2s_b(z_p.trim_s(z_p.at_s(z_mt_p.sql_n.s_sql_a, 0)), "")) return write_error_i(z_mt_p.txt_ng_same);
+            sql_s = 0 < z_p.db_record_cnt ? "UPDATE " + t_s + " SET " + set_s + z_mt_p.z_update_s("ADD", "", "") + " WHERE " + key_where_s(0, "")
+                : "INSERT INTO " + t_s + "(" + z_mt_p.z_insert_name_s() + name_s + ") VALUES(" + z_mt_p.z_insert_value_s() + value_s + ")";
+        }
+        if (0 != z_mt_p.sql_n.sql_usr2(sql_s, z_p.inp_out_s)) return write_error_i(z_mt_p.txt_ng_xxxx);
+        if (0 == z_p.db_record_cnt && z_p.starts_with_b(sql_s, "UPDATE")) return write_error_i(z_mt_p.txt_ng_none);
+        int n = sql_column_cnt_ix[0], b = (record_cnt - 1) * n;
+        while (z_p.count_s_i(s_sql0_a) < b + n) z_p.add_s(s_sql0_a, "");
+        for (int a = 1; z_p.count_da_i(da_data_a) > a && n >= a; a++) z_p.set_s_v(s_sql0_a, b + a - 1, z_p.at_da(da_data_a, a).data_s);
+        if (n > z_p.count_da_i(da_data_a) - 1) z_p.set_s_v(s_sql0_a, b + n - 1, z_p.e2s_b(mode_si, "1") ? "X" : "");
+        if (record_max < record_cnt) record_max = record_down_limit = record_cnt;
+        if (z_p.e2s_b(program_s, "INPUT") && record_down_limit <= record_max) record_down_limit = record_max + 1;
+        sw_msg = z_p.e2s_b(mode_si, "1") ? z_mt_p.txt_ok_1 : z_p.e2s_b(mode_si, "2") && read_b ? z_mt_p.txt_ok_2 : z_mt_p.txt_ok_3;
+        return 0;
     }
 
+    int write_error_i(int txt_ii)
+    {
+        if (z_p.e2s_b(z_p.err_s, "") || z_mt_p.txt_ng_xxxx != txt_ii) z_p.err_s = z_p.substring2_s(z_p.at_s(z_p.s_lang_a, txt_ii), 1);
+        z_mt_p.sw_err = z_p.SW_ERROR_5;
+        sw_msg = txt_ii;
+        return z_p.SW_ERROR_5;
+    }
+
+    // the key fields (mark K) of DATA= as alias.column=value; sw_ii 1: the values as read (data_save_s)
+    string key_where_s(int sw_ii, string alias_si)
+    {
+        string s = "";
+        for (int i = 1; z_p.count_da_i(da_data_a) > i; i++)
+        {
+            ii_data_l data_p = z_p.at_da(da_data_a, i);
+            if ('K' != data_p.mark1_c) continue;
+            ii_data_l key_p = new ii_data_l(data_p);
+            if (1 == sw_ii) key_p.data_s = data_p.data_save_s;
+            s += (z_p.e2s_b(s, "") ? "" : " AND ") + alias_si + z_p.dot_string_s(data_p.name_s) + "=" + z_mt_p.sql_data_s(key_p, "");
+        }
+        return z_p.e2s_b(s, "") ? "1=0" : s;
+    }
+
+    // the records of the program's SQL into s_sql0_a (DATA 1.. and Z_CANCEL a record), from the first page
+    public bool run_sql_b()
+    {
+        if (z_p.e2s_b(table_s, "") && z_p.e2s_b(sql_select_s, "")) return true;
+        int n = z_p.count_da_i(da_data_a);
+        if (0 != z_mt_p.sql_n.sql_usr2(get_sql_select_s("", 1), z_p.inp_out_s))
+        {
+            z_mt_p.sw_err = z_p.SW_ERROR_5;
+            return false;
+        }
+        z_p.clear_s_v(s_sql0_a);
+        z_p.clear_i_v(i_msg_a);
+        z_p.add_i(i_msg_a, -1);
+        for (int i = 0; z_p.count_s_i(z_mt_p.sql_n.s_sql_a) > i; i++) z_p.add_s(s_sql0_a, z_p.at_s(z_mt_p.sql_n.s_sql_a, i));
+        sql_column_cnt_ix[0] = n;
+        record_max = z_p.count_s_i(s_sql0_a) / n;
+        for (int i = 0; record_max > i; i++) z_p.add_i(i_msg_a, z_p.e2s_b(z_p.at_s(s_sql0_a, i * n + n - 1), "") ? -2 : z_mt_p.txt_ok_1);
+        record_down_limit = z_p.e2s_b(program_s, "INPUT") ? record_max + 1 : record_max;
+        while (z_p.count_s_i(s_sql0_a) < (record_down_limit + form_max) * n) z_p.add_s(s_sql0_a, "");
+        while (z_p.count_i_i(i_msg_a) <= record_down_limit + form_max) z_p.add_i(i_msg_a, -1);
+        page_now = line_now = 1;
+        sql_cnt_ix[0] = 0;
+        set_record_cnt_first_v();
+        y_largechange = 0 < form_max ? form_max : 1;
+        y_maximum = record_down_limit < y_largechange ? 0 : record_down_limit - 1;
+        if (2 == sw_y_scroll) z_mt_p.menu_p.y_scroll_n.set_max_large_v(y_maximum, y_largechange);
+        if (0 == record_max) sw_msg = z_mt_p.txt_xx_none;
+        display_page_v();
+        return true;
+    }
+
+    // sw_ii 0: SELECT name_si of the record with the keys typed (another than the one read); 1: the list of the program
     public string get_sql_select_s(string name_si, int sw_ii)
     {
-        throw new System.NotImplementedException("issue 7: get_sql_select_s");
+        string a_s = table_alias_s + ".";
+        string from_s = " FROM " + z_mt_p.edit_s(table_s) + " " + table_alias_s + join_s;
+        if (0 == sw_ii) return "SELECT " + a_s + name_si + from_s + " WHERE " + key_where_s(0, a_s) + (record_cnt <= record_max ? " AND NOT(" + key_where_s(1, a_s) + ")" : "");
+        if (!z_p.e2s_b(sql_select_s, "")) return z_mt_p.edit_s(sql_select_s);
+        string s = "", where_s = "", order_s = "";
+        for (int i = 1; z_p.count_da_i(da_data_a) > i; i++)
+        {
+            ii_data_l data_p = z_p.at_da(da_data_a, i);
+            s += (z_p.e2s_b(data_p.select_s, "") ? z_mt_p.set_alias_column_name_s(data_p.name_s) : z_mt_p.edit_s(data_p.select_s)) + ",";
+            if ('K' == data_p.mark1_c) order_s += (z_p.e2s_b(order_s, "") ? "" : ",") + z_mt_p.set_alias_column_name_s(data_p.name_s);
+        }
+        if (z_mt_p.get_name_b(z_p.da_sw_a, "Z_CANCEL_WHERE") && z_p.e2s_b(z_mt_p.get_name_data_n.data_s, "+")) where_s = " AND " + a_s + "Z_CANCEL=' '";
+        for (int i = 1; z_p.count_da_i(da_set_a) > i; i++)
+        {
+            ii_data_l data_p = z_p.at_da(da_set_a, i);
+            if (!z_p.e2s_b(z_p.trim_s(data_p.data_s), "") && 'N' != data_p.mark2_c) where_s += " AND " + z_mt_p.set_where_s(data_p);
+        }
+        if (!z_p.e2s_b(z_p.trim_s(sql_s), "")) where_s += " AND (" + z_mt_p.edit_s(sql_s) + ")";
+        return "SELECT " + s + a_s + "Z_CANCEL" + from_s + (z_p.e2s_b(where_s, "") ? "" : " WHERE " + z_p.substring2_s(where_s, 5)) + " ORDER BY " + (z_p.e2s_b(order_s, "") ? "1" : order_s);
     }
 
     // the values as entered, to compare with (ii_data_l.compare_save_b)
@@ -216,16 +324,49 @@ public partial class ii_program_l
         for (int i = 0; z_p.count_da_i(da_a) > i; i++) z_p.at_da(da_a, i).data_save_s = z_p.at_da(da_a, i).data_s;
     }
 
+    // an entry given up: the values as they were saved, the page painted again
     public void data_cancel_v(string kind_si)
     {
-        throw new System.NotImplementedException("issue 7: data_cancel_v");
+        System.Collections.Generic.List<ii_data_l> da_a = z_p.e2s_b(kind_si, "SET") ? da_set_a : da_data_a;
+        for (int i = 1; z_p.count_da_i(da_a) > i; i++) z_p.at_da(da_a, i).data_s = z_p.at_da(da_a, i).data_save_s;
+        if (z_p.e2s_b(kind_si, "SET"))
+        {
+            for (int i = 1; z_p.count_da_i(da_a) > i; i++) display_v(0, z_p.at_da(da_a, i), 0, 0);
+        }
+        else
+        {
+            z_p.at_da(da_a, 0).data_s = "";
+            display_page_v();
+        }
     }
 
-    // the records of a list (sw_y_scroll 2: issue 7); a single form has no pages
+    // the records of a list (sw_y_scroll 2) from sql_cnt_ix[0]: each line's fields, and the message of the record (INPUT)
     public void display_page_v()
     {
-        if (2 != sw_y_scroll) return;
-        throw new System.NotImplementedException("issue 7: display_page_v");
+        if (2 != sw_y_scroll || 0 == sql_column_cnt_ix[0]) return;
+        int n = sql_column_cnt_ix[0], first_i = sql_cnt_ix[0] / n;
+        bool now_b = z_p.e3s_b(now_kind_s, "DATA", "JUDGE");
+        for (int k = 0; form_max > k; k++)
+        {
+            int rec_i = first_i + k;
+            int line_i = line_start + (k % line_occurs) * line_offset, column_i = column_offset + k / line_occurs * form_column_offset;
+            for (int a = 1; z_p.count_da_i(da_data_a) > a; a++)
+            {
+                ii_data_l data_p = z_p.at_da(da_data_a, a);
+                if ('N' == data_p.mark2_c || 0 == data_p.length0) continue;
+                string s = now_b && rec_i + 1 == record_cnt ? data_p.data_s : n >= a && z_p.count_s_i(s_sql0_a) > rec_i * n + a - 1 ? z_p.at_s(s_sql0_a, rec_i * n + a - 1) : "";
+                if ('*' == data_p.type2_c) s = z_p.pad_end_s("", z_p.length(s), '*');
+                paint_list_n.add_v(s, data_p.line + line_i, data_p.column + column_i, data_p.length0, data_p.font_s, data_p.Font_n, data_p.Brush_n);
+            }
+            ii_data_l start_p = z_p.at_da(da_data_a, 0);
+            if (!(rec_i + 1 == record_cnt && z_p.e2s_b(now_kind_s, "START"))) display_v("", start_p.line + line_i, start_p.column + column_i, 1, 'W');
+            if (z_p.e2s_b(program_s, "INPUT"))
+            {
+                int msg_i = z_p.count_i_i(i_msg_a) > rec_i + 1 ? z_p.at_i(i_msg_a, rec_i + 1) : -1;
+                display_v(0 <= msg_i ? z_p.substring2_s(z_p.at_s(z_p.s_lang_a, msg_i), 1) : "", start_p.line + line_i, 1 + column_i, 10, 'L');
+            }
+        }
+        z_mt_p.menu_p.Invalidate();
     }
 
     // the COLOR section, when the program has one
@@ -237,14 +378,32 @@ public partial class ii_program_l
         return z_p.SW_ABORT_9 == z_mt_p.sw_err ? rc_i : 0;
     }
 
+    // a page up (sw_ii 1: from the SET line, the caret stays there)
     public void scroll_y_page_up_v(int sw_ii)
     {
-        throw new System.NotImplementedException("issue 7: scroll_y_page_up_v");
+        if (2 != sw_y_scroll) { for (int i = 0; form_max > i; i++) scroll_y_line_up_v(sw_ii); return; }
+        int first_i = form_max * (page_now - 1) + line_now - 1;
+        if (0 == first_i) return;
+        page_y_v(first_i < form_max ? 0 : first_i - form_max);
     }
 
     public void scroll_y_page_down_v(int sw_ii)
     {
-        throw new System.NotImplementedException("issue 7: scroll_y_page_down_v");
+        if (2 != sw_y_scroll) { for (int i = 0; form_max > i; i++) scroll_y_line_down_v(sw_ii); return; }
+        int first_i = form_max * (page_now - 1) + line_now - 1;
+        if (first_i + form_max >= record_down_limit) return;
+        page_y_v(first_i + form_max);
+    }
+
+    // the list from record first_ii (0..): page_now, line_now, sql_cnt_ix[0], the first line under the caret
+    void page_y_v(int first_ii)
+    {
+        page_now = first_ii / form_max + 1;
+        line_now = first_ii % form_max + 1;
+        sql_cnt_ix[0] = first_ii * sql_column_cnt_ix[0];
+        set_record_cnt_first_v();
+        z_mt_p.menu_p.y_scroll_n.set_value_v(first_ii);
+        display_page_v();
     }
 
     // a cell of a form scrolled by lines (sw_y_scroll 1): its line on the window, false when out of sight

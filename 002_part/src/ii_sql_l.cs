@@ -71,7 +71,7 @@ public class ii_sql_l
 
 	// command_si "SQL":s_data_ai へ "FILE..":file_si へ  real_test_si/usr_si:ユーザーとパスワード  s_si:未使用(呼出し側は "")
 	public int sql_sql( List<string> s_data_ai, string command_si, string real_test_si, string usr_si, string s_si, string sql_si, string file_si, string add_si, string encode_si, string login_si )
-	{	string ltr_s = ( null == usr_si || z_p.e2s_b( usr_si, "" ) ) ? real_test_si : usr_si;
+	{	string ltr_s = ( null == usr_si || z_p.e4s_b( usr_si, "", "INP", "OUT" ) ) ? real_test_si : usr_si;
 		string user_id_s = "I" + z_mt_p.db_n.user_sep_s + z_p.system_s + z_mt_p.db_n.user_sep_s + z_p.substring3_s( ltr_s, 0, 1 );
 
 		if( ! sql2_b() )
@@ -122,7 +122,59 @@ public class ii_sql_l
 	{	return z_mt_p.db_n.db_s( "_PM", "REAL", z_p.inp_out_s, "ZZZZ", "ZZ", z_p.db_c );
 	}
 
-	public int table_1(string name_si, string table_si) { throw new System.NotImplementedException("issue 7"); }
-	public int set_table_da_i(List<ii_data_l> da_ai, string name_si, string table_si, string inp_out_si, int sw_ii) { throw new System.NotImplementedException("issue 7"); }
-	public int set_dictionary_da_i(List<ii_data_l> da_ai, string name_si, string inp_out_si, string permission_si) { throw new System.NotImplementedException("issue 7"); }
+	// START 1 (CONTROL=1_TABLE): the record of the keys under the caret is still in table_si (not cancelled); 0 yes, 5 no (NG_NONE)
+	public int table_1( string name_si, string table_si )
+	{	ii_program_l pr_p = z_mt_p.program_p;
+		string where_s = "";
+		foreach( string name_s in z_p.split_sx( name_si, ',' ) )
+		{	if( pr_p.find_name_b( z_p.trim_s( name_s ) ) )
+			{	where_s += " AND " + z_p.dot_string_s( pr_p.da_find_name_data_p.name_s ) + "=" + z_mt_p.sql_data_s( pr_p.da_find_name_data_p, "" );
+			}
+		}
+		if( 0 != sql_usr2( "SELECT Z_CANCEL FROM " + z_mt_p.edit_s( table_si ) + " WHERE Z_CANCEL=' '" + where_s, z_p.inp_out_s ) )
+		{	return z_p.SW_ERROR_5;
+		}
+		if( 0 == z_p.db_record_cnt )
+		{	z_p.err_s = z_p.substring2_s( z_p.at_s( z_p.s_lang_a, z_mt_p.txt_ng_none ), 1 );
+			z_mt_p.sw_err = z_p.SW_ERROR_5;
+			return z_p.SW_ERROR_5;
+		}
+		return 0;
+	}
+
+	// the columns of table_si (database.table or table) into da_ai as name_si.COLUMN (type1 '-' numbers, 'E' dates, ' ' text; length1, length2),
+	// its indexes into s_index_a as triples (index no: 0 the primary key, 1.. the others; seq; column); 5 when the table is not found
+	public int set_table_da_i( List<ii_data_l> da_ai, string name_si, string table_si, string inp_out_si, int sw_ii )
+	{	string[] sx = z_p.split_sx( z_p.trim_s( table_si ), '.' );
+		string t_s = sx[ z_p.count_sx_i( sx ) - 1 ];
+		string db_s = 1 < z_p.count_sx_i( sx ) ? "'" + z_mt_p.sql_string_s( sx[ 0 ] ) + "'" : "DATABASE()";
+		string where_s = " WHERE TABLE_SCHEMA=" + db_s + " AND TABLE_NAME='" + z_mt_p.sql_string_s( t_s ) + "'";
+		if( 0 != sql_usr2( "SELECT COLUMN_NAME,DATA_TYPE,COALESCE(CHARACTER_MAXIMUM_LENGTH,NUMERIC_PRECISION,19),COALESCE(NUMERIC_SCALE,0) FROM information_schema.COLUMNS" + where_s + " ORDER BY ORDINAL_POSITION", inp_out_si ) )
+		{	return z_p.SW_ERROR_5;
+		}
+		if( 0 == z_p.count_s_i( s_sql_a ) )
+		{	z_p.err_s = "not found (table) \"" + table_si + "\"";
+			return z_p.SW_ERROR_5;
+		}
+		for( int i = 0; z_p.count_s_i( s_sql_a ) > i; i += 4 )
+		{	string type_s = z_p.lower_s( z_p.at_s( s_sql_a, i + 1 ) );
+			ii_data_l data_p = z_p.add_da( da_ai, new ii_data_l( name_si + "." + z_p.upper_s( z_p.at_s( s_sql_a, i ) ), z_p ) );
+			data_p.type1_s = z_p.e5s_b( type_s, "int", "decimal", "bigint", "smallint" ) || z_p.e2s_b( type_s, "numeric" ) ? "-" : z_p.e4s_b( type_s, "float", "double", "real" ) ? "F" : z_p.e3s_b( type_s, "date", "datetime" ) ? "E" : " ";
+			data_p.length1 = z_p.to_int_check( z_p.at_s( s_sql_a, i + 2 ), '+', 0, 0 );
+			data_p.length2 = z_p.to_int_check( z_p.at_s( s_sql_a, i + 3 ), '+', 0, 0 );
+		}
+		z_p.clear_s_v( s_index_a );
+		if( 0 != sql_usr2( "SELECT CASE WHEN INDEX_NAME='PRIMARY' THEN '0' ELSE INDEX_NAME END,SEQ_IN_INDEX,COLUMN_NAME FROM information_schema.STATISTICS" + where_s + " ORDER BY 1,2", inp_out_si ) )
+		{	return z_p.SW_ERROR_5;
+		}
+		for( int i = 0; z_p.count_s_i( s_sql_a ) > i; i++ )
+		{	z_p.add_s( s_index_a, z_p.at_s( s_sql_a, i ) );
+		}
+		return 0;
+	}
+
+	// DICTIONARY=table: the columns of a dictionary table as the fields may name them (as set_table_da_i)
+	public int set_dictionary_da_i( List<ii_data_l> da_ai, string name_si, string inp_out_si, string permission_si )
+	{	return set_table_da_i( da_ai, "&" + name_si, name_si, inp_out_si, 0 );
+	}
 }

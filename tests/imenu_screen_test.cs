@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+// IMENU runs a screen program chosen from the menu (behind the licence check): the job MENU010003 (menu entry 03 of I_MENU.TXT) is an
+// INPUT program over the test table i_sys_r_m_zzzz.TITEM_TABLE; its menu row, program lines and records are loaded here.
+public class imenu_screen_test
+{
+	const string TABLE_S = "i_sys_r_m_zzzz.TITEM_TABLE";
+	static readonly string[] PROGRAM_SX = {
+		"* TITEM: item master (key, name, quantity); a page of 5 lines",
+		"PROGRAM=INPUT,M," + TABLE_S,
+		"LINE=5",
+		"FORM=             コード 品名                 数量",
+		"FORM=@@@@@@ @@@@@@@@@@@@@@@@@@@@ @@@@@@@",
+		"DATA={K}ITEM_CODE{6}",
+		"DATA=ITEM_NAME{20}",
+		"DATA=ITEM_QTY{6,0,+}",
+		"START",
+		"=SET{#PICK=ITEM_CODE};",
+		"STOP_BEFORE",
+		"=IF{ITEM_QTY>999999};ERROR{too many};END_IF;",
+		"STOP_AFTER",
+		"=SET{#LAST=ITEM_CODE};",
+	};
+
+	ii_menu_l menu_n;
+	ii_z_mt_l z_mt { get { return menu_n.z_mt_n; } }
+	ii_program_l pr { get { return z_mt.program_p; } }
+
+	void run_v(string sql_si) { Assert.True(0 == z_mt.sql_n.sql_dbo_zzzz1(sql_si), z_mt.z_p.err_s + " " + sql_si); }
+
+	List<string> select_a(string sql_si) {
+		List<string> s_a = new List<string>();
+		Assert.True(0 == z_mt.sql_n.sql_dbo_zzzz2(s_a, sql_si), z_mt.z_p.err_s);
+		return s_a;
+	}
+
+	// the window behind the licence check (the option fields of system SYS set here), the test rows loaded, the menu shown
+	void start_v() {
+		Directory.CreateDirectory("/home/I/TMP");
+		string root_s = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(root_s, "001_IMENUWD", "I_MENU.TXT"))) root_s = Path.GetDirectoryName(root_s.TrimEnd('/'));
+		ii_z_l z_n = new ii_z_l("IMENU", new string[] { "JA", "30/600", "I_LOCALHOST_SYS.I", "", "REAL" });
+		z_n.bin_path_s = root_s + "/001_IMENUWD/";
+		imenu_l imenu_n = new imenu_l(z_n);
+		menu_n = (ii_menu_l)imenu_n.Controls[0];
+		menu_n.arg_v();
+		z_n.lang_system_s = "JA";
+		z_n.server_name_s = "localhost";
+		z_n.system_s = z_n.system_name_s = "SYS";
+		z_mt.set_db_soft_v("MYSQL");
+		z_n.setup_s = "SETUP";
+		z_n.password_real_s = z_n.password_n.pwddb_s("SYS_REAL_PW", "_PASSWORD_REAL", "IN");
+		z_n.password_test_s = z_n.password_n.pwddb_s("SYS_TEST_PW", "_PASSWORD_TEST", "IN");
+		z_n.password_link_s = z_n.password_n.pwddb_s("SYS_LINK_PW", "_PASSWORD_LINK", "IN");
+		string m_s = z_mt.sql_n.m_real_dbo_zzzzzz_s();
+		run_v("DELETE FROM " + m_s + "_I_MENU_TABLE WHERE SYSTEM_LANG='JA' AND SYSTEM_MENU0='MENU' AND SYSTEM_MENU1='01' AND SYSTEM_MENU3='03'");
+		run_v("INSERT INTO " + m_s + "_I_MENU_TABLE(SYSTEM_LANG,SYSTEM_MENU0,SYSTEM_MENU1,SYSTEM_MENU2,SYSTEM_MENU3,SYSTEM_MENU,SYSTEM_PERMISSION,SYSTEM_PART,SYSTEM_SECURITY,SYSTEM_PROGRAM_KIND) VALUES('JA','MENU','01','00','03','品目マスター','ZZZZ','ZZ','X','INPUT')");
+		run_v("DELETE FROM " + m_s + "_I_PROGRAM_TABLE WHERE SYSTEM_JOB='MENU010003'");
+		for (int i = 0; PROGRAM_SX.Length > i; i++) run_v("INSERT INTO " + m_s + "_I_PROGRAM_TABLE(SYSTEM_JOB,SYSTEM_SEQ,SYSTEM_PROGRAM) VALUES('MENU010003'," + (i + 1) + ",'" + PROGRAM_SX[i].Replace("'", "''") + "')");
+		run_v("CREATE TABLE IF NOT EXISTS " + TABLE_S + "(ITEM_CODE CHAR(6) DEFAULT ' ' NOT NULL,ITEM_NAME VARCHAR(40) DEFAULT ' ' NOT NULL,ITEM_QTY INT DEFAULT 0 NOT NULL," + z_mt.z_create_s() + ",PRIMARY KEY(ITEM_CODE)) COLLATE utf8mb4_general_ci");
+		run_v("DELETE FROM " + TABLE_S);
+		for (int i = 1; 8 >= i; i++) run_v("INSERT INTO " + TABLE_S + "(ITEM_CODE,ITEM_NAME,ITEM_QTY) VALUES('T00" + i + "','品目" + i + "'," + (i * 10) + ")");
+		Assert.True(menu_n.start2_b(), z_n.err_s + " " + z_n.err2_s);
+		imenu_n.Show();
+		Application.DoEvents();
+	}
+
+	void type_v(string s_si, Keys keys_ni) {
+		foreach (char c in s_si) pr.keyboard_n.key_char_v(c);
+		menu_n.key_v(keys_ni, false, false);
+		Application.DoEvents();
+	}
+
+	bool painted_b(string s_si) {
+		foreach (IMENUWD.ii_paint_l paint_n in pr.paint_list_n.pa_paint_a) if (paint_n.data_s.Contains(s_si)) return true;
+		return false;
+	}
+
+	string painted_s() {
+		string s = "";
+		foreach (IMENUWD.ii_paint_l paint_n in pr.paint_list_n.pa_paint_a) s += paint_n.y + "," + paint_n.x + ":" + paint_n.data_s + "|";
+		return s;
+	}
+
+	// the START field of record rec_ii (1..): Down from the first line of the page
+	void record_v(int rec_ii) {
+		while (pr.record_cnt < rec_ii) menu_n.key_v(Keys.Down, false, false);
+		Assert.Equal(rec_ii, pr.record_cnt);
+	}
+
+	string row_s(string code_si) {
+		return string.Join("|", select_a("SELECT ITEM_NAME,ITEM_QTY,CASE WHEN Z_CANCEL=' ' THEN '' ELSE 'X' END FROM " + TABLE_S + " WHERE ITEM_CODE='" + code_si + "'"));
+	}
+
+	[Fact]
+	public void the_job_from_the_menu_lists_adds_changes_deletes_pages_and_esc_returns() {
+		start_v();
+		type_v("03", Keys.Return);
+		Assert.Equal("INPUT", pr.program_s);
+		Assert.Equal("START", pr.now_kind_s);
+		Assert.Equal(8, pr.record_max);
+		Assert.Equal(5, pr.form_max);
+		Assert.True(painted_b("品目1") && painted_b("T005") && !painted_b("T006"), painted_s());
+		string shot_s = Environment.GetEnvironmentVariable("IMENU_SCREEN_SHOT");
+		if (!string.IsNullOrEmpty(shot_s)) {
+			for (int i = 0; 20 > i; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+			using (Process process_n = Process.Start("import", "-window root " + shot_s)) process_n.WaitForExit(30000);
+		}
+		// page down (Left: the SET line, Down: the next page), back to the list (Left)
+		menu_n.key_v(Keys.Left, false, false);
+		Assert.Equal("SET", pr.now_kind_s);
+		menu_n.key_v(Keys.Down, false, false);
+		Assert.Equal(2, pr.page_now);
+		Assert.True(painted_b("T006") && painted_b("品目8"), painted_s());
+		menu_n.key_v(Keys.Left, false, false);
+		Assert.Equal("START", pr.now_kind_s);
+		Assert.Equal(6, pr.record_cnt);
+		// add on the blank line after the last record
+		record_v(9);
+		type_v("2", Keys.Return);
+		Assert.Equal("ITEM_CODE", pr.da_now_p.name_s);
+		type_v("T100", Keys.Return);
+		type_v("NEW ITEM", Keys.Return);
+		type_v("12", Keys.Return);
+		Assert.Equal("NEW ITEM|12|", row_s("T100"));
+		Assert.True(painted_b("追加しました"), painted_s());
+		Assert.Equal("START", pr.now_kind_s);
+		// a wrong type in the numeric field: refused with NG_DATA of the language file, the field stays
+		record_v(10);
+		type_v("2", Keys.Return);
+		type_v("T101", Keys.Return);
+		type_v("X", Keys.Return);
+		type_v("1-2", Keys.Return);
+		Assert.True(painted_b("入力に誤りがあります"), painted_s());
+		Assert.Equal("ITEM_QTY", pr.da_now_p.name_s);
+		Assert.Equal("", row_s("T101"));
+		menu_n.key_v(Keys.Escape, false, false);
+		Assert.Equal("START", pr.now_kind_s);
+		// change the quantity of T001 (page 1, line 1)
+		menu_n.key_v(Keys.Left, false, false);
+		menu_n.key_v(Keys.Up, false, false);
+		menu_n.key_v(Keys.Left, false, false);
+		Assert.Equal(1, pr.record_cnt);
+		type_v("2", Keys.Return);
+		Assert.Equal("T001", pr.da_now_p.data_s);
+		type_v("", Keys.Return);
+		type_v("", Keys.Return);
+		for (int i = 0; 3 > i; i++) menu_n.key_v(Keys.Back, false, false);
+		type_v("77", Keys.Return);
+		Assert.Equal("品目1|77|", row_s("T001"));
+		// delete T002: START 1, then 1 at the judge
+		record_v(2);
+		type_v("1", Keys.Return);
+		Assert.Equal("JUDGE", pr.now_kind_s);
+		type_v("1", Keys.Return);
+		Assert.Equal("品目2|20|X", row_s("T002"));
+		// Esc: back to the menu
+		menu_n.key_v(Keys.Escape, false, false);
+		Application.DoEvents();
+		Assert.Equal("NOT", pr.program_s);
+		Assert.Equal("MENU_NO", pr.da_now_p.name_s);
+		Assert.True(painted_b("Ｉ　メニュー"), painted_s());
+		z_mt.imenu_p.close_v();
+		Application.DoEvents();
+	}
+}
