@@ -7,6 +7,7 @@ using Xunit;
 
 // IMENU runs a screen program chosen from the menu (behind the licence check): the job MENU010003 (menu entry 03 of I_MENU.TXT) is an
 // INPUT program over the test table i_sys_r_m_zzzz.TITEM_TABLE; its menu row, program lines and records are loaded here.
+[Collection("IMENU windows")]
 public class imenu_screen_test
 {
 	const string TABLE_S = "i_sys_r_m_zzzz.TITEM_TABLE";
@@ -169,3 +170,7 @@ public class imenu_screen_test
 		Application.DoEvents();
 	}
 }
+
+// The IMENU window tests run one after the other and alone (two WinForms message loops at once hang under Mono).
+[CollectionDefinition("IMENU windows", DisableParallelization = true)]
+public class imenu_windows { }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Xunit;
 
 // IMENU under Xvfb: the menu of I_MENU.TXT behind the licence check, keys into it; the real exe stops at the check.
+[Collection("IMENU windows")]
 public class imenu_test
 {
 	static string root_s() {
