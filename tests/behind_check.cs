@@ -28,3 +28,6 @@ public static class behind_check
 		z_p.password_link_s = z_p.password_n.pwddb_s("SYS_LINK_PW", "_PASSWORD_LINK", "IN");
 	}
 }
+
+// The windows of IMENU and ICHART and the statics of itime_l do not bear parallel runs under Mono: the tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
