@@ -1,3 +1,6 @@
+// The windows of IMENU and ICHART and the statics of itime_l do not bear parallel runs under Mono: the tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 // behind_check.z_mt("MYSQL"|"IBM_DB2"|"ORACLE"): ii_z_l + ii_z_mt_l built as ITIME's Main builds them, with the fields option_b sets (server localhost, system SYS, the passwords of 002_part/I_SYS.sql) set directly: the licence check is not passed.
 // behind_check.option_v(z_mt, db_soft): only the fields option_b sets, on objects already built (itime_l.begin_v's).
 public static class behind_check
@@ -28,6 +31,3 @@ public static class behind_check
 		z_p.password_link_s = z_p.password_n.pwddb_s("SYS_LINK_PW", "_PASSWORD_LINK", "IN");
 	}
 }
-
-// The windows of IMENU and ICHART and the statics of itime_l do not bear parallel runs under Mono: the tests run one at a time.
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
