@@ -88,12 +88,16 @@ public class imenu_test
 		end_v(menu_n);
 	}
 
-	[Fact]
-	public void escape_types_00() {
+	// 00 (typed, or Esc which types it) sets _JOB='' (I_MENU.TXT): the menu is popped and the window closes
+	[Theory]
+	[InlineData("00", Keys.Return)]
+	[InlineData("0", Keys.Escape)]
+	public void zero_zero_or_escape_closes_the_window(string s_si, Keys keys_ni) {
 		ii_menu_l menu_n = start_n();
-		type_v(menu_n, "0", Keys.Escape);
-		Assert.Equal("MENU010000", menu_n.z_mt_n.z_p.job_s);
-		end_v(menu_n);
+		type_v(menu_n, s_si, keys_ni);
+		Assert.Equal("", menu_n.z_mt_n.z_p.job_s);
+		Assert.Equal(9, menu_n.sw_start);
+		Assert.True(menu_n.z_mt_n.imenu_p.IsDisposed);
 	}
 
 	[Fact]

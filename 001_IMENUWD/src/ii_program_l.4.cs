@@ -184,7 +184,7 @@ public partial class ii_program_l
     }
 
     // the STOP sections; between them the write of the record (_START 1 cancel, 2 change or add, 3 add) when the program has a table;
-    // a menu entry that set _JOB then opens that job (z_p.sw_program -2)
+    // a menu entry that set _JOB then opens that job (z_p.sw_program -2); one that set _JOB='' pops the menu: the window closes
     public int program_i(int sw_ii, string test_si)
     {
         string mode_s = z_p.at_da(da_data_a, 0).data_s;
@@ -199,7 +199,7 @@ public partial class ii_program_l
             }
             if (0 != rc || -2 == z_p.sw_program) return rc;
         }
-        if ('M' == z_mt_p.program_c && !z_p.e2s_b(z_p.job_s, "")) z_p.sw_program = -2;
+        if ('M' == z_mt_p.program_c) z_p.sw_program = z_p.e2s_b(z_p.job_s, "") ? z_p.count_pr_i(z_mt_p.program_list_n.pr_a) - 1 : -2;
         return 0;
     }
 
