@@ -40,8 +40,10 @@ public class imenu_screen_test
 		return s_a;
 	}
 
-	// the window behind the licence check (the option fields of system SYS set here), the test rows loaded, the menu shown
-	void start_v() {
+	// the window behind the licence check (the option fields of system SYS set here), the test rows loaded (the job of menu entry no_si:
+	// program_sx of kind_si), the menu shown
+	void start_v(string no_si = "03", string kind_si = "INPUT", string[] program_sx = null) {
+		program_sx = program_sx ?? PROGRAM_SX;
 		Directory.CreateDirectory("/home/I/TMP");
 		string root_s = AppDomain.CurrentDomain.BaseDirectory;
 		while (!File.Exists(Path.Combine(root_s, "001_IMENUWD", "I_MENU.TXT"))) root_s = Path.GetDirectoryName(root_s.TrimEnd('/'));
@@ -59,10 +61,10 @@ public class imenu_screen_test
 		z_n.password_test_s = z_n.password_n.pwddb_s("SYS_TEST_PW", "_PASSWORD_TEST", "IN");
 		z_n.password_link_s = z_n.password_n.pwddb_s("SYS_LINK_PW", "_PASSWORD_LINK", "IN");
 		string m_s = z_mt.sql_n.m_real_dbo_zzzzzz_s();
-		run_v("DELETE FROM " + m_s + "_I_MENU_TABLE WHERE SYSTEM_LANG='JA' AND SYSTEM_MENU0='MENU' AND SYSTEM_MENU1='01' AND SYSTEM_MENU3='03'");
-		run_v("INSERT INTO " + m_s + "_I_MENU_TABLE(SYSTEM_LANG,SYSTEM_MENU0,SYSTEM_MENU1,SYSTEM_MENU2,SYSTEM_MENU3,SYSTEM_MENU,SYSTEM_PERMISSION,SYSTEM_PART,SYSTEM_SECURITY,SYSTEM_PROGRAM_KIND) VALUES('JA','MENU','01','00','03','品目マスター','ZZZZ','ZZ','X','INPUT')");
-		run_v("DELETE FROM " + m_s + "_I_PROGRAM_TABLE WHERE SYSTEM_JOB='MENU010003'");
-		for (int i = 0; PROGRAM_SX.Length > i; i++) run_v("INSERT INTO " + m_s + "_I_PROGRAM_TABLE(SYSTEM_JOB,SYSTEM_SEQ,SYSTEM_PROGRAM) VALUES('MENU010003'," + (i + 1) + ",'" + PROGRAM_SX[i].Replace("'", "''") + "')");
+		run_v("DELETE FROM " + m_s + "_I_MENU_TABLE WHERE SYSTEM_LANG='JA' AND SYSTEM_MENU0='MENU' AND SYSTEM_MENU1='01' AND SYSTEM_MENU3='" + no_si + "'");
+		run_v("INSERT INTO " + m_s + "_I_MENU_TABLE(SYSTEM_LANG,SYSTEM_MENU0,SYSTEM_MENU1,SYSTEM_MENU2,SYSTEM_MENU3,SYSTEM_MENU,SYSTEM_PERMISSION,SYSTEM_PART,SYSTEM_SECURITY,SYSTEM_PROGRAM_KIND) VALUES('JA','MENU','01','00','" + no_si + "','品目マスター','ZZZZ','ZZ','X','" + kind_si + "')");
+		run_v("DELETE FROM " + m_s + "_I_PROGRAM_TABLE WHERE SYSTEM_JOB='MENU0100" + no_si + "'");
+		for (int i = 0; program_sx.Length > i; i++) run_v("INSERT INTO " + m_s + "_I_PROGRAM_TABLE(SYSTEM_JOB,SYSTEM_SEQ,SYSTEM_PROGRAM) VALUES('MENU0100" + no_si + "'," + (i + 1) + ",'" + program_sx[i].Replace("'", "''") + "')");
 		run_v("CREATE TABLE IF NOT EXISTS " + TABLE_S + "(ITEM_CODE CHAR(6) DEFAULT ' ' NOT NULL,ITEM_NAME VARCHAR(40) DEFAULT ' ' NOT NULL,ITEM_QTY INT DEFAULT 0 NOT NULL," + z_mt.z_create_s() + ",PRIMARY KEY(ITEM_CODE)) COLLATE utf8mb4_general_ci");
 		run_v("DELETE FROM " + TABLE_S);
 		for (int i = 1; 8 >= i; i++) run_v("INSERT INTO " + TABLE_S + "(ITEM_CODE,ITEM_NAME,ITEM_QTY) VALUES('T00" + i + "','品目" + i + "'," + (i * 10) + ")");
@@ -166,6 +168,25 @@ public class imenu_screen_test
 		Assert.Equal("NOT", pr.program_s);
 		Assert.Equal("MENU_NO", pr.da_now_p.name_s);
 		Assert.True(painted_b("Ｉ　メニュー"), painted_s());
+		z_mt.imenu_p.close_v();
+		Application.DoEvents();
+	}
+
+	// menu entry 02: a field whose dictionary is {LISTBOX}{table}{column} shows the names of TITEM_TABLE; Down twice, Return takes the third
+	[Fact]
+	public void a_listbox_dictionary_offers_candidates_and_return_takes_the_chosen() {
+		start_v("02", "NOT", new string[] { "PROGRAM=NOT", "DATA=PICK{20}{}{}{品名}{LISTBOX}{" + TABLE_S + "}{ITEM_NAME}", "DATA=NOTE{10}" });
+		type_v("02", Keys.Return);
+		Assert.Equal("PICK", pr.da_now_p.name_s);
+		Assert.Equal(2, z_mt.listbox_n.sw);
+		Assert.Equal(8, z_mt.listbox_n.listbox2_n.Items.Count);
+		Assert.True(z_mt.listbox_n.listbox2_n.Visible);
+		menu_n.key_v(Keys.Down, false, false);
+		menu_n.key_v(Keys.Down, false, false);
+		menu_n.key_v(Keys.Return, false, false);
+		Assert.Equal(0, z_mt.listbox_n.sw);
+		Assert.Equal("NOTE", pr.da_now_p.name_s);
+		Assert.Equal("品目3", z_mt.z_p.at_da(pr.da_data_a, 1).data_s);
 		z_mt.imenu_p.close_v();
 		Application.DoEvents();
 	}
