@@ -172,6 +172,25 @@ public class imenu_screen_test
 		Application.DoEvents();
 	}
 
+	// clicks: on record line 3 of the list (the caret to it), on the key field from the name field (back to it), on the SET lines
+	[Fact]
+	public void clicks_choose_a_record_and_a_field() {
+		start_v();
+		type_v("03", Keys.Return);
+		ii_data_l start_p = z_mt.z_p.at_da(pr.da_data_a, 0), code_p = z_mt.z_p.at_da(pr.da_data_a, 1);
+		imenu_test.click_v(menu_n, code_p.column + pr.column_offset + 1, code_p.line + pr.line_start + 2 * pr.line_offset);
+		Assert.Equal(3, pr.record_cnt);
+		Assert.Equal("START", pr.now_kind_s);
+		type_v("2", Keys.Return);
+		type_v("", Keys.Return);
+		Assert.Equal("ITEM_NAME", pr.da_now_p.name_s);
+		imenu_test.click_v(menu_n, code_p.column + pr.column + 1, code_p.line + pr.line);
+		Assert.Equal("ITEM_CODE", pr.da_now_p.name_s);
+		Assert.Equal("T003", pr.da_now_p.data_s);
+		z_mt.imenu_p.close_v();
+		Application.DoEvents();
+	}
+
 	// menu entry 02: a field whose dictionary is {LISTBOX}{table}{column} shows the names of TITEM_TABLE; Down twice, Return takes the third
 	[Fact]
 	public void a_listbox_dictionary_offers_candidates_and_return_takes_the_chosen() {

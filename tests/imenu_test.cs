@@ -52,6 +52,14 @@ public class imenu_test
 		Application.DoEvents();
 	}
 
+	// a left click on the middle of cell x_ii, y_ii (as Mono raises it: OnMouseDown of ii_menu_l)
+	public static void click_v(ii_menu_l menu_n, int x_ii, int y_ii) {
+		ii_z_l z_n = menu_n.z_mt_n.z_p;
+		typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(menu_n,
+			new object[] { new MouseEventArgs(MouseButtons.Left, 1, (x_ii - 1) * z_n.lang_x_width + z_n.lang_x_mouse + z_n.lang_x_width / 2, (y_ii - 1) * z_n.lang_y_high + z_n.lang_y_mouse + z_n.lang_y_high / 2, 0) });
+		Application.DoEvents();
+	}
+
 	// IMENU_SHOT=file.png: a screenshot of the display (ImageMagick's import)
 	static void shot_v(string env_si) {
 		string file_s = Environment.GetEnvironmentVariable(env_si);
@@ -98,6 +106,16 @@ public class imenu_test
 		Assert.Equal("", menu_n.z_mt_n.z_p.job_s);
 		Assert.Equal(9, menu_n.sw_start);
 		Assert.True(menu_n.z_mt_n.imenu_p.IsDisposed);
+	}
+
+	[Fact]
+	public void a_click_on_a_menu_line_runs_its_number() {
+		ii_menu_l menu_n = start_n();
+		IMENUWD.ii_paint_l line_n = menu_n.z_mt_n.program_p.paint_list_n.pa_paint_a.Find(paint_n => paint_n.data_s.Contains("02  在庫照会"));
+		click_v(menu_n, line_n.x + line_n.data_s.IndexOf("02") + 1, line_n.y);
+		Assert.Equal("02  在庫照会", menu_n.z_mt_n.mouse_paint_p.data_s.Trim());
+		Assert.Equal("MENU010002", menu_n.z_mt_n.z_p.job_s);
+		end_v(menu_n);
 	}
 
 	[Fact]

@@ -235,6 +235,19 @@ public class ii_menu_l : UserControl
 		e_ni.Handled = true;
 	}
 
+	// a click (left button): the cell under the mouse (lang_x_mouse, lang_y_mouse: the offsets of the language file's CS line) to
+	// ii_program_l.click_k, then as a key
+	protected override void OnMouseDown(MouseEventArgs e_ni) {
+		base.OnMouseDown(e_ni);
+		if (!Focused) Focus();
+		if (0 != sw_start || null == z_mt_p.program_p || MouseButtons.Left != e_ni.Button) return;
+		if (0 != z_mt_p.listbox_n.sw) z_mt_p.listbox_n.clear_v();
+		Keys keys_n = z_mt_p.program_p.click_k((e_ni.X - z_p.lang_x_mouse) / z_p.lang_x_width + 1, (e_ni.Y - z_p.lang_y_mouse) / z_p.lang_y_high + 1);
+		if (Keys.None != keys_n) key_v(keys_n, false, false);
+		else program_v();
+		Invalidate();
+	}
+
 	protected override bool IsInputKey(Keys keys_ni) {
 		return true;
 	}

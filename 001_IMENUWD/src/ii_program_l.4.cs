@@ -406,6 +406,59 @@ public partial class ii_program_l
         display_page_v();
     }
 
+    // a click on cell x_ii, y_ii of the window (ii_menu_l): the text there is z_mt_p.mouse_paint_p. A record line of the list (START):
+    // the caret to that record (sw_click_program_b); the SET lines from the list: Left; a field of the fields passed (DATA) or of SET:
+    // the caret to it; the field edited: the caret to the clicked character; a text that starts with a value of the field's CHECK2
+    // (a menu line "01  ..."): that value typed. Returns the key for ii_menu_l.key_v (Keys.None: done here)
+    public Keys click_k(int x_ii, int y_ii)
+    {
+        if (1 == sw_y_scroll && y_ii >= scroll_y_line_top) y_ii += scroll_cnt_start;
+        z_mt_p.mouse_paint_p = null;
+        foreach (IMENUWD.ii_paint_l paint_p in paint_list_n.pa_paint_a) if (y_ii == paint_p.y && paint_p.x <= x_ii && x_ii < paint_p.x + System.Math.Max(1, paint_p.length)) z_mt_p.mouse_paint_p = paint_p;
+        if (null == da_now_p || 0 == z_mt_p.sw_keyboard) return Keys.None;
+        if (z_p.e2s_b(now_kind_s, "START") && 2 == sw_y_scroll && click_data_top < y_ii && click_data_bottom > y_ii && 0 < line_offset)
+        {
+            int y_i = y_ii - line_start - z_p.at_da(da_data_a, 0).line, x_i = x_ii - column_offset - 1;
+            int line_i = 0 > y_i ? 0 : y_i / line_offset + 1, column_i = 0 < form_column_offset && 0 <= x_i ? x_i / form_column_offset + 1 : 1;
+            if (1 > line_i || line_occurs < line_i || 1 > column_i || column_occurs < column_i) return Keys.None;
+            if (form_max * (page_now < 1 ? 0 : page_now - 1) + line_now - 1 + (column_i - 1) * line_occurs + line_i > System.Math.Max(1, record_down_limit)) return Keys.None;
+            click_line_cnt = line_i;
+            click_column_cnt = column_i;
+            sw_click_program_b = true;
+            main_v(Keys.None, false, 1);
+            return Keys.None;
+        }
+        if (z_p.e2s_b(now_kind_s, "START") && click_set_top <= y_ii && click_set_bottom >= y_ii && 0 < set_input_end_cnt) return Keys.Left;
+        for (int i = 0; z_p.e3s_b(now_kind_s, "DATA", "SET") && z_p.count_da_i(da_now_ap) > i; i++)
+        {
+            ii_data_l data_p = z_p.at_da(da_now_ap, i);
+            int x_i = x_ii - data_p.column - column;
+            if (data_p.line + line != y_ii || 0 > x_i || System.Math.Max(1, data_p.length0) <= x_i || !z_p.e5c_b(data_p.mark2_c, ' ', '!', '/', '#')) continue;
+            if (i == now_cnt)
+            {
+                int caret_i = 0;
+                while (caret_i < z_p.length(keyboard_n.buffer_s) && z_p.form_length(z_p.substring3_s(keyboard_n.buffer_s, 0, caret_i + 1)) <= x_i) caret_i++;
+                keyboard_n.caret_v(caret_i);
+            }
+            else if (z_p.e2s_b(now_kind_s, "SET") || keyboard_start_cnt <= i && now_cnt > i)
+            {
+                now_cnt = i;
+                main_v(Keys.None, false, 1);
+            }
+            return Keys.None;
+        }
+        if (null == z_mt_p.mouse_paint_p || z_p.e2s_b(da_now_p.check2_s, "")) return Keys.None;
+        string[] sx = z_p.split_sx(da_now_p.check2_s, ',');
+        for (int i = 0; z_p.count_sx_i(sx) > i; i += 2)
+        {
+            string value_s = z_p.trim_s(sx[i]);
+            if (z_p.e2s_b(value_s, "") || !z_p.starts_with_b(z_p.trim_s(z_mt_p.mouse_paint_p.data_s) + " ", value_s + " ")) continue;
+            keyboard_n.auto_v(1, value_s);
+            return Keys.Return;
+        }
+        return Keys.None;
+    }
+
     // a cell of a form scrolled by lines (sw_y_scroll 1): its line on the window, false when out of sight
     public bool scroll_set_b(ii_zz_l xx_ni, ii_zz_l yy_ni)
     {
