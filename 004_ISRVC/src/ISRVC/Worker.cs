@@ -5,9 +5,9 @@ namespace ISRVC;
 public class Worker : BackgroundService
 {
     private readonly ILogger<Worker> _logger;
-    public readonly int TIME_BEFORE_I = 10;      // seconds a request may take from the client's clock to here
-    public readonly int TIME_AFTER_I = 2;        // clocks a little ahead of this machine
-    public readonly int RECEIVE_TIME_I = 60000;  // a silent client is let go after this (ms)
+    private const int TIME_BEFORE_I = 10;      // seconds a request may take from the client's clock to here
+    private const int TIME_AFTER_I = 2;        // clocks a little ahead of this machine
+    private const int RECEIVE_TIME_I = 60000;  // a silent client is let go after this (ms)
 
     public Worker(ILogger<Worker> logger)
     {
@@ -142,58 +142,42 @@ public class Worker : BackgroundService
         socket_ni.Send(data_ax, data_ax.Length, System.Net.Sockets.SocketFlags.None);
     }
 
-    // the client hashes the body and its HHmmss with the name it calls this server by:
-    // this server's name, or the address the request came to, or that address' host name
-    public bool hash_b(ii_z_l z_p, System.Net.Sockets.Socket socket_ni, string hash_si, string body_si)
+    // the client hashes the body and its HHmmss (its database's clock) with the name it calls this server by:
+    // this server's name, the address the request came to, or that address' host name
+    private bool hash_b(ii_z_l z_p, System.Net.Sockets.Socket socket_ni, string hash_si, string body_si)
     {
-        List<string> s_name_a = new List<string>();
-        z_p.add_s(s_name_a, z_p.server_name_s);
         System.Net.IPAddress address_n = ((System.Net.IPEndPoint)socket_ni.LocalEndPoint).Address;
         if (address_n.IsIPv4MappedToIPv6)
         {
             address_n = address_n.MapToIPv4();
         }
-        z_p.add_s(s_name_a, address_n.ToString());
-        if (hash_time_b(z_p, s_name_a, hash_si, body_si))
+        if (hash_name_b(z_p, z_p.server_name_s, hash_si, body_si) || hash_name_b(z_p, address_n.ToString(), hash_si, body_si))
         {
             return true;
         }
-        z_p.clear_s_v(s_name_a);
         try
         {
-            string host_s = System.Net.Dns.GetHostEntry(address_n).HostName;
-            z_p.add_s(s_name_a, host_s);
-            z_p.add_s(s_name_a, z_p.upper_s(host_s));
+            return hash_name_b(z_p, System.Net.Dns.GetHostEntry(address_n).HostName, hash_si, body_si);
         }
         catch (Exception)
         {
+            return false;
         }
-        return hash_time_b(z_p, s_name_a, hash_si, body_si);
     }
 
-    private bool hash_time_b(ii_z_l z_p, List<string> s_name_ai, string hash_si, string body_si)
+    // the hash with name_si as server_name_s, this machine's clock TIME_AFTER_I seconds ahead to TIME_BEFORE_I behind
+    private bool hash_name_b(ii_z_l z_p, string name_si, string hash_si, string body_si)
     {
         string server_name_s = z_p.server_name_s;
         DateTime now_n = z_p.date_time_now_s();
-        try
+        bool r_b = false;
+        z_p.server_name_s = name_si;
+        for (int i = -TIME_AFTER_I; TIME_BEFORE_I >= i && !r_b; i++)
         {
-            for (int i = -TIME_AFTER_I; TIME_BEFORE_I >= i; i++)
-            {
-                string time_s = z_p.substring3_s(z_p.date_time_s(now_n.AddSeconds(-i), 0), 8, 6);
-                for (int j = 0; z_p.count_s_i(s_name_ai) > j; j++)
-                {
-                    z_p.server_name_s = z_p.at_s(s_name_ai, j);
-                    if (z_p.e2s_b(z_p.password_n.pwd15_server_name_s(body_si + time_s), hash_si))
-                    {
-                        return true;
-                    }
-                }
-            }
+            string time_s = z_p.substring3_s(z_p.date_time_s(now_n.AddSeconds(-i), 0), 8, 6);
+            r_b = z_p.e2s_b(z_p.password_n.pwd15_server_name_s(body_si + time_s), hash_si);
         }
-        finally
-        {
-            z_p.server_name_s = server_name_s;
-        }
-        return false;
+        z_p.server_name_s = server_name_s;
+        return r_b;
     }
 }
