@@ -45,7 +45,7 @@ public class Worker : BackgroundService
     }
 
     // one connection: check the request, then SERVER_PUT / SERVER_GET / SERVER_BAT
-    public void serve_v(System.Net.Sockets.Socket socket_ni)
+    private void serve_v(System.Net.Sockets.Socket socket_ni)
     {
         ii_z_l z_p = new ii_z_l("ISRVC");
         ii_socket_l socket_n = new ii_socket_l(z_p);
@@ -87,11 +87,11 @@ public class Worker : BackgroundService
                 _logger.LogInformation("{cmd} {file}", cmd_s, named_s);
                 if (z_p.e2s_b(cmd_s, "SERVER_PUT"))
                 {
-                    send_v(socket_ni, "0");
+                    send_v(z_p, socket_ni, "0");
                     err_i = socket_n.write(socket_ni, named_s);
                     if (0 == err_i)
                     {
-                        send_v(socket_ni, "0");
+                        send_v(z_p, socket_ni, "0");
                     }
                 }
                 else if (z_p.e2s_b(cmd_s, "SERVER_GET"))
@@ -107,7 +107,7 @@ public class Worker : BackgroundService
                     err_i = z_p.server_bat(s_sx[n - 2], string.Join(" ", s_sx, 1, n - 1));
                     if (0 == err_i)
                     {
-                        send_v(socket_ni, "0");
+                        send_v(z_p, socket_ni, "0");
                     }
                 }
                 else
@@ -119,7 +119,7 @@ public class Worker : BackgroundService
             if (0 != err_i)
             {
                 _logger.LogWarning("{cmd} {err}", cmd_s, z_p.err_s);
-                send_v(socket_ni, "9" + z_p.err_s);
+                send_v(z_p, socket_ni, "9" + z_p.err_s);
             }
             socket_ni.Shutdown(System.Net.Sockets.SocketShutdown.Both);
         }
@@ -136,9 +136,9 @@ public class Worker : BackgroundService
         }
     }
 
-    private void send_v(System.Net.Sockets.Socket socket_ni, string s_si)
+    private void send_v(ii_z_l z_p, System.Net.Sockets.Socket socket_ni, string s_si)
     {
-        byte[] data_ax = System.Text.Encoding.UTF8.GetBytes(s_si);
+        byte[] data_ax = z_p.to_utf8_yx(s_si);
         socket_ni.Send(data_ax, data_ax.Length, System.Net.Sockets.SocketFlags.None);
     }
 
