@@ -9,8 +9,6 @@ public partial class isrvc_l : System.ServiceProcess.ServiceBase, IHostLifetime
     {
         life_n = life_ni;
         ServiceName = new ii_z_l("ISRVC").service_name_s;
-        CanStop = true;
-        CanShutdown = true;
     }
 
     public Task WaitForStartAsync(CancellationToken cancel_ni)
@@ -50,11 +48,5 @@ public partial class isrvc_l : System.ServiceProcess.ServiceBase, IHostLifetime
     {
         life_n.StopApplication();
         base.OnStop();
-    }
-
-    protected override void OnShutdown()
-    {
-        life_n.StopApplication();
-        base.OnShutdown();
     }
 }
