@@ -66,11 +66,7 @@ namespace Oracle.ManagedDataAccess.Client
 
 	// Message starts "ORA-NNNNN:" as ii_sql2o_l.sql_error reads it: 1 duplicate key, 955 exists, 942 does not exist ..., else the MySQL number.
 	public class OracleException : Exception
-	{	public int Number { get; }
-
-		internal OracleException( MySqlException e ) : base( "ORA-" + ora( e.Number ).ToString( "00000" ) + ": " + e.Message, e )
-		{	Number = ora( e.Number );
-		}
+	{	internal OracleException( MySqlException e ) : base( "ORA-" + ora( e.Number ).ToString( "00000" ) + ": " + e.Message, e ) { }
 
 		static int ora( int n )
 		{	return 1062 == n ? 1
