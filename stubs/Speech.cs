@@ -2,7 +2,5 @@
 // Only ii_section_l's unused field speak_n names it, so the type is all there is.
 namespace System.Speech.Synthesis
 {
-	public class SpeechSynthesizer
-	{
-	}
+	public class SpeechSynthesizer { }
 }
