@@ -390,7 +390,32 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 	public abstract class ChartNamedElement
 	{
-		public virtual string Name { get; set; } = "";
+		public string Name { get; set; } = "";
+	}
+
+	// The background and border group that chart areas, titles, legends, series and data points share, held once
+	// (ChartArea sets its own border defaults; Chart, a Control, and BorderSkin keep theirs).
+	public abstract class ii_chart_back_l : ChartNamedElement
+	{
+		public GradientStyle BackGradientStyle { get; set; }
+		public ChartHatchStyle BackHatchStyle { get; set; }
+		public string BackImage { get; set; } = "";
+		public ChartImageAlignmentStyle BackImageAlignment { get; set; }
+		public Color BackImageTransparentColor { get; set; } = Color.Empty;
+		public ChartImageWrapMode BackImageWrapMode { get; set; } = ChartImageWrapMode.Tile;
+		public Color BackSecondaryColor { get; set; } = Color.Empty;
+		public Color BorderColor { get; set; } = Color.Empty;
+		public ChartDashStyle BorderDashStyle { get; set; } = ChartDashStyle.Solid;
+		public int BorderWidth { get; set; } = 1;
+	}
+
+	// What chart areas, titles and legends add: a back colour, a position and a shadow.
+	public abstract class ii_chart_box_l : ii_chart_back_l
+	{
+		public Color BackColor { get; set; } = Color.Empty;
+		public ElementPosition Position { get; set; } = new ElementPosition();
+		public Color ShadowColor { get; set; } = Color.FromArgb(128, 0, 0, 0);
+		public int ShadowOffset { get; set; }
 	}
 
 	public class ChartAreaCollection : Collection<ChartArea> { }
@@ -416,9 +441,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public BorderSkinStyle SkinStyle { get; set; }
 	}
 
-	public class ChartArea : ChartNamedElement
+	public class ChartArea : ii_chart_box_l
 	{
-		public ChartArea(string name) { Name = name; }
+		public ChartArea(string name) { Name = name; BorderColor = Color.Black; BorderDashStyle = ChartDashStyle.NotSet; }
 		public AreaAlignmentOrientations AlignmentOrientation { get; set; } = AreaAlignmentOrientations.Vertical;
 		public AreaAlignmentStyles AlignmentStyle { get; set; } = AreaAlignmentStyles.All;
 		public string AlignWithChartArea { get; set; } = "NotSet";
@@ -427,24 +452,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public Axis AxisX2 { get; set; } = new Axis();
 		public Axis AxisY { get; set; } = new Axis();
 		public Axis AxisY2 { get; set; } = new Axis();
-		public Color BackColor { get; set; } = Color.Empty;
-		public GradientStyle BackGradientStyle { get; set; }
-		public ChartHatchStyle BackHatchStyle { get; set; }
-		public string BackImage { get; set; } = "";
-		public ChartImageAlignmentStyle BackImageAlignment { get; set; }
-		public Color BackImageTransparentColor { get; set; } = Color.Empty;
-		public ChartImageWrapMode BackImageWrapMode { get; set; } = ChartImageWrapMode.Tile;
-		public Color BackSecondaryColor { get; set; } = Color.Empty;
-		public Color BorderColor { get; set; } = Color.Black;
-		public ChartDashStyle BorderDashStyle { get; set; }
-		public int BorderWidth { get; set; } = 1;
 		public Cursor CursorX { get; set; } = new Cursor();
 		public Cursor CursorY { get; set; } = new Cursor();
 		public ElementPosition InnerPlotPosition { get; set; } = new ElementPosition();
 		public bool IsSameFontSizeForAllAxes { get; set; }
-		public ElementPosition Position { get; set; } = new ElementPosition();
-		public Color ShadowColor { get; set; } = Color.FromArgb(128, 0, 0, 0);
-		public int ShadowOffset { get; set; }
 		public bool Visible { get; set; } = true;
 	}
 
@@ -496,30 +507,16 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		}
 	}
 
-	public class Title : ChartNamedElement
+	public class Title : ii_chart_box_l
 	{
 		public Title(string text) { Text = text; }
 		public ContentAlignment Alignment { get; set; } = ContentAlignment.MiddleCenter;
-		public Color BackColor { get; set; } = Color.Empty;
-		public GradientStyle BackGradientStyle { get; set; }
-		public ChartHatchStyle BackHatchStyle { get; set; }
-		public string BackImage { get; set; } = "";
-		public ChartImageAlignmentStyle BackImageAlignment { get; set; }
-		public Color BackImageTransparentColor { get; set; } = Color.Empty;
-		public ChartImageWrapMode BackImageWrapMode { get; set; } = ChartImageWrapMode.Tile;
-		public Color BackSecondaryColor { get; set; } = Color.Empty;
-		public Color BorderColor { get; set; } = Color.Empty;
-		public ChartDashStyle BorderDashStyle { get; set; } = ChartDashStyle.Solid;
-		public int BorderWidth { get; set; } = 1;
 		public string DockedToChartArea { get; set; } = "NotSet";
 		public Docking Docking { get; set; } = Docking.Top;
 		public int DockingOffset { get; set; }
 		public Font Font { get; set; } = Chart.default_font;
 		public Color ForeColor { get; set; } = Color.Black;
 		public bool IsDockedInsideChartArea { get; set; } = true;
-		public ElementPosition Position { get; set; } = new ElementPosition();
-		public Color ShadowColor { get; set; } = Color.FromArgb(128, 0, 0, 0);
-		public int ShadowOffset { get; set; }
 		public string Text { get; set; } = "";
 		public TextOrientation TextOrientation { get; set; }
 		public TextStyle TextStyle { get; set; }
@@ -527,22 +524,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public bool Visible { get; set; } = true;
 	}
 
-	public class Legend : ChartNamedElement
+	public class Legend : ii_chart_box_l
 	{
 		public Legend(string name) { Name = name; }
 		public StringAlignment Alignment { get; set; }
 		public int AutoFitMinFontSize { get; set; } = 7;
-		public Color BackColor { get; set; } = Color.Empty;
-		public GradientStyle BackGradientStyle { get; set; }
-		public ChartHatchStyle BackHatchStyle { get; set; }
-		public string BackImage { get; set; } = "";
-		public ChartImageAlignmentStyle BackImageAlignment { get; set; }
-		public Color BackImageTransparentColor { get; set; } = Color.Empty;
-		public ChartImageWrapMode BackImageWrapMode { get; set; } = ChartImageWrapMode.Tile;
-		public Color BackSecondaryColor { get; set; } = Color.Empty;
-		public Color BorderColor { get; set; } = Color.Empty;
-		public ChartDashStyle BorderDashStyle { get; set; } = ChartDashStyle.Solid;
-		public int BorderWidth { get; set; } = 1;
 		public string DockedToChartArea { get; set; } = "NotSet";
 		public Docking Docking { get; set; } = Docking.Right;
 		public bool Enabled { get; set; } = true;
@@ -562,9 +548,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public LegendItemOrder LegendItemOrder { get; set; }
 		public LegendStyle LegendStyle { get; set; } = LegendStyle.Table;
 		public float MaximumAutoSize { get; set; } = 50;
-		public ElementPosition Position { get; set; } = new ElementPosition();
-		public Color ShadowColor { get; set; } = Color.FromArgb(128, 0, 0, 0);
-		public int ShadowOffset { get; set; }
 		public LegendTableStyle TableStyle { get; set; }
 		public int TextWrapThreshold { get; set; } = 25;
 		public string Title { get; set; } = "";
@@ -695,7 +678,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 	// What a series, its empty-point style and a data point have in common; the indexer and CustomProperties
 	// ("Name1=Value1, Name2=Value2") read and write one set of custom properties.
-	public class DataPointCustomProperties : ChartNamedElement
+	public class DataPointCustomProperties : ii_chart_back_l
 	{
 		readonly Dictionary<string, string> custom = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 		public string this[string name]
@@ -727,16 +710,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 			return double.TryParse(this[name], NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : dflt;
 		}
 		public string AxisLabel { get; set; } = "";
-		public GradientStyle BackGradientStyle { get; set; }
-		public ChartHatchStyle BackHatchStyle { get; set; }
-		public string BackImage { get; set; } = "";
-		public ChartImageAlignmentStyle BackImageAlignment { get; set; }
-		public Color BackImageTransparentColor { get; set; } = Color.Empty;
-		public ChartImageWrapMode BackImageWrapMode { get; set; } = ChartImageWrapMode.Tile;
-		public Color BackSecondaryColor { get; set; } = Color.Empty;
-		public Color BorderColor { get; set; } = Color.Empty;
-		public ChartDashStyle BorderDashStyle { get; set; } = ChartDashStyle.Solid;
-		public int BorderWidth { get; set; } = 1;
 		public Color Color { get; set; } = Color.Empty;
 		public Font Font { get; set; } = Chart.default_font;
 		public bool IsValueShownAsLabel { get; set; }
