@@ -143,7 +143,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		internal void DrawChart(Graphics g, Rectangle r)
 		{
 			g.SmoothingMode = (AntiAliasing & AntiAliasingStyles.Graphics) != 0 ? SmoothingMode.AntiAlias : SmoothingMode.None;
-			using (SolidBrush b = new SolidBrush(BackColor.IsEmpty ? Color.White : BackColor)) g.FillRectangle(b, r);
+			using (SolidBrush b = new SolidBrush(BackColor)) g.FillRectangle(b, r);
 			if (BorderlineDashStyle != ChartDashStyle.NotSet && BorderlineWidth > 0)
 				using (Pen p = pen(BorderlineColor, BorderlineWidth, BorderlineDashStyle)) g.DrawRectangle(p, r.X, r.Y, r.Width - 1, r.Height - 1);
 			RectangleF rest = new RectangleF(r.X + 4, r.Y + 4, r.Width - 8, r.Height - 8);
@@ -175,13 +175,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
 				Font f = lg.Font;
 				bool row = lg.Docking == Docking.Top || lg.Docking == Docking.Bottom;
 				float lh = f.GetHeight(g) + 4, w = 0, tw = string.IsNullOrEmpty(lg.Title) ? 0 : g.MeasureString(lg.Title, lg.TitleFont).Width;
-				List<string> texts = new List<string>();
 				foreach (int i in items)
 				{
-					Series s = Series[i];
-					string st = !string.IsNullOrEmpty(s.LegendText) ? s.LegendText : !string.IsNullOrEmpty(s.Name) ? s.Name : "Series" + (i + 1);
-					texts.Add(st);
-					float iw = g.MeasureString(st, f).Width + 24;
+					float iw = g.MeasureString(Series[i].LegendText, f).Width + 24;
 					w = row ? w + iw + 8 : Math.Max(w, iw);
 				}
 				w = Math.Max(w, tw) + 8;
@@ -197,8 +193,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
 				for (int k = 0; k < items.Count; k++)
 				{
 					using (SolidBrush b = new SolidBrush(series_color(items[k]))) g.FillRectangle(b, x, y + lh / 2 - 4, 16, 8);
-					text(g, texts[k], f, lg.ForeColor, x + 20, y + lh / 2, StringAlignment.Near, StringAlignment.Center);
-					if (row) x += g.MeasureString(texts[k], f).Width + 32; else y += lh;
+					string st = Series[items[k]].LegendText;
+					text(g, st, f, lg.ForeColor, x + 20, y + lh / 2, StringAlignment.Near, StringAlignment.Center);
+					if (row) x += g.MeasureString(st, f).Width + 32; else y += lh;
 				}
 				if (lg.Docking == Docking.Left) { rest.X += w + 4; rest.Width -= w + 4; }
 				else if (lg.Docking == Docking.Right) rest.Width -= w + 4;
@@ -361,7 +358,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 					{
 						DataPoint p = s.Points[i];
 						if (p.YValues.Length == 0 || double.IsNaN(p.YValues[0])) continue;
-						string lab = !string.IsNullOrEmpty(p.Label) ? p.Label : !string.IsNullOrEmpty(s.Label) ? s.Label : format(p.YValues[0], s.LabelFormat);
+						string lab = !string.IsNullOrEmpty(s.Label) ? s.Label : format(p.YValues[0], s.LabelFormat);
 						text(g, lab, s.Font, s.LabelForeColor, pts[j].X, pts[j].Y - 2, StringAlignment.Center, StringAlignment.Far);
 						j++;
 					}
@@ -742,7 +739,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public void SetValueY(params object[] yValue)
 		{
 			double[] y = new double[yValue.Length];
-			for (int i = 0; i < y.Length; i++) y[i] = to_double(yValue[i]);
+			for (int i = 0; i < y.Length; i++) y[i] = Convert.ToDouble(yValue[i], CultureInfo.InvariantCulture);
 			YValues = y;
 		}
 		// As the real one: a string X value becomes the point's AxisLabel and leaves XValue at 0.
@@ -750,11 +747,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		{
 			SetValueY(yValue);
 			if (xValue is string) AxisLabel = (string)xValue;
-			else XValue = to_double(xValue);
-		}
-		static double to_double(object o)
-		{
-			return o is DateTime ? ((DateTime)o).ToOADate() : Convert.ToDouble(o, CultureInfo.InvariantCulture);
+			else XValue = Convert.ToDouble(xValue, CultureInfo.InvariantCulture);
 		}
 	}
 
