@@ -143,7 +143,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		internal void DrawChart(Graphics g, Rectangle r)
 		{
 			g.SmoothingMode = (AntiAliasing & AntiAliasingStyles.Graphics) != 0 ? SmoothingMode.AntiAlias : SmoothingMode.None;
-			using (SolidBrush b = new SolidBrush(BackColor.IsEmpty ? Color.White : BackColor)) g.FillRectangle(b, r);
+			using (SolidBrush b = new SolidBrush(BackColor)) g.FillRectangle(b, r);
 			if (BorderlineDashStyle != ChartDashStyle.NotSet && BorderlineWidth > 0)
 				using (Pen p = pen(BorderlineColor, BorderlineWidth, BorderlineDashStyle)) g.DrawRectangle(p, r.X, r.Y, r.Width - 1, r.Height - 1);
 			RectangleF rest = new RectangleF(r.X + 4, r.Y + 4, r.Width - 8, r.Height - 8);
@@ -175,13 +175,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
 				Font f = lg.Font;
 				bool row = lg.Docking == Docking.Top || lg.Docking == Docking.Bottom;
 				float lh = f.GetHeight(g) + 4, w = 0, tw = string.IsNullOrEmpty(lg.Title) ? 0 : g.MeasureString(lg.Title, lg.TitleFont).Width;
-				List<string> texts = new List<string>();
 				foreach (int i in items)
 				{
-					Series s = Series[i];
-					string st = !string.IsNullOrEmpty(s.LegendText) ? s.LegendText : !string.IsNullOrEmpty(s.Name) ? s.Name : "Series" + (i + 1);
-					texts.Add(st);
-					float iw = g.MeasureString(st, f).Width + 24;
+					float iw = g.MeasureString(Series[i].LegendText, f).Width + 24;
 					w = row ? w + iw + 8 : Math.Max(w, iw);
 				}
 				w = Math.Max(w, tw) + 8;
@@ -197,8 +193,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
 				for (int k = 0; k < items.Count; k++)
 				{
 					using (SolidBrush b = new SolidBrush(series_color(items[k]))) g.FillRectangle(b, x, y + lh / 2 - 4, 16, 8);
-					text(g, texts[k], f, lg.ForeColor, x + 20, y + lh / 2, StringAlignment.Near, StringAlignment.Center);
-					if (row) x += g.MeasureString(texts[k], f).Width + 32; else y += lh;
+					string st = Series[items[k]].LegendText;
+					text(g, st, f, lg.ForeColor, x + 20, y + lh / 2, StringAlignment.Near, StringAlignment.Center);
+					if (row) x += g.MeasureString(st, f).Width + 32; else y += lh;
 				}
 				if (lg.Docking == Docking.Left) { rest.X += w + 4; rest.Width -= w + 4; }
 				else if (lg.Docking == Docking.Right) rest.Width -= w + 4;
@@ -361,7 +358,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 					{
 						DataPoint p = s.Points[i];
 						if (p.YValues.Length == 0 || double.IsNaN(p.YValues[0])) continue;
-						string lab = !string.IsNullOrEmpty(p.Label) ? p.Label : !string.IsNullOrEmpty(s.Label) ? s.Label : format(p.YValues[0], s.LabelFormat);
+						string lab = !string.IsNullOrEmpty(s.Label) ? s.Label : format(p.YValues[0], s.LabelFormat);
 						text(g, lab, s.Font, s.LabelForeColor, pts[j].X, pts[j].Y - 2, StringAlignment.Center, StringAlignment.Far);
 						j++;
 					}
@@ -390,7 +387,32 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 	public abstract class ChartNamedElement
 	{
-		public virtual string Name { get; set; } = "";
+		public string Name { get; set; } = "";
+	}
+
+	// The background and border group that chart areas, titles, legends, series and data points share, held once
+	// (ChartArea sets its own border defaults; Chart, a Control, and BorderSkin keep theirs).
+	public abstract class ii_chart_back_l : ChartNamedElement
+	{
+		public GradientStyle BackGradientStyle { get; set; }
+		public ChartHatchStyle BackHatchStyle { get; set; }
+		public string BackImage { get; set; } = "";
+		public ChartImageAlignmentStyle BackImageAlignment { get; set; }
+		public Color BackImageTransparentColor { get; set; } = Color.Empty;
+		public ChartImageWrapMode BackImageWrapMode { get; set; } = ChartImageWrapMode.Tile;
+		public Color BackSecondaryColor { get; set; } = Color.Empty;
+		public Color BorderColor { get; set; } = Color.Empty;
+		public ChartDashStyle BorderDashStyle { get; set; } = ChartDashStyle.Solid;
+		public int BorderWidth { get; set; } = 1;
+	}
+
+	// What chart areas, titles and legends add: a back colour, a position and a shadow.
+	public abstract class ii_chart_box_l : ii_chart_back_l
+	{
+		public Color BackColor { get; set; } = Color.Empty;
+		public ElementPosition Position { get; set; } = new ElementPosition();
+		public Color ShadowColor { get; set; } = Color.FromArgb(128, 0, 0, 0);
+		public int ShadowOffset { get; set; }
 	}
 
 	public class ChartAreaCollection : Collection<ChartArea> { }
@@ -416,9 +438,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public BorderSkinStyle SkinStyle { get; set; }
 	}
 
-	public class ChartArea : ChartNamedElement
+	public class ChartArea : ii_chart_box_l
 	{
-		public ChartArea(string name) { Name = name; }
+		public ChartArea(string name) { Name = name; BorderColor = Color.Black; BorderDashStyle = ChartDashStyle.NotSet; }
 		public AreaAlignmentOrientations AlignmentOrientation { get; set; } = AreaAlignmentOrientations.Vertical;
 		public AreaAlignmentStyles AlignmentStyle { get; set; } = AreaAlignmentStyles.All;
 		public string AlignWithChartArea { get; set; } = "NotSet";
@@ -427,24 +449,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public Axis AxisX2 { get; set; } = new Axis();
 		public Axis AxisY { get; set; } = new Axis();
 		public Axis AxisY2 { get; set; } = new Axis();
-		public Color BackColor { get; set; } = Color.Empty;
-		public GradientStyle BackGradientStyle { get; set; }
-		public ChartHatchStyle BackHatchStyle { get; set; }
-		public string BackImage { get; set; } = "";
-		public ChartImageAlignmentStyle BackImageAlignment { get; set; }
-		public Color BackImageTransparentColor { get; set; } = Color.Empty;
-		public ChartImageWrapMode BackImageWrapMode { get; set; } = ChartImageWrapMode.Tile;
-		public Color BackSecondaryColor { get; set; } = Color.Empty;
-		public Color BorderColor { get; set; } = Color.Black;
-		public ChartDashStyle BorderDashStyle { get; set; }
-		public int BorderWidth { get; set; } = 1;
 		public Cursor CursorX { get; set; } = new Cursor();
 		public Cursor CursorY { get; set; } = new Cursor();
 		public ElementPosition InnerPlotPosition { get; set; } = new ElementPosition();
 		public bool IsSameFontSizeForAllAxes { get; set; }
-		public ElementPosition Position { get; set; } = new ElementPosition();
-		public Color ShadowColor { get; set; } = Color.FromArgb(128, 0, 0, 0);
-		public int ShadowOffset { get; set; }
 		public bool Visible { get; set; } = true;
 	}
 
@@ -496,30 +504,16 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		}
 	}
 
-	public class Title : ChartNamedElement
+	public class Title : ii_chart_box_l
 	{
 		public Title(string text) { Text = text; }
 		public ContentAlignment Alignment { get; set; } = ContentAlignment.MiddleCenter;
-		public Color BackColor { get; set; } = Color.Empty;
-		public GradientStyle BackGradientStyle { get; set; }
-		public ChartHatchStyle BackHatchStyle { get; set; }
-		public string BackImage { get; set; } = "";
-		public ChartImageAlignmentStyle BackImageAlignment { get; set; }
-		public Color BackImageTransparentColor { get; set; } = Color.Empty;
-		public ChartImageWrapMode BackImageWrapMode { get; set; } = ChartImageWrapMode.Tile;
-		public Color BackSecondaryColor { get; set; } = Color.Empty;
-		public Color BorderColor { get; set; } = Color.Empty;
-		public ChartDashStyle BorderDashStyle { get; set; } = ChartDashStyle.Solid;
-		public int BorderWidth { get; set; } = 1;
 		public string DockedToChartArea { get; set; } = "NotSet";
 		public Docking Docking { get; set; } = Docking.Top;
 		public int DockingOffset { get; set; }
 		public Font Font { get; set; } = Chart.default_font;
 		public Color ForeColor { get; set; } = Color.Black;
 		public bool IsDockedInsideChartArea { get; set; } = true;
-		public ElementPosition Position { get; set; } = new ElementPosition();
-		public Color ShadowColor { get; set; } = Color.FromArgb(128, 0, 0, 0);
-		public int ShadowOffset { get; set; }
 		public string Text { get; set; } = "";
 		public TextOrientation TextOrientation { get; set; }
 		public TextStyle TextStyle { get; set; }
@@ -527,22 +521,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public bool Visible { get; set; } = true;
 	}
 
-	public class Legend : ChartNamedElement
+	public class Legend : ii_chart_box_l
 	{
 		public Legend(string name) { Name = name; }
 		public StringAlignment Alignment { get; set; }
 		public int AutoFitMinFontSize { get; set; } = 7;
-		public Color BackColor { get; set; } = Color.Empty;
-		public GradientStyle BackGradientStyle { get; set; }
-		public ChartHatchStyle BackHatchStyle { get; set; }
-		public string BackImage { get; set; } = "";
-		public ChartImageAlignmentStyle BackImageAlignment { get; set; }
-		public Color BackImageTransparentColor { get; set; } = Color.Empty;
-		public ChartImageWrapMode BackImageWrapMode { get; set; } = ChartImageWrapMode.Tile;
-		public Color BackSecondaryColor { get; set; } = Color.Empty;
-		public Color BorderColor { get; set; } = Color.Empty;
-		public ChartDashStyle BorderDashStyle { get; set; } = ChartDashStyle.Solid;
-		public int BorderWidth { get; set; } = 1;
 		public string DockedToChartArea { get; set; } = "NotSet";
 		public Docking Docking { get; set; } = Docking.Right;
 		public bool Enabled { get; set; } = true;
@@ -562,9 +545,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public LegendItemOrder LegendItemOrder { get; set; }
 		public LegendStyle LegendStyle { get; set; } = LegendStyle.Table;
 		public float MaximumAutoSize { get; set; } = 50;
-		public ElementPosition Position { get; set; } = new ElementPosition();
-		public Color ShadowColor { get; set; } = Color.FromArgb(128, 0, 0, 0);
-		public int ShadowOffset { get; set; }
 		public LegendTableStyle TableStyle { get; set; }
 		public int TextWrapThreshold { get; set; } = 25;
 		public string Title { get; set; } = "";
@@ -695,7 +675,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 	// What a series, its empty-point style and a data point have in common; the indexer and CustomProperties
 	// ("Name1=Value1, Name2=Value2") read and write one set of custom properties.
-	public class DataPointCustomProperties : ChartNamedElement
+	public class DataPointCustomProperties : ii_chart_back_l
 	{
 		readonly Dictionary<string, string> custom = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 		public string this[string name]
@@ -727,16 +707,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 			return double.TryParse(this[name], NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : dflt;
 		}
 		public string AxisLabel { get; set; } = "";
-		public GradientStyle BackGradientStyle { get; set; }
-		public ChartHatchStyle BackHatchStyle { get; set; }
-		public string BackImage { get; set; } = "";
-		public ChartImageAlignmentStyle BackImageAlignment { get; set; }
-		public Color BackImageTransparentColor { get; set; } = Color.Empty;
-		public ChartImageWrapMode BackImageWrapMode { get; set; } = ChartImageWrapMode.Tile;
-		public Color BackSecondaryColor { get; set; } = Color.Empty;
-		public Color BorderColor { get; set; } = Color.Empty;
-		public ChartDashStyle BorderDashStyle { get; set; } = ChartDashStyle.Solid;
-		public int BorderWidth { get; set; } = 1;
 		public Color Color { get; set; } = Color.Empty;
 		public Font Font { get; set; } = Chart.default_font;
 		public bool IsValueShownAsLabel { get; set; }
@@ -769,7 +739,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public void SetValueY(params object[] yValue)
 		{
 			double[] y = new double[yValue.Length];
-			for (int i = 0; i < y.Length; i++) y[i] = to_double(yValue[i]);
+			for (int i = 0; i < y.Length; i++) y[i] = Convert.ToDouble(yValue[i], CultureInfo.InvariantCulture);
 			YValues = y;
 		}
 		// As the real one: a string X value becomes the point's AxisLabel and leaves XValue at 0.
@@ -777,11 +747,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		{
 			SetValueY(yValue);
 			if (xValue is string) AxisLabel = (string)xValue;
-			else XValue = to_double(xValue);
-		}
-		static double to_double(object o)
-		{
-			return o is DateTime ? ((DateTime)o).ToOADate() : Convert.ToDouble(o, CultureInfo.InvariantCulture);
+			else XValue = Convert.ToDouble(xValue, CultureInfo.InvariantCulture);
 		}
 	}
 
