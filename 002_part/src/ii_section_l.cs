@@ -551,7 +551,7 @@ public partial class ii_section_l
 					}
 				}
 			}
-			else if (z_p.starts_with_b(c, "REPLACE_") && z_p.e10s_b(c, "REPLACE_ALL", "REPLACE_ALL2", "REPLACE_PART", "REPLACE_PART2", "REPLACE_PART_ADD", "REPLACE_PART_ADD2", "REPLACE_PART_CHANGE", "REPLACE_PART_CHANGE2", "REPLACE_PART_CANCEL")) {
+			else if (z_p.e10s_b(c, "REPLACE_ALL", "REPLACE_ALL2", "REPLACE_PART", "REPLACE_PART2", "REPLACE_PART_ADD", "REPLACE_PART_ADD2", "REPLACE_PART_CHANGE", "REPLACE_PART_CHANGE2", "REPLACE_PART_CANCEL")) {
 				if (opt_b(3, 6)) { rc_v(replace(opt1_s, opt2_s, opt3_s, opt4_s, opt5_s, opt6_s)); }
 			}
 			else if (z_p.e2s_b(c, "OUTPUT")) {
@@ -570,7 +570,7 @@ public partial class ii_section_l
 					sw_n_program_b = -1 != z_p.index2c_i(m_s, 'N');
 					sw_0_program_b = -1 != z_p.index3c_i(m_s, '0', 1);
 					sw_data_b = !z_p.e2s_b(z_p.trim_s(opt2_s), "");
-					if (!z_p.e4c_b(z_p.at_s_c(m_s, 0), '0', '1', '2') && '3' != z_p.at_s_c(m_s, 0)) { z_p.err_s = "bad (mode 0-3) \"" + opt1_s + "\" (" + c + ")"; sw = ABORT_24; }
+					if (!z_p.e5c_b(z_p.at_s_c(m_s, 0), '0', '1', '2', '3')) { z_p.err_s = "bad (mode 0-3) \"" + opt1_s + "\" (" + c + ")"; sw = ABORT_24; }
 					else if (!keys_b(m_s)) { sw = ABORT_24; }
 					else { rc_v(program(m_s, opt2_s, z_p.trim_s(opt3_s), opt4_s, opt5_s)); }
 				}
@@ -578,7 +578,7 @@ public partial class ii_section_l
 			else if (z_p.e3s_b(c, "ICHART", "IPRINT")) {
 				if (opt_b(1, 4)) { ichart_iprint_v(z_p.trim_s(opt1_s), z_p.upper_s(z_p.trim_s(opt2_s)), z_p.trim_s(opt3_s), opt4_s); }
 			}
-			else if (z_p.e4s_b(c, "EXIT", "EXIT2", "EXIT3") || z_p.e2s_b(c, "SKIP")) {
+			else if (z_p.e5s_b(c, "EXIT", "EXIT2", "EXIT3", "SKIP")) {
 				if (!prog_edit2_b()) { sw = ABORT_24; }
 				else {
 					int i = 0;
@@ -646,8 +646,7 @@ public partial class ii_section_l
 	// pass over the operands {..}{..} and the ';'
 	void semi_v()
 	{
-		ii_zz_l s_n = new ii_zz_l();
-		while (next_operand_b()) { z_p.prog_left_b("{"); z_p.prog_word_b(s_n, "}"); }
+		while (next_operand_b()) { z_p.prog_left_b("{"); z_p.prog_skip_b("}"); }
 		z_p.prog_left_b(";");
 	}
 
