@@ -1,11 +1,6 @@
 // The URL support of ii_z_mt_l (url_n): built with the system classes, nothing else of it is called.
 public class ii_url_l
 {
-	ii_z_l z_p;
-	ii_z_mt_l z_mt_p;
-
 	public ii_url_l(ii_z_l z_ni, ii_z_mt_l z_mt_ni) {
-		z_p = z_ni;
-		z_mt_p = z_mt_ni;
 	}
 }
