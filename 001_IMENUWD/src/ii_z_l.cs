@@ -14,7 +14,7 @@ public partial class ii_z_l
 
 	public Font Font_n {
 		get {
-			if (null == font_n || font_key_s != lang_font_org_s + "," + lang_font_org) {
+			if (null == font_n || !e2s_b(font_key_s, lang_font_org_s + "," + lang_font_org)) {
 				font_key_s = lang_font_org_s + "," + lang_font_org;
 				font_n = new Font(lang_font_org_s, lang_font_org, GraphicsUnit.Pixel);
 			}
