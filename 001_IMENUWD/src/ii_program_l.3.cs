@@ -155,11 +155,12 @@ public partial class ii_program_l
     public bool find_name_b(string name_si)
     {
         string s = z_p.upper_s(z_p.trim_s(name_si ?? ""));
+        if (z_p.e2s_b(s, "")) { return false; }
         List<ii_data_l>[] da_ax = { da_data_a, da_set_a, da_work_a };
         string[] kind_sx = { "DATA", "SET", "WORK" };
         for (int k = 0; 3 > k; k++) {
             for (int i = 2 == k ? 0 : 1; z_p.count_da_i(da_ax[k]) > i; i++) {
-                if (!z_p.e2s_b(s, "") && z_p.e2s_b(s, z_p.at_da(da_ax[k], i).name_s)) {
+                if (z_p.e2s_b(s, z_p.at_da(da_ax[k], i).name_s)) {
                     da_find_name_data_p = z_p.at_da(da_ax[k], i);
                     find_name_kind_s = kind_sx[k];
                     return true;
