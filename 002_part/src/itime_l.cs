@@ -303,7 +303,7 @@ internal class itime_l
         //               'REAL'(予備リレ) MENU_TABLEにレコードがない場合(TEST)を起動する
         work_s = "SELECT SYSTEM_MENU3,SYSTEM_MENU,SYSTEM_SECURITY FROM " + z_mt_n.sql_n.m_real_dbo_zzzzzz_s() + "_I_MENU_TABLE WHERE SYSTEM_LANG='" + sql_text_s(z_p.lang_s) + "' AND SYSTEM_MENU0='" + sql_text_s(menu0_s) + "' AND  SYSTEM_MENU1='" + sql_text_s(menu1_s)
                  + "' AND SYSTEM_MENU2='" + sql_text_s(menu2_s) + "' AND SYSTEM_MENU3" + z_p.DUMMY_S + (sw_menu3_b ? step_s + "='" + sql_text_s(menu3_s) + "' " : ">'00'") + z_p.DUMMY_S
-                 + (z_p.e2s_b(opt_s, "TRACE") ? "" : " AND SYSTEM_TEST IN(' '" + z_p.DUMMY_S + (z_p.e2s_b(z_p.test_s, "TEST") ? ",'TEST','REAL')" : ")")) + z_p.DUMMY_S + " AND Z_CANCEL=' '" + " ORDER BY SYSTEM_MENU3";   // ステップの順に
+                 + (z_p.e2s_b(opt_s, "TRACE") ? "" : " AND SYSTEM_TEST IN(' '" + z_p.DUMMY_S + (z_p.e2s_b(z_p.test_s, "TEST") ? ",'TEST','REAL')" : ")")) + z_p.DUMMY_S + " AND Z_CANCEL=' ' ORDER BY SYSTEM_MENU3";   // ステップの順に
         if (0 != z_mt_n.sql_n.sql_dbo_zzzz2(s_menu_a, work_s))
         {
             err_v();
