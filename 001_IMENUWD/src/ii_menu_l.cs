@@ -17,11 +17,7 @@ public class ii_menu_l : UserControl
 	/// <summary>
 	/// option file name (3rd argument)
 	/// </summary>
-	public string option_s = "";
-	/// <summary>
-	/// ZZZZZZ_ARG_PASS as the calling menu passed it
-	/// </summary>
-	public string arg_pass_s = "";
+	string option_s = "";
 	/// <summary>
 	/// 'M' the menu of I_MENU.TXT, 'J' a job: what the first program is
 	/// </summary>
@@ -86,7 +82,6 @@ public class ii_menu_l : UserControl
 			else if (z_p.e2s_b(s, "PERMISSION")) z_p.person_permission_s = value_s;
 			else if (z_p.e2s_b(s, "PERSON_NAME")) z_p.person_name_s = value_s;
 			else if (z_p.e2s_b(s, "SECURITY")) z_p.person_security_s = value_s;
-			else if (z_p.e2s_b(s, "PASS")) arg_pass_s = value_s;
 		}
 	}
 
@@ -129,8 +124,13 @@ public class ii_menu_l : UserControl
 	// an error before or during the start: report it and close the window
 	void stop_v() {
 		sw_start = 9;
-		z_p.dialog_box_error_v(z_p.err_s + (z_p.e2s_b(z_p.err2_s, "") ? "" : " " + z_p.err2_s), "IMENU");
+		z_p.dialog_box_error_v(err_all_s(), "IMENU");
 		imenu_p.close_v();
+	}
+
+	// err_s and err2_s as one message
+	string err_all_s() {
+		return z_p.err_s + (z_p.e2s_b(z_p.err2_s, "") ? "" : " " + z_p.err2_s);
 	}
 
 	// push (-2) or pop (0..count-1) programs as z_p.sw_program asks
@@ -138,7 +138,7 @@ public class ii_menu_l : UserControl
 		while (9 != sw_start) {
 			int count_i = z_p.count_pr_i(z_mt_p.program_list_n.pr_a);
 			if (z_p.SW_ABORT_9 == z_mt_p.sw_err) {
-				z_p.dialog_box_error_v(z_p.err_s + (z_p.e2s_b(z_p.err2_s, "") ? "" : " " + z_p.err2_s), "IMENU");
+				z_p.dialog_box_error_v(err_all_s(), "IMENU");
 				z_mt_p.sw_err = z_p.SW_OFF_0;
 				z_p.sw_program = count_i - 1;
 			}
@@ -185,7 +185,7 @@ public class ii_menu_l : UserControl
 
 	// back from the job to the menu it was chosen from (err_bi: the job did not open; its error on the message line)
 	void menu_back_v(bool err_bi) {
-		string err_s = z_p.err_s + (z_p.e2s_b(z_p.err2_s, "") ? "" : " " + z_p.err2_s);
+		string err_s = err_all_s();
 		z_mt_p.program_list_n.pr_a.Clear();
 		z_p.add_pr(z_mt_p.program_list_n.pr_a, menu_program_p);
 		z_mt_p.program_p = menu_program_p;
@@ -275,7 +275,7 @@ public class ii_menu_l : UserControl
 		z_p.Graphics_n = Graphics_n = CreateGraphics();
 	}
 
-	// the caret's line in sight (y scroll of a record list)
+	// the field editor has started: the keys come to this window
 	public void keyboard_scroll_v() {
 		if (!Focused && Visible) Focus();
 	}
