@@ -9,7 +9,7 @@ public class ii_keyboard_l
 	/// <summary>
 	/// the field being edited, its line and column offset, the caret (characters from the left)
 	/// </summary>
-	public ii_data_l data_p;
+	ii_data_l data_p;
 	int line_i, column_i, caret_i;
 	string kind_s = "";
 	/// <summary>
@@ -38,13 +38,12 @@ public class ii_keyboard_l
 	public void caret_v() {
 		if (null == data_p || null == z_p.Graphics_n || 0 == z_mt_p.sw_keyboard) return;
 		ii_zz_l xx = new ii_zz_l(), yy = new ii_zz_l();
-		xx.i = data_p.column + column_i + z_p.form_length(z_p.substring3_s(mask_s(buffer_s), 0, caret_i));
+		xx.i = data_p.column + column_i + z_p.form_length(z_p.substring3_s(buffer_s, 0, caret_i));
 		yy.i = data_p.line + line_i;
 		if (z_p.e3i_b(1, z_mt_p.program_p.sw_y_scroll, z_mt_p.program_p.sw_x_scroll) && !z_mt_p.program_p.scroll_set_b(xx, yy)) return;
 		try {
 			z_mt_p.fill_rect_geta_v(z_p.Graphics_n, z_p.Brush_nx[z_mt_p.BLACK], z_p.lang_x_width * (xx.i - 1) - 1, z_p.lang_y_high * (yy.i - 1), 2, z_p.lang_y_high - 1);
-		} catch (System.Exception z_ei) {
-			_ = z_ei;
+		} catch (System.Exception) {
 		}
 	}
 
@@ -99,7 +98,7 @@ public class ii_keyboard_l
 	public void key_char_v(char c_ci) {
 		if (null == data_p || 0 == z_mt_p.sw_keyboard) return;
 		char type_c = z_p.at_s_c(data_p.type1_s, 0);
-		if (z_p.e4c_b(type_c, '+', '-', 'F') && !('0' <= c_ci && '9' >= c_ci) && !z_p.e4c_b(c_ci, '.', '-', ',')) return;
+		if (z_p.e4c_b(type_c, '+', '-', 'F') && !z_p.find_char_b(c_ci, "0123456789.-,")) return;
 		string s = z_p.substring3_s(buffer_s, 0, caret_i) + c_ci + z_p.substring2_s(buffer_s, caret_i);
 		int max_i = 0 < data_p.length0 ? data_p.length0 : data_p.length1;
 		if (0 < max_i && max_i < z_p.form_length(s)) return;
@@ -144,17 +143,13 @@ public class ii_keyboard_l
 	}
 
 	string ng_data_s() {
-		return -1 < z_mt_p.txt_ng_data ? z_p.substring2_s(z_p.at_s(z_p.s_lang_a, z_mt_p.txt_ng_data), 1) : "NG";
-	}
-
-	string mask_s(string s_si) {
-		return '*' == data_p.type2_c ? z_p.pad_end_s("", z_p.length(s_si), '*') : s_si;
+		return z_p.substring2_s(z_p.at_s(z_p.s_lang_a, z_mt_p.txt_ng_data), 1);
 	}
 
 	// the field as typed, highlighted, then the caret
 	void display_v() {
 		int length_i = 0 < data_p.length0 ? data_p.length0 : 1;
-		z_mt_p.program_p.paint_list_n.add_v(mask_s(buffer_s), data_p.line + line_i, data_p.column + column_i, length_i, data_p.font_s, data_p.Font_n, z_p.Brush_nx[z_mt_p.YELOW]);
+		z_mt_p.program_p.paint_list_n.add_v(z_p.set_display_s(data_p.type2_c, buffer_s), data_p.line + line_i, data_p.column + column_i, length_i, data_p.font_s, data_p.Font_n, z_p.Brush_nx[z_mt_p.YELOW]);
 		caret_v();
 	}
 }

@@ -19,8 +19,7 @@ public partial class ii_program_l
     public void display_v(int sw_ii, ii_data_l data_ni, int line_ii, int column_ii)
     {
         if (null == data_ni || 0 == data_ni.length0 || 'N' == data_ni.mark2_c && 1 != sw_ii) return;
-        string s = '*' == data_ni.type2_c ? z_p.pad_end_s("", z_p.length(data_ni.data_s), '*') : data_ni.data_s;
-        paint_list_n.add_v(s, data_ni.line + line_ii, data_ni.column + column_ii, data_ni.length0, data_ni.font_s, data_ni.Font_n, data_ni.Brush_n);
+        paint_list_n.add_v(z_p.set_display_s(data_ni.type2_c, data_ni.data_s), data_ni.line + line_ii, data_ni.column + column_ii, data_ni.length0, data_ni.font_s, data_ni.Font_n, data_ni.Brush_n);
     }
 
     // the message line: 0 clear, 1 the error or the message of the field, -1 msg_data_n
@@ -355,8 +354,7 @@ public partial class ii_program_l
                 ii_data_l data_p = z_p.at_da(da_data_a, a);
                 if ('N' == data_p.mark2_c || 0 == data_p.length0) continue;
                 string s = now_b && rec_i + 1 == record_cnt ? data_p.data_s : n >= a && z_p.count_s_i(s_sql0_a) > rec_i * n + a - 1 ? z_p.at_s(s_sql0_a, rec_i * n + a - 1) : "";
-                if ('*' == data_p.type2_c) s = z_p.pad_end_s("", z_p.length(s), '*');
-                paint_list_n.add_v(s, data_p.line + line_i, data_p.column + column_i, data_p.length0, data_p.font_s, data_p.Font_n, data_p.Brush_n);
+                paint_list_n.add_v(z_p.set_display_s(data_p.type2_c, s), data_p.line + line_i, data_p.column + column_i, data_p.length0, data_p.font_s, data_p.Font_n, data_p.Brush_n);
             }
             ii_data_l start_p = z_p.at_da(da_data_a, 0);
             if (!(rec_i + 1 == record_cnt && z_p.e2s_b(now_kind_s, "START"))) display_v("", start_p.line + line_i, start_p.column + column_i, 1, 'W');
