@@ -43,7 +43,7 @@ public class ii_listbox_l
 			: "SELECT DISTINCT " + (z_p.e2s_b(data_p.dictionary_left_s, "") ? z_p.dot_string_s(data_p.name_s) : data_p.dictionary_left_s) + " FROM " + z_mt_p.edit_s(data_p.dictionary_table_s)
 			+ " WHERE Z_CANCEL=' ' ORDER BY 1";
 		if (0 != z_mt_p.sql_n.sql_usr2(sql_s, z_p.inp_out_s)) return 9;
-		int n = 0 < z_p.db_record_cnt ? z_p.count_s_i(z_mt_p.sql_n.s_sql_a) / z_p.db_record_cnt : 1;
+		int n = 0 < z_p.db_column_cnt ? z_p.db_column_cnt : 1;
 		for (int i = 0; z_p.count_s_i(z_mt_p.sql_n.s_sql_a) > i; i += n) {
 			string s = z_p.at_s(z_mt_p.sql_n.s_sql_a, i);
 			if (z_p.starts_with_b(s, data_p.data_s)) { z_p.add_s(s_data_a, s); listbox2_n.Items.Add(s); }
