@@ -80,7 +80,13 @@ public partial class ii_program_l
 
     public void set_record_cnt_v()
     {
-        record_cnt = form_max * (page_now < 1 ? 0 : page_now - 1) + line_now - 1 + (column_cnt - 1) * line_occurs + line_cnt;
+        record_cnt = first_record_i() + (column_cnt - 1) * line_occurs + line_cnt;
+    }
+
+    // the record (0..) on the first line of the list
+    int first_record_i()
+    {
+        return form_max * (page_now < 1 ? 0 : page_now - 1) + line_now - 1;
     }
 
     public void set_record_cnt_first_v()
@@ -380,7 +386,7 @@ public partial class ii_program_l
     public void scroll_y_page_up_v(int sw_ii)
     {
         if (2 != sw_y_scroll) { for (int i = 0; form_max > i; i++) scroll_y_line_up_v(sw_ii); return; }
-        int first_i = form_max * (page_now - 1) + line_now - 1;
+        int first_i = first_record_i();
         if (0 == first_i) return;
         page_y_v(first_i < form_max ? 0 : first_i - form_max);
     }
@@ -388,7 +394,7 @@ public partial class ii_program_l
     public void scroll_y_page_down_v(int sw_ii)
     {
         if (2 != sw_y_scroll) { for (int i = 0; form_max > i; i++) scroll_y_line_down_v(sw_ii); return; }
-        int first_i = form_max * (page_now - 1) + line_now - 1;
+        int first_i = first_record_i();
         if (first_i + form_max >= record_down_limit) return;
         page_y_v(first_i + form_max);
     }
@@ -419,7 +425,7 @@ public partial class ii_program_l
             int y_i = y_ii - line_start - z_p.at_da(da_data_a, 0).line, x_i = x_ii - column_offset - 1;
             int line_i = 0 > y_i ? 0 : y_i / line_offset + 1, column_i = 0 < form_column_offset && 0 <= x_i ? x_i / form_column_offset + 1 : 1;
             if (1 > line_i || line_occurs < line_i || 1 > column_i || column_occurs < column_i) return Keys.None;
-            if (form_max * (page_now < 1 ? 0 : page_now - 1) + line_now - 1 + (column_i - 1) * line_occurs + line_i > System.Math.Max(1, record_down_limit)) return Keys.None;
+            if (first_record_i() + (column_i - 1) * line_occurs + line_i > System.Math.Max(1, record_down_limit)) return Keys.None;
             click_line_cnt = line_i;
             click_column_cnt = column_i;
             sw_click_program_b = true;
