@@ -19,8 +19,7 @@ public partial class ii_program_l
     public void display_v(int sw_ii, ii_data_l data_ni, int line_ii, int column_ii)
     {
         if (null == data_ni || 0 == data_ni.length0 || 'N' == data_ni.mark2_c && 1 != sw_ii) return;
-        string s = '*' == data_ni.type2_c ? z_p.pad_end_s("", z_p.length(data_ni.data_s), '*') : data_ni.data_s;
-        paint_list_n.add_v(s, data_ni.line + line_ii, data_ni.column + column_ii, data_ni.length0, data_ni.font_s, data_ni.Font_n, data_ni.Brush_n);
+        paint_list_n.add_v(z_p.set_display_s(data_ni.type2_c, data_ni.data_s), data_ni.line + line_ii, data_ni.column + column_ii, data_ni.length0, data_ni.font_s, data_ni.Font_n, data_ni.Brush_n);
     }
 
     // the message line: 0 clear, 1 the error or the message of the field, -1 msg_data_n
@@ -81,7 +80,13 @@ public partial class ii_program_l
 
     public void set_record_cnt_v()
     {
-        record_cnt = form_max * (page_now < 1 ? 0 : page_now - 1) + line_now - 1 + (column_cnt - 1) * line_occurs + line_cnt;
+        record_cnt = first_record_i() + (column_cnt - 1) * line_occurs + line_cnt;
+    }
+
+    // the record (0..) on the first line of the list
+    int first_record_i()
+    {
+        return form_max * (page_now < 1 ? 0 : page_now - 1) + line_now - 1;
     }
 
     public void set_record_cnt_first_v()
@@ -355,8 +360,7 @@ public partial class ii_program_l
                 ii_data_l data_p = z_p.at_da(da_data_a, a);
                 if ('N' == data_p.mark2_c || 0 == data_p.length0) continue;
                 string s = now_b && rec_i + 1 == record_cnt ? data_p.data_s : n >= a && z_p.count_s_i(s_sql0_a) > rec_i * n + a - 1 ? z_p.at_s(s_sql0_a, rec_i * n + a - 1) : "";
-                if ('*' == data_p.type2_c) s = z_p.pad_end_s("", z_p.length(s), '*');
-                paint_list_n.add_v(s, data_p.line + line_i, data_p.column + column_i, data_p.length0, data_p.font_s, data_p.Font_n, data_p.Brush_n);
+                paint_list_n.add_v(z_p.set_display_s(data_p.type2_c, s), data_p.line + line_i, data_p.column + column_i, data_p.length0, data_p.font_s, data_p.Font_n, data_p.Brush_n);
             }
             ii_data_l start_p = z_p.at_da(da_data_a, 0);
             if (!(rec_i + 1 == record_cnt && z_p.e2s_b(now_kind_s, "START"))) display_v("", start_p.line + line_i, start_p.column + column_i, 1, 'W');
@@ -382,7 +386,7 @@ public partial class ii_program_l
     public void scroll_y_page_up_v(int sw_ii)
     {
         if (2 != sw_y_scroll) { for (int i = 0; form_max > i; i++) scroll_y_line_up_v(sw_ii); return; }
-        int first_i = form_max * (page_now - 1) + line_now - 1;
+        int first_i = first_record_i();
         if (0 == first_i) return;
         page_y_v(first_i < form_max ? 0 : first_i - form_max);
     }
@@ -390,7 +394,7 @@ public partial class ii_program_l
     public void scroll_y_page_down_v(int sw_ii)
     {
         if (2 != sw_y_scroll) { for (int i = 0; form_max > i; i++) scroll_y_line_down_v(sw_ii); return; }
-        int first_i = form_max * (page_now - 1) + line_now - 1;
+        int first_i = first_record_i();
         if (first_i + form_max >= record_down_limit) return;
         page_y_v(first_i + form_max);
     }
@@ -421,7 +425,7 @@ public partial class ii_program_l
             int y_i = y_ii - line_start - z_p.at_da(da_data_a, 0).line, x_i = x_ii - column_offset - 1;
             int line_i = 0 > y_i ? 0 : y_i / line_offset + 1, column_i = 0 < form_column_offset && 0 <= x_i ? x_i / form_column_offset + 1 : 1;
             if (1 > line_i || line_occurs < line_i || 1 > column_i || column_occurs < column_i) return Keys.None;
-            if (form_max * (page_now < 1 ? 0 : page_now - 1) + line_now - 1 + (column_i - 1) * line_occurs + line_i > System.Math.Max(1, record_down_limit)) return Keys.None;
+            if (first_record_i() + (column_i - 1) * line_occurs + line_i > System.Math.Max(1, record_down_limit)) return Keys.None;
             click_line_cnt = line_i;
             click_column_cnt = column_i;
             sw_click_program_b = true;
