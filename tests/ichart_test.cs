@@ -9,7 +9,7 @@ using Xunit;
 // reports and returns; SETTING SETTING lists the chart's enum values.
 public class ichart_test
 {
-	static readonly string dir_s = Path.Combine(Path.GetTempPath(), "ichart_test");
+	static readonly string dir_s = lib_t.tmp();
 	static object field(string s, object o = null, object v = null)
 	{
 		FieldInfo f = typeof(ichart_l).GetField(s, BindingFlags.Static | BindingFlags.Instance | BindingFlags.NonPublic);
@@ -20,7 +20,6 @@ public class ichart_test
 	// The form as Main makes it (its z_p statics, then the form; Application.Run aside). The statics one run leaves are reset.
 	static ichart_l form_n(string def_s, params string[] data_sx)
 	{
-		Directory.CreateDirectory(dir_s);
 		string[] a = new string[data_sx.Length + 1];
 		for (int i = 0; i < a.Length; i++) File.WriteAllText(a[i] = Path.Combine(dir_s, i + ".txt"), 0 == i ? def_s : data_sx[i - 1]);
 		ii_z_l z = new ii_z_l("ICHART");

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
@@ -32,63 +30,36 @@ public class imenu_screen_test
 	ii_z_mt_l z_mt { get { return menu_n.z_mt_n; } }
 	ii_program_l pr { get { return z_mt.program_p; } }
 
-	void run_v(string sql_si) { Assert.True(0 == z_mt.sql_n.sql_dbo_zzzz1(sql_si), z_mt.z_p.err_s + " " + sql_si); }
-
 	List<string> select_a(string sql_si) {
 		List<string> s_a = new List<string>();
 		Assert.True(0 == z_mt.sql_n.sql_dbo_zzzz2(s_a, sql_si), z_mt.z_p.err_s);
 		return s_a;
 	}
 
-	// the window behind the licence check (the option fields of system SYS set here), the test rows loaded (the job of menu entry no_si:
-	// program_sx of kind_si), the menu shown
+	// the test rows loaded (the job of menu entry no_si: program_sx of kind_si), then the window behind the licence check
+	// (the option fields of system SYS, behind_check), the menu shown
 	void start_v(string no_si = "03", string kind_si = "INPUT", string[] program_sx = null) {
 		program_sx = program_sx ?? PROGRAM_SX;
-		Directory.CreateDirectory("/home/I/TMP");
-		string root_s = AppDomain.CurrentDomain.BaseDirectory;
-		while (!File.Exists(Path.Combine(root_s, "001_IMENUWD", "I_MENU.TXT"))) root_s = Path.GetDirectoryName(root_s.TrimEnd('/'));
-		ii_z_l z_n = new ii_z_l("IMENU", new string[] { "JA", "30/600", "I_LOCALHOST_SYS.I", "", "REAL" });
-		z_n.bin_path_s = root_s + "/001_IMENUWD/";
-		imenu_l imenu_n = new imenu_l(z_n);
-		menu_n = (ii_menu_l)imenu_n.Controls[0];
-		menu_n.arg_v();
-		z_n.lang_system_s = "JA";
-		z_n.server_name_s = "localhost";
-		z_n.system_s = z_n.system_name_s = "SYS";
-		z_mt.set_db_soft_v("MYSQL");
-		z_n.setup_s = "SETUP";
-		z_n.password_real_s = z_n.password_n.pwddb_s("SYS_REAL_PW", "_PASSWORD_REAL", "IN");
-		z_n.password_test_s = z_n.password_n.pwddb_s("SYS_TEST_PW", "_PASSWORD_TEST", "IN");
-		z_n.password_link_s = z_n.password_n.pwddb_s("SYS_LINK_PW", "_PASSWORD_LINK", "IN");
-		string m_s = z_mt.sql_n.m_real_dbo_zzzzzz_s();
-		run_v("DELETE FROM " + m_s + "_I_MENU_TABLE WHERE SYSTEM_LANG='JA' AND SYSTEM_MENU0='MENU' AND SYSTEM_MENU1='01' AND SYSTEM_MENU3='" + no_si + "'");
-		run_v("INSERT INTO " + m_s + "_I_MENU_TABLE(SYSTEM_LANG,SYSTEM_MENU0,SYSTEM_MENU1,SYSTEM_MENU2,SYSTEM_MENU3,SYSTEM_MENU,SYSTEM_PERMISSION,SYSTEM_PART,SYSTEM_SECURITY,SYSTEM_PROGRAM_KIND) VALUES('JA','MENU','01','00','" + no_si + "','品目マスター','ZZZZ','ZZ','X','" + kind_si + "')");
-		run_v("DELETE FROM " + m_s + "_I_PROGRAM_TABLE WHERE SYSTEM_JOB='MENU0100" + no_si + "'");
-		for (int i = 0; program_sx.Length > i; i++) run_v("INSERT INTO " + m_s + "_I_PROGRAM_TABLE(SYSTEM_JOB,SYSTEM_SEQ,SYSTEM_PROGRAM) VALUES('MENU0100" + no_si + "'," + (i + 1) + ",'" + program_sx[i].Replace("'", "''") + "')");
-		run_v("CREATE TABLE IF NOT EXISTS " + TABLE_S + "(ITEM_CODE CHAR(6) DEFAULT ' ' NOT NULL,ITEM_NAME VARCHAR(40) DEFAULT ' ' NOT NULL,ITEM_QTY INT DEFAULT 0 NOT NULL," + z_mt.z_create_s() + ",PRIMARY KEY(ITEM_CODE)) COLLATE utf8mb4_general_ci");
-		run_v("DELETE FROM " + TABLE_S);
-		for (int i = 1; 8 >= i; i++) run_v("INSERT INTO " + TABLE_S + "(ITEM_CODE,ITEM_NAME,ITEM_QTY) VALUES('T00" + i + "','品目" + i + "'," + (i * 10) + ")");
-		Assert.True(menu_n.start2_b(), z_n.err_s + " " + z_n.err2_s);
-		imenu_n.Show();
-		Application.DoEvents();
+		const string M_S = "i_sys_r_m_zzzz.ZZZZZZ";
+		string program_s = "";
+		for (int i = 0; program_sx.Length > i; i++) program_s += (0 < i ? "," : "") + "('MENU0100" + no_si + "'," + (i + 1) + ",'" + program_sx[i].Replace("'", "''") + "')";
+		string item_s = "";
+		for (int i = 1; 8 >= i; i++) item_s += (1 < i ? "," : "") + "('T00" + i + "','品目" + i + "'," + (i * 10) + ")";
+		behind_check.sql_a("DELETE FROM " + M_S + "_I_MENU_TABLE WHERE SYSTEM_LANG='JA' AND SYSTEM_MENU0='MENU' AND SYSTEM_MENU1='01' AND SYSTEM_MENU3='" + no_si + "'",
+			"INSERT INTO " + M_S + "_I_MENU_TABLE(SYSTEM_LANG,SYSTEM_MENU0,SYSTEM_MENU1,SYSTEM_MENU2,SYSTEM_MENU3,SYSTEM_MENU,SYSTEM_PERMISSION,SYSTEM_PART,SYSTEM_SECURITY,SYSTEM_PROGRAM_KIND) VALUES('JA','MENU','01','00','" + no_si + "','品目マスター','ZZZZ','ZZ','X','" + kind_si + "')",
+			"DELETE FROM " + M_S + "_I_PROGRAM_TABLE WHERE SYSTEM_JOB='MENU0100" + no_si + "'",
+			"INSERT INTO " + M_S + "_I_PROGRAM_TABLE(SYSTEM_JOB,SYSTEM_SEQ,SYSTEM_PROGRAM) VALUES" + program_s,
+			"CREATE TABLE IF NOT EXISTS " + TABLE_S + "(ITEM_CODE CHAR(6) DEFAULT ' ' NOT NULL,ITEM_NAME VARCHAR(40) DEFAULT ' ' NOT NULL,ITEM_QTY INT DEFAULT 0 NOT NULL," + behind_check.z_mt("MYSQL").z_create_s() + ",PRIMARY KEY(ITEM_CODE)) COLLATE utf8mb4_general_ci",
+			"DELETE FROM " + TABLE_S,
+			"INSERT INTO " + TABLE_S + "(ITEM_CODE,ITEM_NAME,ITEM_QTY) VALUES" + item_s);
+		menu_n = imenu_t.start_n(new string[] { "JA", "30/600", "I_LOCALHOST_SYS.I", "", "REAL" }, z_mt_n => behind_check.option_v(z_mt_n, "MYSQL", "JA"));
 	}
 
-	void type_v(string s_si, Keys keys_ni) {
-		foreach (char c in s_si) pr.keyboard_n.key_char_v(c);
-		menu_n.key_v(keys_ni, false, false);
-		Application.DoEvents();
-	}
+	void type_v(string s_si, Keys keys_ni) { imenu_t.type_v(menu_n, s_si, keys_ni); }
 
-	bool painted_b(string s_si) {
-		foreach (IMENUWD.ii_paint_l paint_n in pr.paint_list_n.pa_paint_a) if (paint_n.data_s.Contains(s_si)) return true;
-		return false;
-	}
+	bool painted_b(string s_si) { return imenu_t.painted_b(menu_n, s_si); }
 
-	string painted_s() {
-		string s = "";
-		foreach (IMENUWD.ii_paint_l paint_n in pr.paint_list_n.pa_paint_a) s += paint_n.y + "," + paint_n.x + ":" + paint_n.data_s + "|";
-		return s;
-	}
+	string painted_s() { return imenu_t.painted_s(menu_n); }
 
 	// the START field of record rec_ii (1..): Down from the first line of the page
 	void record_v(int rec_ii) {
@@ -109,11 +80,7 @@ public class imenu_screen_test
 		Assert.Equal(8, pr.record_max);
 		Assert.Equal(5, pr.form_max);
 		Assert.True(painted_b("品目1") && painted_b("T005") && !painted_b("T006"), painted_s());
-		string shot_s = Environment.GetEnvironmentVariable("IMENU_SCREEN_SHOT");
-		if (!string.IsNullOrEmpty(shot_s)) {
-			for (int i = 0; 20 > i; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
-			using (Process process_n = Process.Start("import", "-window root " + shot_s)) process_n.WaitForExit(30000);
-		}
+		imenu_t.shot_v("IMENU_SCREEN_SHOT");
 		// page down (Left: the SET line, Down: the next page), back to the list (Left)
 		menu_n.key_v(Keys.Left, false, false);
 		Assert.Equal("SET", pr.now_kind_s);
@@ -168,8 +135,7 @@ public class imenu_screen_test
 		Assert.Equal("NOT", pr.program_s);
 		Assert.Equal("MENU_NO", pr.da_now_p.name_s);
 		Assert.True(painted_b("Ｉ　メニュー"), painted_s());
-		z_mt.imenu_p.close_v();
-		Application.DoEvents();
+		imenu_t.end_v(menu_n);
 	}
 
 	// clicks: on record line 3 of the list (the caret to it), on the key field from the name field (back to it), on the SET lines
@@ -178,17 +144,16 @@ public class imenu_screen_test
 		start_v();
 		type_v("03", Keys.Return);
 		ii_data_l start_p = z_mt.z_p.at_da(pr.da_data_a, 0), code_p = z_mt.z_p.at_da(pr.da_data_a, 1);
-		imenu_test.click_v(menu_n, code_p.column + pr.column_offset + 1, code_p.line + pr.line_start + 2 * pr.line_offset);
+		imenu_t.click_v(menu_n, code_p.column + pr.column_offset + 1, code_p.line + pr.line_start + 2 * pr.line_offset);
 		Assert.Equal(3, pr.record_cnt);
 		Assert.Equal("START", pr.now_kind_s);
 		type_v("2", Keys.Return);
 		type_v("", Keys.Return);
 		Assert.Equal("ITEM_NAME", pr.da_now_p.name_s);
-		imenu_test.click_v(menu_n, code_p.column + pr.column + 1, code_p.line + pr.line);
+		imenu_t.click_v(menu_n, code_p.column + pr.column + 1, code_p.line + pr.line);
 		Assert.Equal("ITEM_CODE", pr.da_now_p.name_s);
 		Assert.Equal("T003", pr.da_now_p.data_s);
-		z_mt.imenu_p.close_v();
-		Application.DoEvents();
+		imenu_t.end_v(menu_n);
 	}
 
 	// menu entry 02: a field whose dictionary is {LISTBOX}{table}{column} shows the names of TITEM_TABLE; Down twice, Return takes the third
@@ -206,8 +171,7 @@ public class imenu_screen_test
 		Assert.Equal(0, z_mt.listbox_n.sw);
 		Assert.Equal("NOTE", pr.da_now_p.name_s);
 		Assert.Equal("品目3", z_mt.z_p.at_da(pr.da_data_a, 1).data_s);
-		z_mt.imenu_p.close_v();
-		Application.DoEvents();
+		imenu_t.end_v(menu_n);
 	}
 }
 

@@ -4,21 +4,14 @@ using Xunit;
 // One class: both use port SERVICE_PORT_NO, so they run one after the other.
 public class isrvc_test
 {
-	const string SYS_S = "SYS";
-	static readonly string SYSTEM_PATH_S = "/home/I/I." + SYS_S;
-	static readonly string SERVER_PATH_S = SYSTEM_PATH_S + "/ISRVC_TEST";
+	const string SYSTEM_PATH_S = "/home/I/I.SYS";
+	const string SERVER_PATH_S = SYSTEM_PATH_S + "/ISRVC_TEST";
 
-	// the client as ITIME builds it; the fields option_b sets are set here (the licence check is not passed)
+	// the client as ITIME builds it, behind the licence check (behind_check), on system SYS's TEST
 	static ii_z_l client_z_n(out ii_z_mt_l z_mt_no)
 	{
-		ii_z_l z_n = new ii_z_l("ITIME", new string[] { });
-		z_mt_no = new ii_z_mt_l(z_n);
-		z_n.lang_system_s = z_n.lang_s = "JAU";
-		z_n.server_name_s = "localhost";
-		z_n.system_s = SYS_S;
-		z_mt_no.set_db_soft_v("MRDB");
-		z_n.setup_s = "ISRVC_TEST";
-		z_n.password_real_s = z_n.password_n.pwddb_s("SYS_REAL_PW", "_PASSWORD_REAL", "IN");
+		z_mt_no = behind_check.z_mt("MRDB");
+		ii_z_l z_n = z_mt_no.z_p;
 		z_n.real_test_s = z_n.test_s = "TEST";
 		z_mt_no.program_list_n = new ii_program_list_l(z_n, z_mt_no);
 		Directory.CreateDirectory(z_n.get_tmp_path_s(""));
@@ -102,12 +95,7 @@ public class isrvc_test
 	[Fact]
 	public void mono_service_runs_the_built_isrvc_and_kill_stops_it()
 	{
-		string bin_s = AppDomain.CurrentDomain.BaseDirectory;
-		while (!Directory.Exists(Path.Combine(bin_s, "004_ISRVC")))
-		{
-			bin_s = Path.GetDirectoryName(bin_s.TrimEnd('/'));
-		}
-		bin_s = Path.Combine(bin_s, "004_ISRVC/bin/Debug");
+		string bin_s = behind_check.root_s() + "004_ISRVC/bin/Debug";
 		Assert.True(File.Exists(bin_s + "/ISRVC.exe"), "build 004_ISRVC/ISRVC.csproj first");
 		string lock_s = Path.GetTempPath() + "isrvc_test.lock";
 		File.Delete(lock_s);

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
@@ -15,22 +14,13 @@ public class itime_test
 
 	static ii_z_mt_l z_mt_n() { return (ii_z_mt_l)typeof(itime_l).GetField("z_mt_n", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
 
-	static List<string> sql_a(params string[] sql_sxi)
-	{
-		ii_z_mt_l z_mt = behind_check.z_mt("MYSQL");
-		foreach (string s in sql_sxi) Assert.True(0 == z_mt.sql_n.sql_dbo_zzzz1(s), z_mt.z_p.err_s + " " + s);
-		z_mt.sql_n.sql_close_v(z_mt.z_p.COMMIT, 0);
-		return z_mt.sql_n.s_sql_a;
-	}
-
 	static string menu_s(string m_s, string test_s, string security_s, string name_s) { return "('JA','" + m_s.Substring(0, 4) + "','" + m_s.Substring(4, 2) + "','" + m_s.Substring(6, 2) + "','" + m_s.Substring(8, 2) + "','" + test_s + "','" + name_s + "','ZZZZ','" + security_s + "')"; }
 	static string prog_s(string job_s, params string[] line_sxi) { string s = ""; for (int i = 0; i < line_sxi.Length; i++) s += (0 < i ? "," : "") + "('" + job_s + "'," + (i + 1) + ",'" + line_sxi[i].Replace("'", "''") + "')"; return s; }
 
 	// the rows of the tests: menu TIME5001 (two steps), TIME5002 (a failing step), TIME8001 (a CGI job, security P); times 23:59 and 23:58
 	public itime_test()
 	{
-		ii_z_l z_p = new ii_z_l("ITIME", new string[0]);
-		sql_a("CREATE TABLE IF NOT EXISTS " + OUT_S + "(T_KEY CHAR(4) NOT NULL PRIMARY KEY,T_NAME VARCHAR(20) DEFAULT ' ' NOT NULL," + behind_check.z_mt("MYSQL").z_create_s() + ")",
+		behind_check.sql_a("CREATE TABLE IF NOT EXISTS " + OUT_S + "(T_KEY CHAR(4) NOT NULL PRIMARY KEY,T_NAME VARCHAR(20) DEFAULT ' ' NOT NULL," + behind_check.z_mt("MYSQL").z_create_s() + ")",
 			"DELETE FROM " + OUT_S, "DELETE FROM " + T_S + "MENU_TABLE WHERE SYSTEM_MENU0='TIME'", "DELETE FROM " + T_S + "PROGRAM_TABLE WHERE SYSTEM_JOB LIKE 'TIME%'",
 			"DELETE FROM " + T_S + "TIME_TABLE WHERE SYSTEM_HH='23'", "DELETE FROM " + T_S + "TIME_LOG_TABLE WHERE SYSTEM_MENU0='TIME'", "DELETE FROM " + T_S + "USE_TABLE WHERE SYSTEM_JOB LIKE 'TIME%'",
 			"DELETE FROM " + T_S + "PERSON_TABLE WHERE SYSTEM_PERSON='TUSER'",
@@ -42,7 +32,7 @@ public class itime_test
 			+ prog_s("TIME500201", "WORK=T_KEY{4}", "=SET{T_KEY='S3'};ERROR{STEP FAILED}") + ","
 			+ prog_s("TIME800101", "WORK=T_A{40}", "=SET{T_A='<p>'+#A+'</p>'};WRITE{/dev/stdout,T_A}"),
 			"INSERT INTO " + T_S + "TIME_TABLE(SYSTEM_HH,SYSTEM_MIN,SYSTEM_TEST,SYSTEM_MENU0,SYSTEM_MENU1,SYSTEM_MENU2) VALUES('23','59',' ','TIME','50','01'),('23','58',' ','TIME','50','02')",
-			"INSERT INTO " + T_S + "PERSON_TABLE(SYSTEM_PERSON,SYSTEM_PASSWORD,SYSTEM_PERMISSION,SYSTEM_SECURITY,SYSTEM_PERSON_NAME) VALUES('TUSER','" + z_p.password_n.pwd_s("TUSER", "SETUP", "PW") + "','ZZZZ','P','TEST USER')");
+			"INSERT INTO " + T_S + "PERSON_TABLE(SYSTEM_PERSON,SYSTEM_PASSWORD,SYSTEM_PERMISSION,SYSTEM_SECURITY,SYSTEM_PERSON_NAME) VALUES('TUSER','" + lib_t.z().password_n.pwd_s("TUSER", "SETUP", "PW") + "','ZZZZ','P','TEST USER')");
 	}
 
 	// batch: ITIME lang timeouts REAL|TEST system - HH MM menu|/ ALL|ONE|..
@@ -55,26 +45,26 @@ public class itime_test
 	}
 
 	// the time table row of 23:MM: REAL status|begin job|end job|message|TEST status
-	static string time_s(string mm_si) { return string.Join("|", sql_a("SELECT SYSTEM_REAL_STATUS,SYSTEM_REAL_BEGIN_JOB,SYSTEM_REAL_END_JOB,SYSTEM_REAL_MESSAGE,SYSTEM_TEST_STATUS FROM " + T_S + "TIME_TABLE WHERE SYSTEM_HH='23' AND SYSTEM_MIN='" + mm_si + "'")); }
+	static string time_s(string mm_si) { return string.Join("|", behind_check.sql_a("SELECT SYSTEM_REAL_STATUS,SYSTEM_REAL_BEGIN_JOB,SYSTEM_REAL_END_JOB,SYSTEM_REAL_MESSAGE,SYSTEM_TEST_STATUS FROM " + T_S + "TIME_TABLE WHERE SYSTEM_HH='23' AND SYSTEM_MIN='" + mm_si + "'")); }
 
 	[Fact]
 	public void batch_all_one_and_a_failing_step()
 	{
 		Assert.Equal(0, batch_i("JA", "30", "600", "REAL", "SYS", "-", "23", "59", "/", "ALL"));
-		Assert.Equal(new[] { "S1", "ONE", "S2", "TWO" }, sql_a("SELECT T_KEY,T_NAME FROM " + OUT_S + " ORDER BY T_KEY"));
+		Assert.Equal(new[] { "S1", "ONE", "S2", "TWO" }, behind_check.sql_a("SELECT T_KEY,T_NAME FROM " + OUT_S + " ORDER BY T_KEY"));
 		Assert.Equal(new[] { "BEGIN:TIME5001", "START:TIME500101", "STOP:TIME500101", "START:TIME500102", "STOP:TIME500102", "END:TIME5001" },
-			sql_a("SELECT CONCAT(TRIM(SYSTEM_MARK),':',TRIM(SYSTEM_JOB)) FROM " + T_S + "TIME_LOG_TABLE WHERE SYSTEM_MENU0='TIME' ORDER BY SYSTEM_COUNT"));
+			behind_check.sql_a("SELECT CONCAT(TRIM(SYSTEM_MARK),':',TRIM(SYSTEM_JOB)) FROM " + T_S + "TIME_LOG_TABLE WHERE SYSTEM_MENU0='TIME' ORDER BY SYSTEM_COUNT"));
 		Assert.Equal("|TIME500101|TIME5001||", time_s("59"));
-		Assert.Equal(new[] { "1", "1" }, sql_a("SELECT SYSTEM_USE FROM " + T_S + "USE_TABLE WHERE SYSTEM_JOB LIKE 'TIME50010%' ORDER BY SYSTEM_JOB"));
+		Assert.Equal(new[] { "1", "1" }, behind_check.sql_a("SELECT SYSTEM_USE FROM " + T_S + "USE_TABLE WHERE SYSTEM_JOB LIKE 'TIME50010%' ORDER BY SYSTEM_JOB"));
 
-		sql_a("DELETE FROM " + OUT_S);
+		behind_check.sql_a("DELETE FROM " + OUT_S);
 		Assert.Equal(0, batch_i("JA", "30", "600", "REAL", "SYS", "-", "23", "59", "TIME5001", "ONE"));
-		Assert.Equal(new[] { "S1", "ONE" }, sql_a("SELECT T_KEY,T_NAME FROM " + OUT_S));
+		Assert.Equal(new[] { "S1", "ONE" }, behind_check.sql_a("SELECT T_KEY,T_NAME FROM " + OUT_S));
 
 		File.Delete("/home/I/I.SYS/TMP_TEST/_TRACE.TXT");
 		Assert.Equal(0, batch_i("JA", "30", "600", "TEST", "SYS", "-", "23", "58", "/", "ALL"));
 		Assert.Equal("||||ERROR", time_s("58"));
-		Assert.Equal(new[] { "TIME500201", "STEP FAILED [BEGIN] ERROR{STEP FAILED}" }, sql_a("SELECT SYSTEM_TEST_END_JOB,SYSTEM_TEST_MESSAGE FROM " + T_S + "TIME_TABLE WHERE SYSTEM_HH='23' AND SYSTEM_MIN='58'"));
+		Assert.Equal(new[] { "TIME500201", "STEP FAILED [BEGIN] ERROR{STEP FAILED}" }, behind_check.sql_a("SELECT SYSTEM_TEST_END_JOB,SYSTEM_TEST_MESSAGE FROM " + T_S + "TIME_TABLE WHERE SYSTEM_HH='23' AND SYSTEM_MIN='58'"));
 		Assert.Contains("*?(ERROR)?*STEP FAILED", File.ReadAllText("/home/I/I.SYS/TMP_TEST/_TRACE.TXT"));
 	}
 
@@ -139,9 +129,7 @@ public class itime_test
 	[Fact]
 	public void the_exe_stops_at_the_licence_check_with_rc_9_and_its_error_file()
 	{
-		string root_s = AppDomain.CurrentDomain.BaseDirectory;
-		while (!File.Exists(Path.Combine(root_s, "002_part", "ITIME.csproj"))) root_s = Path.GetDirectoryName(root_s.TrimEnd('/'));
-		string exe_s = root_s + "/002_part/bin/Debug/ITIME.exe", err_s = "/home/I/SHARE/MESSAGE/ERROR_ZZZZ000000.TXT";
+		string exe_s = behind_check.root_s() + "002_part/bin/Debug/ITIME.exe", err_s = "/home/I/SHARE/MESSAGE/ERROR_ZZZZ000000.TXT";
 		Assert.True(File.Exists(exe_s), "build 002_part/ITIME.csproj first");
 		File.Delete(err_s);
 		using (Process process_n = Process.Start(new ProcessStartInfo("mono", "\"" + exe_s + "\" JA 30 600 TEST NOSYS - 23 59 TIME5001 ALL") { UseShellExecute = false }))

@@ -1,7 +1,4 @@
-using System.Diagnostics;
 using System.IO;
-using System.Threading;
-using System.Threading.Tasks;
 using Xunit;
 
 public class lib_serialport_test

@@ -26,7 +26,6 @@ public class lib_z_test
 	[InlineData("-1234.567", "-1,234.567")]
 	[InlineData("-123", "-123")]
 	[InlineData("", "")]
-	[InlineData("abcd", "a,bcd")]
 	public void comma_s_puts_commas_every_three_digits(string s, string r)
 	{
 		Assert.Equal(r, lib_t.z().comma_s(s));

@@ -1,18 +1,6 @@
 using System.IO;
 using Xunit;
 
-// The library tests build ii_z_l as Main does and work in a folder of their own under the temp path.
-public static class lib_t
-{
-	public static ii_z_l z() { return new ii_z_l("ITIME", new string[0]); }
-	public static string tmp()
-	{
-		string s = Path.Combine(Path.GetTempPath(), "lib_" + Path.GetRandomFileName());
-		Directory.CreateDirectory(s);
-		return s;
-	}
-}
-
 public class lib_zip_test
 {
 	[Fact]

@@ -29,10 +29,8 @@ public class section_test
 	[Fact]
 	public void set_compute_read_write_if_and_loop_in_a_begin_section()
 	{
-		string dir_s = Path.Combine(Path.GetTempPath(), "section_test") + "/";
-		Directory.CreateDirectory(dir_s);
+		string dir_s = lib_t.tmp() + "/";
 		File.WriteAllText(dir_s + "in.txt", "A1\tB1\nA2\tB2\n");
-		File.Delete(dir_s + "out.csv");
 		Assert.Equal(0, run_i("TEST",
 			"WORK=W_A{10}", "WORK=W_B{10}", "WORK=W_N{7,2,-}", "WORK=W_M{7,2,-}", "WORK=W_C{3,,-}", "WORK=W_E{5}", "WORK=W_R{5}",
 			"=SET{W_A='AB'+'CD'};SET{W_A+='E',W_B@MARK3='>=',W_B@LENGTH1=4};SET{_UPPER='abc'};SET{W_R=_UPPER}",
@@ -66,12 +64,10 @@ public class section_test
 	public void insert_program_0_2_3_and_replace_all_on_mariadb()
 	{
 		string t_s = "i_sys_r_m_zzzz.TSEC_TABLE", in_s = "i_sys_r_m_zzzz.TSEC_IN";
-		string z_s = ",Z_CANCEL CHAR(17) DEFAULT ' ' NOT NULL,Z_CANCEL_PERSON CHAR(8) DEFAULT ' ' NOT NULL,Z_CHANGE CHAR(17) DEFAULT ' ' NOT NULL,Z_CHANGE_PERSON CHAR(8) DEFAULT ' ' NOT NULL,Z_ADD CHAR(17) DEFAULT ' ' NOT NULL,Z_ADD_PERSON CHAR(8) DEFAULT ' ' NOT NULL,Z_LAST_COMPUTER CHAR(64) DEFAULT ' ' NOT NULL,Z_LAST_JOB CHAR(10) DEFAULT ' ' NOT NULL)";
-		ii_z_mt_l s_mt = behind_check.z_mt("MYSQL");
-		foreach (string s in new[] { "CREATE TABLE IF NOT EXISTS " + t_s + "(T_KEY CHAR(4) NOT NULL PRIMARY KEY,T_NAME VARCHAR(20) DEFAULT ' ' NOT NULL,T_QTY DECIMAL(7) DEFAULT 0 NOT NULL" + z_s,
+		string z_s = "," + behind_check.z_mt("MYSQL").z_create_s() + ")";
+		behind_check.sql_a("CREATE TABLE IF NOT EXISTS " + t_s + "(T_KEY CHAR(4) NOT NULL PRIMARY KEY,T_NAME VARCHAR(20) DEFAULT ' ' NOT NULL,T_QTY DECIMAL(7) DEFAULT 0 NOT NULL" + z_s,
 			"CREATE TABLE IF NOT EXISTS " + in_s + "(T_KEY CHAR(4) NOT NULL PRIMARY KEY,T_NAME VARCHAR(20) DEFAULT ' ' NOT NULL" + z_s, "DELETE FROM " + t_s, "DELETE FROM " + in_s,
-			"INSERT INTO " + in_s + "(T_KEY,T_NAME) VALUES('K1','NEW1'),('K3','THREE')" }) { Assert.True(0 == s_mt.sql_n.sql_dbo_zzzz1(s), s_mt.z_p.err_s); }
-		s_mt.sql_n.sql_close_v(s_mt.z_p.COMMIT, 0);
+			"INSERT INTO " + in_s + "(T_KEY,T_NAME) VALUES('K1','NEW1'),('K3','THREE')");
 		Assert.Equal(0, run_i("REAL", "WORK=T_KEY{4}", "WORK=T_NAME{20}", "WORK=T_QTY{7,,-}",
 			"=SET{T_KEY='K1',T_NAME='ONE',T_QTY=5};INSERT{" + t_s + "}{T_KEY,T_NAME,T_QTY}",
 			"=SET{T_KEY='K2',T_NAME='TWO',T_QTY=7};PROGRAM{2}{T_NAME,T_QTY}{" + t_s + "}{T_KEY}",
