@@ -201,29 +201,15 @@ public partial class ii_program_l
         return b;
     }
 
-    // a condition at the head of a program line (fetch_b): 0 none here, 1 false, 2 true (the condition is passed over).
-    // kind_ii with digits at prog_n: that many digits == s1_si (REPEAT count);
-    // else "KEY:" with KEY 1: os_c or db_c (s2_si)  2: lang  3: INPUT/OUTPUT/NOT  4: REAL/TEST  10: MENU_kind
-    public int sw_check_b(int kind_ii, string s1_si, string s2_si)
+    // a condition at the head of a program line (fetch_b): "KEY:" of length_ii characters (a REPEAT count's digits, os_c or db_c,
+    // lang, NOT, REAL/TEST, INPUT, OUTPUT, MENU_kind): 0 none here, 1 false, 2 true (KEY is s1_si or s2_si; the condition is passed over)
+    public int sw_check_b(int length_ii, string s1_si, string s2_si)
     {
-        string s = z_p.prog_s_n.s;
         int p = z_p.prog_n.i;
-        if (p < z_p.length(s) && '0' <= z_p.at_s_c(s, p) && '9' >= z_p.at_s_c(s, p)) {
-            z_p.prog_n.i = p + kind_ii;
-            return z_p.e2s_b(z_p.substring3_s(s, p, kind_ii), s1_si) ? 2 : 1;
-        }
-        int e = z_p.index3c_i(s, ':', p);
-        if (-1 == e || 16 < e - p) { return 0; }
-        string key_s = z_p.upper_s(z_p.substring3_s(s, p, e - p));
-        bool b;
-        if (1 == kind_ii && 1 == z_p.length(key_s)) { b = z_p.e3s_b(key_s, s1_si, s2_si); }
-        else if (2 == kind_ii && 3 == z_p.length(key_s) && !z_p.e4s_b(key_s, "NOT", "ALL", "ONE")) { b = z_p.e2s_b(key_s, z_p.upper_s(s1_si)); }
-        else if (3 == kind_ii && z_p.e4s_b(key_s, "INPUT", "OUTPUT", "NOT")) { b = z_p.e2s_b(key_s, s1_si); }
-        else if (4 == kind_ii && z_p.e3s_b(key_s, "REAL", "TEST")) { b = z_p.e2s_b(key_s, s1_si); }
-        else if (10 == kind_ii && z_p.starts_with_b(key_s, "MENU_")) { b = z_p.e2s_b(key_s, z_p.upper_s(s1_si)); }
-        else { return 0; }
-        z_p.prog_n.i = e + 1;
-        return b ? 2 : 1;
+        if (z_p.length(z_p.prog_s_n.s) <= p + length_ii || ':' != z_p.at_s_c(z_p.prog_s_n.s, p + length_ii)) { return 0; }
+        string key_s = z_p.upper_s(z_p.substring3_s(z_p.prog_s_n.s, p, length_ii));
+        z_p.prog_n.i = p + length_ii + 1;
+        return z_p.e2s_b(key_s, z_p.upper_s(s1_si)) || z_p.e2s_b(key_s, z_p.upper_s(s2_si)) ? 2 : 1;
     }
 
     // REPEAT=, REPEAT0=, REPEAT2=: "max" (from 1) or "from,max" -> repeat_set_cnt, repeat_set_max ("" : none)
