@@ -1,6 +1,7 @@
 // A stand-in for IBM.Data.DB2.Core (IBM's DB2 client), because that client is not served for net48.
 // It holds only the members ii_sql2i_l calls and hands each call on to MySqlConnector and the local MariaDB,
-// with the DB2 words of ii_db_l's SQL (CURRENT TIMESTAMP/DATE, CHAR() of them, SYSIBM.SYSDUMMY1) put in MariaDB's.
+// with the DB2 words of ii_db_l's SQL (CURRENT TIMESTAMP/DATE, CHAR() of them, SYSIBM.SYSDUMMY1) put in MariaDB's,
+// and || concatenating as in DB2 (sql_mode PIPES_AS_CONCAT).
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -30,7 +31,11 @@ namespace IBM.Data.DB2.Core
 		}
 
 		public void Open()
-		{	try { m.Open(); } catch( MySqlException e ) { throw new DB2Exception( e ); }
+		{	try
+			{	m.Open();
+				new MySqlCommand( "SET SESSION sql_mode=CONCAT(@@sql_mode,',PIPES_AS_CONCAT')", m ).ExecuteNonQuery();
+			}
+			catch( MySqlException e ) { throw new DB2Exception( e ); }
 		}
 
 		public void Close() { m.Close(); }

@@ -28,8 +28,9 @@ public class sql_test
 		run_v("INSERT INTO " + table_s("_I_MENU_TABLE") + "(SYSTEM_LANG,SYSTEM_MENU0,SYSTEM_MENU1,SYSTEM_MENU2,SYSTEM_MENU3,SYSTEM_MENU) VALUES('JAU','TSQL','50','01','02','MENU B')");
 		run_v("INSERT INTO " + table_s("_I_MENU_TABLE") + "(SYSTEM_LANG,SYSTEM_MENU0,SYSTEM_MENU1,SYSTEM_MENU2,SYSTEM_MENU3,SYSTEM_MENU) VALUES('JAU','TSQL','50','01','01','MENU A')");
 		List<string> s_a = new List<string>();
-		Assert.Equal(0, sql.sql_dbo_zzzz2(s_a, "SELECT SYSTEM_MENU3,SYSTEM_MENU FROM " + table_s("_I_MENU_TABLE") + " WHERE SYSTEM_MENU0='TSQL' AND Z_CANCEL=' ' ORDER BY SYSTEM_MENU3"));
-		Assert.Equal(new[] { "01", "MENU A", "02", "MENU B" }, s_a);
+		ii_db_l db = z_mt.db_n;
+		Assert.Equal(0, sql.sql_dbo_zzzz2(s_a, "SELECT " + db.cl_s + "SYSTEM_MENU0" + db.c_s + "SYSTEM_MENU3" + db.cr_s + ",SYSTEM_MENU FROM " + table_s("_I_MENU_TABLE") + " WHERE SYSTEM_MENU0='TSQL' AND Z_CANCEL=' ' ORDER BY SYSTEM_MENU3"));
+		Assert.Equal(new[] { "TSQL01", "MENU A", "TSQL02", "MENU B" }, s_a);
 		Assert.Equal(2, z_mt.z_p.db_record_cnt);
 	}
 
