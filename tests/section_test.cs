@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.IO;
 using Xunit;
 
@@ -11,6 +12,7 @@ public class section_test
 	{
 		z_mt = behind_check.z_mt("MYSQL");
 		z_p = z_mt.z_p;
+		z_p.bin_path_s = behind_check.root_s() + "002_part/bin/Debug/";
 		z_mt.program_list_n = new ii_program_list_l(z_p, z_mt);
 		z_mt.program_c = 'T';
 		z_p.test_s = z_p.real_test_s = real_test_si;
@@ -78,5 +80,34 @@ public class section_test
 		Assert.Equal(0, z_mt.sql_n.sql_dbo_zzzz1("SELECT T_KEY,T_NAME,T_QTY FROM " + t_s + " WHERE Z_CANCEL=' ' ORDER BY T_KEY"));
 		Assert.Equal(new[] { "K1", "NEW1", "5", "K3", "THREE", "0" }, z_mt.sql_n.s_sql_a);
 		z_mt.sql_n.sql_close_v(z_p.COMMIT, 0);
+	}
+
+	static string run_s(string file_si, string arg_si) {
+		using (Process process_n = Process.Start(new ProcessStartInfo(file_si, arg_si) { UseShellExecute = false, RedirectStandardOutput = true })) {
+			string s = process_n.StandardOutput.ReadToEnd();
+			process_n.WaitForExit();
+			return s;
+		}
+	}
+
+	// ICHART{name}{}{file}{sql}: the chart table's rows (TEST main database) and the SQL's into files, ICHARTUD.EXE beside ITIME.exe shows them
+	[Fact]
+	public void ichart_writes_the_chart_files_and_starts_ichart()
+	{
+		string file_s = "/home/I/I.SYS/TMP_TEST/TSEC50010100ICHARTA";
+		File.Delete(file_s + "1.TXT");
+		ii_z_mt_l t_n = behind_check.z_mt("MYSQL");
+		t_n.z_p.real_test_s = "TEST";
+		foreach (string s in new[] { "DELETE FROM i_sys_t_m_zzzz.ZZZZZZ_CHART_TABLE WHERE SYSTEM_CHART='TSEC'",
+			"INSERT INTO i_sys_t_m_zzzz.ZZZZZZ_CHART_TABLE(SYSTEM_CHART,SYSTEM_CHART_NO,SYSTEM_CHART_KEY1,SYSTEM_CHART_KEY2,SYSTEM_CHART_DATA1) VALUES('TSEC',1,'T','TEXT','Tsec chart'),('TSEC',1,' ','CHART_TYPE','Column'),('TSEC',1,' ','LEGEND_TEXT','Qty')" })
+			Assert.True(0 == t_n.sql_n.sql_sql(t_n.sql_n.s_sql_a, "SQL", "TEST", "", "", s, "", "", "", ""), t_n.z_p.err_s);
+		t_n.sql_n.sql_close_v(t_n.z_p.COMMIT, 0);
+		Assert.Equal(0, run_i("TEST", "=ICHART{TSEC}{}{A}{SELECT 'Jan',10 UNION ALL SELECT 'Feb',20}"));
+		Assert.Equal("CHART_TYPE=Column\nLEGEND_TEXT=Qty\nT.TEXT=Tsec chart\n", File.ReadAllText(file_s + "1.TXT"));
+		Assert.Equal("Jan\t10\nFeb\t20\n", File.ReadAllText(file_s + "2.TXT"));
+		string window_s = "";
+		for (int i = 0; 60 > i && "" == window_s; i++) { System.Threading.Thread.Sleep(500); window_s = run_s("xdotool", "search --name \"^TSEC CHART$\""); }
+		run_s("pkill", "-f ICHARTUD.EXE");
+		Assert.NotEqual("", window_s);
 	}
 }

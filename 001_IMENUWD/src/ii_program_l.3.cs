@@ -259,9 +259,11 @@ public partial class ii_program_l
     }
 
     // a table name head (z_mt_p.db_n.db_s): database (main/work, REAL/TEST) + permission + part + INP/OUT
+    // head_si [1] M main / W work database, [2] X no suffix, [3] '_' no part ("_MP_" the chart table, "_WX" work_table_s);
+    // db_s reads [1] '_' no part, [2] 'M' main, [3] 'X' no suffix
     public string _pmx_s(string head_si, string real_test_si, string inp_out_si, string permission_si, string part_si)
     {
-        return z_mt_p.db_n.db_s(head_si, real_test_si, inp_out_si, permission_si, part_si, z_p.db_c);
+        return z_mt_p.db_n.db_s((3 < z_p.length(head_si) && '_' == z_p.at_s_c(head_si, 3) ? "__" : "_P") + z_p.substring3_s(head_si, 1, 2), real_test_si, inp_out_si, permission_si, part_si, z_p.db_c);
     }
 
     // sw_ii 0: the person and password given (_person/_password of the CGI, PERSON/PASSWORD of the window) against
