@@ -61,6 +61,10 @@ public class imenu_screen_test
 
 	string painted_s() { return imenu_t.painted_s(menu_n); }
 
+	// the line of the text s_si; the texts painted on line y_ii
+	int y_i(string s_si) { return pr.paint_list_n.pa_paint_a.Find(paint_n => s_si == paint_n.data_s).y; }
+	string line_s(int y_ii) { return string.Join("|", pr.paint_list_n.pa_paint_a.FindAll(paint_n => y_ii == paint_n.y).ConvertAll(paint_n => paint_n.data_s)); }
+
 	// the START field of record rec_ii (1..): Down from the first line of the page
 	void record_v(int rec_ii) {
 		while (pr.record_cnt < rec_ii) menu_n.key_v(Keys.Down, false, false);
@@ -123,18 +127,41 @@ public class imenu_screen_test
 		for (int i = 0; 3 > i; i++) menu_n.key_v(Keys.Back, false, false);
 		type_v("77", Keys.Return);
 		Assert.Equal("品目1|77|", row_s("T001"));
+		Assert.Equal("変更しました||T001|品目1|77", line_s(y_i("T001")));
 		// delete T002: START 1, then 1 at the judge
 		record_v(2);
 		type_v("1", Keys.Return);
 		Assert.Equal("JUDGE", pr.now_kind_s);
 		type_v("1", Keys.Return);
 		Assert.Equal("品目2|20|X", row_s("T002"));
+		Assert.Equal("取り消しました||T002|品目2|20", line_s(y_i("T002")));
 		// Esc: back to the menu
 		menu_n.key_v(Keys.Escape, false, false);
 		Application.DoEvents();
 		Assert.Equal("NOT", pr.program_s);
 		Assert.Equal("MENU_NO", pr.da_now_p.name_s);
 		Assert.True(painted_b("Ｉ　メニュー"), painted_s());
+		Assert.DoesNotContain("品目マスター", z_mt.imenu_p.Text);
+		// 00 closes IMENU, as on a fresh menu
+		type_v("00", Keys.Return);
+		Assert.True(z_mt.imenu_p.IsDisposed);
+	}
+
+	// an OUTPUT program (menu entry 01): each record's key and fields on its own line under the FORM's header; Down moves the caret
+	// to the next record, scrolling one record past the last line, without blanking any
+	[Fact]
+	public void an_output_program_lists_each_record_on_its_line_under_the_header() {
+		start_v("01", "OUTPUT", new string[] { "PROGRAM=OUTPUT,S," + TABLE_S, "LINE=2", "FORM=CODE   NAME                  QTY",
+			"FORM=@@@@@@ @@@@@@@@@@@@@@@@@@@@ @@@@@@@", "DATA={K}ITEM_CODE{6}", "DATA=ITEM_NAME{20}", "DATA=ITEM_QTY{6,0,+}" });
+		type_v("01", Keys.Return);
+		int y = y_i("T001");
+		for (int i = 1; 3 >= i; i++) {
+			Assert.Equal(i, pr.record_cnt);
+			Assert.Equal("CODE   NAME                  QTY", line_s(y - 1));
+			Assert.Equal(3 > i ? "T001|品目1|10" : "T002|品目2|20", line_s(y));
+			Assert.Equal(3 > i ? "T002|品目2|20" : "T003|品目3|30", line_s(y + 1));
+			menu_n.key_v(Keys.Down, false, false);
+		}
 		imenu_t.end_v(menu_n);
 	}
 
@@ -165,6 +192,7 @@ public class imenu_screen_test
 		Assert.Equal(2, z_mt.listbox_n.sw);
 		Assert.Equal(8, z_mt.listbox_n.listbox2_n.Items.Count);
 		Assert.True(z_mt.listbox_n.listbox2_n.Visible);
+		Assert.True(menu_n.ClientRectangle.Contains(z_mt.listbox_n.listbox2_n.Bounds), z_mt.listbox_n.listbox2_n.Bounds.ToString());
 		menu_n.key_v(Keys.Down, false, false);
 		menu_n.key_v(Keys.Down, false, false);
 		menu_n.key_v(Keys.Return, false, false);

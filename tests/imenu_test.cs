@@ -89,6 +89,9 @@ public class imenu_test
 		Assert.True(imenu_t.painted_b(menu_n, "01  販売入力"), imenu_t.painted_s(menu_n));
 		Assert.True(imenu_t.painted_b(menu_n, "00  終了"), imenu_t.painted_s(menu_n));
 		Assert.True(imenu_t.painted_b(menu_n, "番号を入れて"), imenu_t.painted_s(menu_n));
+		// the window holds the last line (番号 @@) with its offset
+		ii_z_l z_n = menu_n.z_mt_n.z_p;
+		Assert.True(program_n.form_y_max * z_n.lang_y_high + z_n.lang_y_offset < menu_n.ClientSize.Height);
 		imenu_t.shot_v("IMENU_SHOT");
 		imenu_t.end_v(menu_n);
 	}

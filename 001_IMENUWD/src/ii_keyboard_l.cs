@@ -146,10 +146,9 @@ public class ii_keyboard_l
 		return z_p.substring2_s(z_p.at_s(z_p.s_lang_a, z_mt_p.txt_ng_data), 1);
 	}
 
-	// the field as typed, highlighted, then the caret
+	// the field as typed, highlighted (a field without a cell: the caret only), then the caret
 	void display_v() {
-		int length_i = 0 < data_p.length0 ? data_p.length0 : 1;
-		z_mt_p.program_p.paint_list_n.add_v(z_p.set_display_s(data_p.type2_c, buffer_s), data_p.line + line_i, data_p.column + column_i, length_i, data_p.font_s, data_p.Font_n, z_p.Brush_nx[z_mt_p.YELOW]);
+		if (0 < data_p.length0) z_mt_p.program_p.paint_list_n.add_v(z_p.set_display_s(data_p.type2_c, buffer_s), data_p.line + line_i, data_p.column + column_i, data_p.length0, data_p.font_s, data_p.Font_n, z_p.Brush_nx[z_mt_p.YELOW]);
 		caret_v();
 	}
 }

@@ -31,7 +31,7 @@ public class ii_listbox_l
 	}
 
 	// the candidates of a field whose dictionary asks for them: {LISTBOX}{table}{column} (the values of column in table, as typed so far)
-	// or {SELECT ..} (the first column of that SQL); shown under the field. Returns the count (sw 2), 0 none, 9 the SQL failed
+	// or {SELECT ..} (the first column of that SQL); shown under the field (over it at the window's bottom). Returns the count (sw 2), 0 none, 9 the SQL failed
 	public int listbox(int line_ii, int column_ii, Keys keys_ni) {
 		ii_data_l data_p = z_mt_p.program_p.da_now_p;
 		if (null == data_p || !(z_p.starts_with_b(data_p.dictionary_check_s, "LISTBOX") || z_p.starts_with_b(data_p.dictionary_check_s, "SELECT"))) {
@@ -51,7 +51,10 @@ public class ii_listbox_l
 		offset = z_p.count_s_i(s_data_a);
 		if (0 == offset) return 0;
 		sw = 2;
-		listbox2_n.SetBounds(z_p.lang_x_width * (data_p.column + column_ii - 1), z_p.lang_y_high * (data_p.line + line_ii), z_p.lang_x_width * (data_p.length0 + 2), z_p.lang_y_high * System.Math.Min(8, offset + 1));
+		// under the field, or over it when the window has no room for the list below
+		int high_i = z_p.lang_y_high * System.Math.Min(8, offset + 1), y_i = z_p.lang_y_high * (data_p.line + line_ii);
+		if (y_i + high_i > z_mt_p.menu_p.ClientSize.Height) y_i = System.Math.Max(0, y_i - z_p.lang_y_high - high_i);
+		listbox2_n.SetBounds(z_p.lang_x_width * (data_p.column + column_ii - 1), y_i, z_p.lang_x_width * (data_p.length0 + 2), high_i);
 		listbox2_n.SelectedIndex = 0;
 		listbox2_n.Visible = true;
 		return offset;

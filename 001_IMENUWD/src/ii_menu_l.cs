@@ -26,6 +26,10 @@ public class ii_menu_l : UserControl
 	/// the menu program, kept aside while the job chosen from it runs (the job's programs count from 0, as in a window of their own)
 	/// </summary>
 	ii_program_l menu_program_p;
+	/// <summary>
+	/// the job and job name of the menu (the title bar names them again when a job that ran returns to it)
+	/// </summary>
+	string menu_job_s = "", menu_job_name_s = "";
 	Keys preview_keys = Keys.None;
 
 	public ii_menu_l(ii_z_l z_ni, imenu_l imenu_ni) {
@@ -102,6 +106,8 @@ public class ii_menu_l : UserControl
 		if (!z_mt_p.lang_b()) return false;
 		if (!z_mt_p.window_begin_b()) return false;
 		z_mt_p.program_list_n = new ii_program_list_l(z_p, z_mt_p);
+		menu_job_s = z_p.job_s;
+		menu_job_name_s = z_p.job_name_s;
 		Graphics_v();
 		if (!program_begin_b(true)) return false;
 		program_v();
@@ -160,6 +166,7 @@ public class ii_menu_l : UserControl
 				z_p.sw_program = -1;
 				if (0 == to_i && null != menu_program_p) {
 					menu_back_v(false);
+					continue;
 				} else if (0 == to_i) {
 					sw_start = 9;
 					imenu_p.close_v();
@@ -193,6 +200,10 @@ public class ii_menu_l : UserControl
 		z_mt_p.program_c = 'M';
 		z_mt_p.sw_err = z_p.SW_OFF_0;
 		z_p.inp_out_s = "OUT";
+		if (!err_bi) {
+			z_p.job_s = menu_job_s;
+			z_p.job_name_s = menu_job_name_s;
+		}
 		ii_program_l program_p = z_mt_p.program_p;
 		z_mt_p.title_bar_v();
 		y_scroll_n.set_max_large_v(0, 0);

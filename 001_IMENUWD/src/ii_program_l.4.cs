@@ -145,6 +145,8 @@ public partial class ii_program_l
         modori_prog = 0;
         if (0 != rc && z_p.SW_ABORT_9 == z_mt_p.sw_err) return;
         z_mt_p.sw_err = z_p.SW_OFF_0;
+        // an OUTPUT list without CONTROL=0 has no START place on its lines (fetch_b indents none): START on the record's line, no cell
+        if (z_p.e2s_b(program_s, "OUTPUT") && 0 == CONTROL_IX[C_0]) { z_p.at_da(da_data_a, 0).line = form_occurs_start; z_p.at_da(da_data_a, 0).length0 = 0; }
         if (sw_set_input_b) begin_set_b(set_start);
         else if (z_p.e2s_b(program_s, "NOT")) begin_data_v();
         else
@@ -233,7 +235,7 @@ public partial class ii_program_l
                 : "INSERT INTO " + t_s + "(" + z_mt_p.z_insert_name_s() + name_s + ") VALUES(" + z_mt_p.z_insert_value_s() + value_s + ")";
         }
         if (0 != z_mt_p.sql_n.sql_usr2(sql_s, z_p.inp_out_s)) return write_error_i(z_mt_p.txt_ng_xxxx);
-        if (0 == z_p.db_record_cnt && z_p.starts_with_b(sql_s, "UPDATE")) return write_error_i(z_mt_p.txt_ng_none);
+        if (0 == z_p.db_affected_cnt && z_p.starts_with_b(sql_s, "UPDATE")) return write_error_i(z_mt_p.txt_ng_none);
         int n = sql_column_cnt_ix[0], b = (record_cnt - 1) * n;
         while (z_p.count_s_i(s_sql0_a) < b + n) z_p.add_s(s_sql0_a, "");
         for (int a = 1; z_p.count_da_i(da_data_a) > a && n >= a; a++) z_p.set_s_v(s_sql0_a, b + a - 1, z_p.at_da(da_data_a, a).data_s);
@@ -351,19 +353,21 @@ public partial class ii_program_l
         if (2 != sw_y_scroll || 0 == sql_column_cnt_ix[0]) return;
         int n = sql_column_cnt_ix[0], first_i = sql_cnt_ix[0] / n;
         bool now_b = z_p.e3s_b(now_kind_s, "DATA", "JUDGE");
+        ii_data_l start_p = z_p.at_da(da_data_a, 0);
         for (int k = 0; form_max > k; k++)
         {
             int rec_i = first_i + k;
+            bool caret_b = rec_i + 1 == record_cnt && z_p.e2s_b(now_kind_s, "START");
             int line_i = line_start + (k % line_occurs) * line_offset, column_i = column_offset + k / line_occurs * form_column_offset;
             for (int a = 1; z_p.count_da_i(da_data_a) > a; a++)
             {
                 ii_data_l data_p = z_p.at_da(da_data_a, a);
                 if ('N' == data_p.mark2_c || 0 == data_p.length0) continue;
                 string s = now_b && rec_i + 1 == record_cnt ? data_p.data_s : n >= a && z_p.count_s_i(s_sql0_a) > rec_i * n + a - 1 ? z_p.at_s(s_sql0_a, rec_i * n + a - 1) : "";
-                paint_list_n.add_v(z_p.set_display_s(data_p.type2_c, s), data_p.line + line_i, data_p.column + column_i, data_p.length0, data_p.font_s, data_p.Font_n, data_p.Brush_n);
+                // no START cell (begin2_v): the record under the caret in yellow
+                paint_list_n.add_v(z_p.set_display_s(data_p.type2_c, s), data_p.line + line_i, data_p.column + column_i, data_p.length0, data_p.font_s, data_p.Font_n, caret_b && 0 == start_p.length0 ? z_p.Brush_nx[z_mt_p.YELOW] : data_p.Brush_n);
             }
-            ii_data_l start_p = z_p.at_da(da_data_a, 0);
-            if (!(rec_i + 1 == record_cnt && z_p.e2s_b(now_kind_s, "START"))) display_v("", start_p.line + line_i, start_p.column + column_i, 1, 'W');
+            if (!caret_b && 0 < start_p.length0) display_v("", start_p.line + line_i, start_p.column + column_i, 1, 'W');
             if (z_p.e2s_b(program_s, "INPUT"))
             {
                 int msg_i = z_p.count_i_i(i_msg_a) > rec_i + 1 ? z_p.at_i(i_msg_a, rec_i + 1) : -1;
