@@ -1,6 +1,6 @@
 // A stand-in for IBM.Data.DB2.Core (IBM's DB2 client), because that client is not served for net48.
 // It holds only the members ii_sql2i_l calls and hands each call on to MySqlConnector and the local MariaDB,
-// with the DB2 words of ii_db_l's SQL (CURRENT TIMESTAMP/DATE, CHAR() of them, SYSIBM.SYSDUMMY1) put in MariaDB's,
+// with the DB2 words of ii_db_l's SQL (CURRENT TIMESTAMP/DATE, CHAR() of them, SYSIBM.SYSDUMMY1, FOR UPDATE WITH RR) put in MariaDB's,
 // and || concatenating as in DB2 (sql_mode PIPES_AS_CONCAT).
 using System;
 using System.Collections.Generic;
@@ -60,7 +60,8 @@ namespace IBM.Data.DB2.Core
 		{	set
 			{	m.CommandText = value.Replace( "CHAR(CURRENT TIMESTAMP)", "DATE_FORMAT(NOW(6),'%Y-%m-%d-%H.%i.%s.%f')" )
 					.Replace( "CHAR(CURRENT DATE)", "CAST(CURRENT_DATE AS CHAR(10))" ).Replace( "CURRENT TIMESTAMP", "CURRENT_TIMESTAMP" )
-					.Replace( "CURRENT DATE", "CURRENT_DATE" ).Replace( "SYSIBM.SYSDUMMY1", "DUAL" );
+					.Replace( "CURRENT DATE", "CURRENT_DATE" ).Replace( "SYSIBM.SYSDUMMY1", "DUAL" )
+					.Replace( " FOR UPDATE WITH RR", " FOR UPDATE" );
 			}
 		}
 		public DB2Connection Connection { set { m.Connection = value.m; } }
