@@ -65,20 +65,23 @@ public class section_test
 	[Fact]
 	public void insert_program_0_2_3_and_replace_all_on_mariadb()
 	{
-		string t_s = "i_sys_r_m_zzzz.TSEC_TABLE", in_s = "i_sys_r_m_zzzz.TSEC_IN";
+		string t_s = "i_sys_r_m_zzzz.TSEC_TABLE", in_s = "i_sys_r_m_zzzz.TSEC_IN", p2_s = "i_sys_r_m_zzzz.TSEC_P2";
 		string z_s = "," + behind_check.z_mt("MYSQL").z_create_s() + ")";
 		behind_check.sql_a("CREATE TABLE IF NOT EXISTS " + t_s + "(T_KEY CHAR(4) NOT NULL PRIMARY KEY,T_NAME VARCHAR(20) DEFAULT ' ' NOT NULL,T_QTY DECIMAL(7) DEFAULT 0 NOT NULL" + z_s,
 			"CREATE TABLE IF NOT EXISTS " + in_s + "(T_KEY CHAR(4) NOT NULL PRIMARY KEY,T_NAME VARCHAR(20) DEFAULT ' ' NOT NULL" + z_s, "DELETE FROM " + t_s, "DELETE FROM " + in_s,
+			"CREATE TABLE IF NOT EXISTS " + p2_s + "(T_NAME VARCHAR(20) NOT NULL,T_QTY DECIMAL(7) NOT NULL)", "DELETE FROM " + p2_s,
 			"INSERT INTO " + in_s + "(T_KEY,T_NAME) VALUES('K1','NEW1'),('K3','THREE')");
 		Assert.Equal(0, run_i("REAL", "WORK=T_KEY{4}", "WORK=T_NAME{20}", "WORK=T_QTY{7,,-}",
 			"=SET{T_KEY='K1',T_NAME='ONE',T_QTY=5};INSERT{" + t_s + "}{T_KEY,T_NAME,T_QTY}",
-			"=SET{T_KEY='K2',T_NAME='TWO',T_QTY=7};PROGRAM{2}{T_NAME,T_QTY}{" + t_s + "}{T_KEY}",
+			"=SET{T_KEY='K2',T_NAME='TWO',T_QTY=7};PROGRAM{2}{T_NAME,T_QTY}{" + t_s + "}{T_KEY};PROGRAM2{2}{T_NAME,T_QTY}{" + p2_s + "}{}",
 			"=SET{T_KEY='K1',T_NAME='UNO'};PROGRAM{3}{T_NAME}{" + t_s + "}{T_KEY};SET{T_NAME='',T_QTY=0};PROGRAM{0}{T_NAME,T_QTY}{" + t_s + "}{T_KEY}",
 			"=REPLACE_ALL{" + t_s + "}{" + in_s + "}{T_KEY}{T_NAME}"));
 		Assert.Equal("UNO", v_s("T_NAME"));
 		Assert.Equal("5", v_s("T_QTY"));
 		Assert.Equal(0, z_mt.sql_n.sql_dbo_zzzz1("SELECT T_KEY,T_NAME,T_QTY FROM " + t_s + " WHERE Z_CANCEL=' ' ORDER BY T_KEY"));
 		Assert.Equal(new[] { "K1", "NEW1", "5", "K3", "THREE", "0" }, z_mt.sql_n.s_sql_a);
+		Assert.Equal(0, z_mt.sql_n.sql_dbo_zzzz1("SELECT T_NAME,T_QTY FROM " + p2_s));
+		Assert.Equal(new[] { "TWO", "7" }, z_mt.sql_n.s_sql_a);
 		z_mt.sql_n.sql_close_v(z_p.COMMIT, 0);
 	}
 

@@ -347,7 +347,7 @@ cursor1_s="CURSOR"; cursor2_s="IS";
 set1_s=""; set2_s="=";
 now_date_s="CURRENT_DATE";
 now0_s="CURRENT_TIMESTAMP";
-now8_s="REPLACE(CAST(CURRENT_DATE AS CHAR(8)),'-','')";
+now8_s="REPLACE(CAST(CURRENT_DATE AS CHAR(10)),'-','')";
 now17_s="REPLACE(REPLACE(REPLACE(REPLACE(CAST(CURRENT_TIMESTAMP AS CHAR(23)),'-',''),':',''),'.',''),' ','')";
 substr_s="SUBSTR";
 lock1_s=""; lock2_s=" FOR UPDATE";
@@ -518,9 +518,10 @@ week1_s="1+MOD(DATEDIFF(DAY,CAST('0001-01-07' AS DATE),"; week2_s="),7)";
 o_set_s="";
 log_s="LN";
 lenb1_s="CHAR_LENGTH(RTRIM(";
-stdevp_s="STDEVP";
-vars_s="VAR";
-varp_s="VARP";
+stdevs_s="STDDEV_SAMP";
+stdevp_s="STDDEV_POP";
+vars_s="VAR_SAMP";
+varp_s="VAR_POP";
 }
 else if('F'==db_ci) {
     m_real1_s="I"+system_si+"R";m_real2_s=".";

@@ -550,7 +550,7 @@ public partial class ii_section_l
 		}
 		output_s = output_s + " FROM " + opt2_si + " I WHERE NOT EXISTS(SELECT " + z_p.dot_string_s(keys_sa[0]) + 
 						" FROM " + opt1_si;
-     	zz_ni.s = ( 'P' == z_p.db_c ? "" : " O" ) + z_p.DUMMY_S + " WHERE ";
+     	zz_ni.s = ( z_p.e3c_b(z_p.db_c, 'P', 'F') ? "" : " O" ) + z_p.DUMMY_S + " WHERE ";
 		for (int work_i = 0; work_i < z_p.count_sx_i(keys_sa); work_i++) 
         {
 			string key_s = keys_sa[work_i];

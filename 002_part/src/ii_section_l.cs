@@ -208,7 +208,8 @@ public partial class ii_section_l
 		if (sw_data_b) {
 			i = 0;
 			for (; i < z_p.count_s_i(s_data_a); i++) {
-				s = s + "," + z_p.at_s(s_data_a, i);
+				s = s + s_sep_s + z_p.at_s(s_data_a, i);
+				s_sep_s = ",";
 			}
 		}
 
