@@ -245,7 +245,7 @@ for(;;)
 			z_mt_p.program_p.wmi_s = w3_s_n.s = "";
 			try
 				{
-				System.Management.ManagementObject cc = new System.Management.ManagementObject(w2_s_n.s);
+				using System.Management.ManagementObject cc = new System.Management.ManagementObject(w2_s_n.s);
 				w3_s_n.s = cc[w_s_n.s].ToString();
 				}
 			catch(Exception) 
@@ -263,8 +263,8 @@ for(;;)
 			try
 				{
 				//-----
-				Microsoft.Win32.RegistryKey kk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(w2_s_n.s);
-				w3_s_n.s = z_p.registry_s = kk.GetValue(w_s_n.s).ToString();
+				using Microsoft.Win32.RegistryKey kk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(w2_s_n.s);
+				w3_s_n.s = z_p.registry_s = kk?.GetValue(w_s_n.s)?.ToString();
 				if(w3_s_n.s == null) { w3_s_n.s = z_p.registry_s = ""; }
 				}
 			catch(Exception ee) 
@@ -292,7 +292,7 @@ for(;;)
 			//-----
 			try
 				{
-				Microsoft.Win32.RegistryKey ww = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(z_p.registry_key_s);
+				using Microsoft.Win32.RegistryKey ww = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(z_p.registry_key_s);
 				ww.SetValue(w2_s_n.s,oo);
 				}
 			catch(Exception ee) 

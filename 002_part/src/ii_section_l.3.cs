@@ -686,7 +686,7 @@ public partial class ii_section_l
 			}
         }
    
-      	if( true != write_ni.write_b(work_zz_ni.s) )
+      	if( 0 == rc_ni && true != write_ni.write_b(work_zz_ni.s) )
 		{
 			rc_ni=5;     
 		}

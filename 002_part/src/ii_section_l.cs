@@ -286,6 +286,7 @@ public partial class ii_section_l
 				+ ((('3' == z_p.at_s_c(opt1_si, 0) && sw_p_program_b) & program2_addcancel_b ? " AND Z_CANCEL=' '" : ""))
 				+ ((sw_data_b ? sql_data_s(" AND(", " OR ", s_work_data_a, "<>", s_data_a) + (program2_addcancel_b ? " OR Z_CANCEL<>' '" : "") + ")" : ""));
 			}
+			else { return 0; }
 		}
 		int RC = z_mt_p.sql_n.sql_usr2(_, usr_s);
 		if (RC == 0) { z_mt_p.program_p.sql_record_cnt_ix[c] = z_p.db_affected_cnt; }
