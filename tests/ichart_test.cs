@@ -75,5 +75,8 @@ public class ichart_test
 		Assert.Contains("4\tSERIES_CHART_TYPE\tCOLUMN\t\t\t", l);
 		Assert.Contains("4\tSERIES_CHART_TYPE\tLINE\t\t\t", l);
 		Assert.Equal(Enum.GetNames(typeof(SeriesChartType)).Length, l.Length);
+		// a setting of a class ("." beside its type) names a class that the list holds (MINOR_GRID: MAJOR_GRID)
+		string[][] f_sx = File.ReadAllLines("/home/I/TMP/SETTING_ICHART.TXT").Select(s => s.Split('\t')).Where(f => 4 < f.Length).ToArray();
+		Assert.Empty(f_sx.Where(f => "." == f[4] && !f_sx.Any(c => c[1] == f[3])).Select(f => f[2] + "=" + f[3]));
 	}
 }

@@ -187,6 +187,7 @@ public class ichart_l : Form {
 		} catch ( Exception ex ) {
 			z_p.err_s=ex.Message+z_p.new_line_s()+z_p.err_s;
 			sw_err=ERR;
+			read_n.read_close_v();
 		}
 		if ( ERR == sw_err ) {
 			MessageBox.Show(z_p.err_s+z_p.new_line_s()+read_n.read_data_s,"ICHART",MessageBoxButtons.OK,MessageBoxIcon.Hand,MessageBoxDefaultButton.Button1);
@@ -559,6 +560,9 @@ public class ichart_l : Form {
 		    case "SELECTIONSTART":
 		    	ni.SelectionStart=to_double_o();
 		    	break;
+			default:
+				err_cmd_v();
+				break;
 		}
     }
     private void ni_element_position_v(ElementPosition ni) {
@@ -1674,7 +1678,7 @@ public class ichart_l : Form {
 			string s_s=ff_n.Name;
 			ii_chart_n.w_enum_v("Font",s_s);
 		}
-       if ( (1 == help) && !(write_n.write_b("<body></html>")) ) { return false; }
+       if ( (1 == help) && !(write_n.write_b("</body></html>")) ) { return false; }
        write_n.write_close_v();
        if ( rc_b && (1==help) ) { z_p.process(z_p.get_tmp_file_s("ICHART.HTML"),"","",false); }
 		return rc_b;
