@@ -73,6 +73,33 @@ public class isrvc_test
 			string hash_s = z_n.password_n.pwd15_server_name_s(body_s + z_n.substring3_s(z_mt_n.sql_n.sql_time_s(), 8, 6));
 			Assert.Equal("0", request_s("0" + hash_s + body_s));
 			Assert.StartsWith("9(REQUEST ERROR", request_s("0" + (hash_s[0] == 'A' ? "B" : "A") + hash_s.Substring(1) + body_s));
+
+			// SERVER_PUT from a raw socket: a block ('0' + 1024 bytes) sent in two writes is written whole;
+			// a client that closes after a block leaves no file
+			string put_s = SERVER_PATH_S + "/ISRVC_TEST3.DAT";
+			byte[] block_ax = new byte[1025];
+			block_ax[0] = (byte)'0';
+			Array.Copy(data_ax(), 0, block_ax, 1, 1024);
+			using (var client_n = put_client_n(z_n, z_mt_n))
+			{
+				client_n.Client.Send(block_ax, 600, System.Net.Sockets.SocketFlags.None);
+				Thread.Sleep(50);
+				client_n.Client.Send(block_ax, 600, 425, System.Net.Sockets.SocketFlags.None);
+				Assert.Equal("0", receive_s(client_n));
+				client_n.Client.Send(block_ax, 1, System.Net.Sockets.SocketFlags.None);
+				Assert.Equal("0", receive_s(client_n));
+			}
+			Assert.Equal(data_ax().Take(1024), File.ReadAllBytes(put_s));
+			using (var client_n = put_client_n(z_n, z_mt_n))
+			{
+				client_n.Client.Send(block_ax);
+				Assert.Equal("0", receive_s(client_n));
+			}
+			for (int i = 0; 50 > i && File.Exists(put_s); i++)
+			{
+				Thread.Sleep(100);
+			}
+			Assert.False(File.Exists(put_s));
 		}
 		finally
 		{
@@ -86,10 +113,26 @@ public class isrvc_test
 		{
 			byte[] s_ax = System.Text.Encoding.UTF8.GetBytes(s_si);
 			client_n.Client.Send(s_ax);
-			byte[] r_ax = new byte[1026];
-			int length_i = client_n.Client.Receive(r_ax);
-			return System.Text.Encoding.UTF8.GetString(r_ax, 0, 1 <= length_i ? 1 : 0) + (1 < length_i && r_ax[0] == (byte)'9' ? System.Text.Encoding.UTF8.GetString(r_ax, 1, length_i - 1) : "");
+			return receive_s(client_n);
 		}
+	}
+
+	static string receive_s(System.Net.Sockets.TcpClient client_ni)
+	{
+		byte[] r_ax = new byte[1026];
+		int length_i = client_ni.Client.Receive(r_ax);
+		return System.Text.Encoding.UTF8.GetString(r_ax, 0, 1 <= length_i ? 1 : 0) + (1 < length_i && r_ax[0] == (byte)'9' ? System.Text.Encoding.UTF8.GetString(r_ax, 1, length_i - 1) : "");
+	}
+
+	// a SERVER_PUT of ISRVC_TEST3.DAT into SERVER_PATH_S as the client asks it, answered '0': the blocks follow
+	static System.Net.Sockets.TcpClient put_client_n(ii_z_l z_n, ii_z_mt_l z_mt_n)
+	{
+		string body_s = "0SERVER_PUT " + SERVER_PATH_S + z_mt_n.bat_param_s() + "ISRVC_TEST3.DAT";
+		string hash_s = z_n.password_n.pwd15_server_name_s(body_s + z_n.substring3_s(z_mt_n.sql_n.sql_time_s(), 8, 6));
+		var client_n = new System.Net.Sockets.TcpClient("localhost", 65432) { NoDelay = true };
+		client_n.Client.Send(System.Text.Encoding.UTF8.GetBytes("0" + hash_s + body_s));
+		Assert.Equal("0", receive_s(client_n));
+		return client_n;
 	}
 
 	[Fact]

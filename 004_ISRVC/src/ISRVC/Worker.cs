@@ -8,6 +8,7 @@ public class Worker : BackgroundService
     private const int TIME_BEFORE_I = 10;      // seconds a request may take from the client's clock to here
     private const int TIME_AFTER_I = 2;        // clocks a little ahead of this machine
     private const int RECEIVE_TIME_I = 60000;  // a silent client is let go after this (ms)
+    private const int PART_TIME_I = 200000;    // the rest of a request may take this after its first part (microseconds)
 
     public Worker(ILogger<Worker> logger)
     {
@@ -57,6 +58,12 @@ public class Worker : BackgroundService
             socket_ni.ReceiveTimeout = RECEIVE_TIME_I;
             socket_ni.SendTimeout = RECEIVE_TIME_I;
             int length_i = socket_ni.Receive(data_ax, data_ax.Length, System.Net.Sockets.SocketFlags.None);
+            int i = length_i;
+            while (0 < i && data_ax.Length > length_i && socket_ni.Poll(PART_TIME_I, System.Net.Sockets.SelectMode.SelectRead))
+            {
+                i = socket_ni.Receive(data_ax, length_i, data_ax.Length - length_i, System.Net.Sockets.SocketFlags.None);
+                length_i += i;
+            }
             string s = z_p.to_utf8_s(data_ax, 0, length_i);
             string body_s = z_p.substring2_s(s, 16);
             string[] s_sx = z_p.split_sx(z_p.substring2_s(body_s, 1), ' ');

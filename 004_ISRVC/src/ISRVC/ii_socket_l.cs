@@ -101,8 +101,10 @@ public class ii_socket_l
         var Buffer_ax = new byte[1026];
         var Send_ax = new byte[1026];
         const byte ZERO_uc = 0x30;
+        const int PART_TIME_I = 200000;   // the rest of a block may take this after its first part (microseconds)
         Send_ax[0] = ZERO_uc;
         int Receive_i;
+        int Read_i;
         int break_i = 0;
         int Send_i = 1;
         bool Deletefile_b = false;
@@ -110,7 +112,12 @@ public class ii_socket_l
         {
             try
             {
-                Receive_i = Socket_ni.Receive(Buffer_ax, 1026, System.Net.Sockets.SocketFlags.None);
+                Receive_i = Read_i = Socket_ni.Receive(Buffer_ax, 1026, System.Net.Sockets.SocketFlags.None);
+                while (0 < Read_i && 1025 > Receive_i && Socket_ni.Poll(PART_TIME_I, System.Net.Sockets.SelectMode.SelectRead))
+                {
+                    Read_i = Socket_ni.Receive(Buffer_ax, Receive_i, 1026 - Receive_i, System.Net.Sockets.SocketFlags.None);
+                    Receive_i += Read_i;
+                }
             }
             catch (Exception e)
             {
@@ -118,9 +125,9 @@ public class ii_socket_l
                 break_i = 1;
                 break;
             }
-            if (ZERO_uc != Buffer_ax[0])
+            if (ZERO_uc != Buffer_ax[0] || 0 == Read_i)
             {
-                if (1 < Receive_i)
+                if (1 < Receive_i && ZERO_uc != Buffer_ax[0])
                 {
                     z_p.err_s = z_p.to_utf8_s(Buffer_ax, 1, Receive_i - 1);
                 }
@@ -190,8 +197,14 @@ public class ii_socket_l
                 z_p.delete_file_b(file_si, "");
             }
         }
-        catch (Exception)
+        catch (Exception e)
         {
+            if (0 == break_i)
+            {
+                z_p.delete_file_b(file_si, "");
+                z_p.err_s = z_p.message_s(e);
+                break_i = -1;
+            }
         }
         return break_i;
     }
