@@ -19,8 +19,8 @@ public class start_test
 	public void iroot_runs_a_program_and_reports_its_exit_code()
 	{
 		string f = Path.GetTempFileName();
-		string s = run_s(() => iroot_l_main(new[] { "/bin/sh", "-c", "'echo ran > " + f + "; exit 3'" }));
-		Assert.Equal("ran", File.ReadAllText(f).Trim());
+		string s = run_s(() => iroot_l_main(new[] { "/bin/sh", "-c", "echo ran > \"$0\"; exit 3", f + " x" }));
+		Assert.Equal("ran", File.ReadAllText(f + " x").Trim());
 		Assert.Contains("Exit Code=3", s);
 		Assert.DoesNotContain("Exit Code", run_s(() => iroot_l_main(new[] { "/bin/true" })));
 	}
