@@ -139,5 +139,12 @@ public class itime_test
 		}
 		Assert.Contains("ERROR(ZZZZ000000)", File.ReadAllText(err_s));
 		Assert.Contains("_NOSYS.I", File.ReadAllText(err_s));
+		string dir_s = Path.Combine(lib_t.tmp(), "a b") + "/";   // installed in a folder whose path holds a blank: the option file is looked for there
+		Directory.CreateDirectory(dir_s);
+		foreach (string f in Directory.GetFiles(Path.GetDirectoryName(exe_s))) File.Copy(f, dir_s + Path.GetFileName(f));
+		File.Delete(err_s);
+		using (Process process_n = Process.Start(new ProcessStartInfo("mono", "\"" + dir_s + "ITIME.exe\" JA 30 600 TEST NOSYS - 23 59 TIME5001 ALL") { UseShellExecute = false }))
+			Assert.True(process_n.WaitForExit(60000));
+		Assert.Contains("\"" + dir_s + "I_", File.ReadAllText(err_s));
 	}
 }

@@ -43,4 +43,18 @@ public class lib_z_test
 		Assert.Equal(good, z.return_b);
 		Assert.Equal(err, z.err_s);
 	}
+
+	[Fact]
+	public void split_encode_and_the_one_argument_start_give_what_they_say()
+	{
+		ii_z_l z = lib_t.z();
+		System.Collections.Generic.List<string> a = new System.Collections.Generic.List<string> { "old" };
+		z.split_s_v(a, "DB.SCHEMA.TABLE", '.');
+		Assert.Equal(new[] { "DB", "SCHEMA", "TABLE" }, a);
+		Assert.Equal(new byte[] { 0x82, 0xA0 }, z.to_encode_yx("あ", "SHIFT_JIS"));
+		ii_z_l z1 = new ii_z_l("ICHART");
+		z1.prog_s_n.s = "A;B";
+		Assert.True(z1.prog_skip_b(";"));
+		Assert.Equal(2, z1.prog_n.i);
+	}
 }

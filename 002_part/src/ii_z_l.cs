@@ -44,7 +44,7 @@ public partial class ii_z_l {
 	public int KE   =prog_e.KE   .GetHashCode(); //鍵 PHP
 	public int KE2  =prog_e.KE2  .GetHashCode(); //鍵 MYSQL
 	public int LI   =prog_e.LI   .GetHashCode(); //統計-局
-	public int LI2  =prog_e.LI   .GetHashCode(); //統計-社
+	public int LI2  =prog_e.LI2  .GetHashCode(); //統計-社
 	public int PR   =prog_e.PR   .GetHashCode(); //プログラム
 	public int PR2  =prog_e.PR2  .GetHashCode(); //プログラム
 	public int SE   =prog_e.SE   .GetHashCode(); //セキュリティ
@@ -238,9 +238,6 @@ public partial class ii_z_l {
 	private string log_add_s = "OT";
 
 	public ii_z_l(string main_program_si,string[] arg_sxi) {
-		prog_n = new ii_zz_l();
-		prog_s_n = new ii_zz_l();
-		prog_c_n = new ii_zz_l();
 		for(int i_l=0;i_l<count_sx_i(arg_sxi);i_l++) {
 			add_s(s_arg_a,arg_sxi[i_l]);
 		}
@@ -250,6 +247,9 @@ public partial class ii_z_l {
 		sub_v(main_program_si);
 	}
 	private void sub_v(string main_program_si) {
+		prog_n = new ii_zz_l();
+		prog_s_n = new ii_zz_l();
+		prog_c_n = new ii_zz_l();
 		password_n = new ii_password_l(this);
 		version_n = new ii_version_l(this);
 		System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
@@ -285,7 +285,7 @@ public partial class ii_z_l {
 		}
 		os_ver_s = System.Environment.OSVersion.ToString();
 		string command_line_l = System.Environment.CommandLine;
-		int space_l = index2c_i(command_line_l,' ');
+		int space_l = starts_with_b(command_line_l,"\"")?index3c_i(command_line_l,'"',1):index2c_i(command_line_l,' ');
 		exe_name_s = (-1==space_l?command_line_l:substring3_s(command_line_l,0,space_l)).Trim('"');
 		exe_name_s = exe_name_s.Replace(".dll",".exe");
 		exe_path_s = get_current_directory_s();
@@ -473,7 +473,9 @@ public partial class ii_z_l {
 	public void split_s_v(System.Collections.Generic.List<string> s_out_ai,string si,char split_ci) {
 		clear_s_v(s_out_ai);
 		string[] w_sx_l = si.Split(split_ci);
-		console_write_v("count_sx_i(w_sx)="+count_sx_i(w_sx_l));
+		for(int i_l=0;i_l<count_sx_i(w_sx_l);i_l++) {
+			add_s(s_out_ai,w_sx_l[i_l]);
+		}
 	}
 	public string[] split_sx(string si,char split_ci) {
 		return si.Split(split_ci);
@@ -1889,8 +1891,8 @@ public partial class ii_z_l {
 		}
 		s1_si = replace_rn_s(s1_si,' ');
 		s2_si = replace_rn_s(s2_si,' ');
+		System.Diagnostics.Process p = null;
 		try {
-			System.Diagnostics.Process p = new System.Diagnostics.Process();
 			p = System.Diagnostics.Process.Start(s1_si,s2_si);
 			if(b_bi) {
 				p.WaitForExit();
@@ -1903,6 +1905,8 @@ public partial class ii_z_l {
 		} catch (System.Exception e_ni) {
 			err_s = message_s(e_ni);
 			return SW_ERROR_5;
+		} finally {
+			if(null != p) p.Dispose();
 		}
 		return 0;
 	}
@@ -2345,7 +2349,7 @@ public partial class ii_z_l {
 	}
 	public byte[] to_encode_yx(string si,string encode_si) {
 		try {
-			return System.Text.Encoding.UTF8.GetBytes(si);
+			return encoding_n(encode_si).GetBytes(si);
 		} catch {
 			return null;
 		}
