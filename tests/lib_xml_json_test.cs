@@ -41,6 +41,14 @@ public class lib_xml_json_test
 	}
 
 	[Fact]
+	public void xml_attribute_gives_its_value()
+	{
+		ii_xml_json_l x = parser("<item kind=\"k\" code=\"A1\">x</item>", 0, "ITEM", "ITEM.CODE");
+		Assert.Equal(0, x.xml_json_run());
+		Assert.Equal(new[] { "x", "A1" }, x.s_xml_json_data_a);
+	}
+
+	[Fact]
 	public void malformed_xml_is_an_error()
 	{
 		ii_xml_json_l x = parser("<name>Taro</nam>", 0, "NAME");

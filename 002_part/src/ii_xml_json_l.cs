@@ -112,6 +112,7 @@ public class ii_xml_json_l {
                                 if (KEY2 == psw) {
                                     key2_v();
                                     psw = VALUE2;
+                                    continue;
                                 }
                             } else if ('>' == c_c) {
                                 if (KEY == psw) {
@@ -237,10 +238,10 @@ public class ii_xml_json_l {
         return (-1 != name_cnt);
     }
     private void key2_v() {
-        key2_s = replace_s(key2_s);
+        key2_s = replace_s(z_p.trim_s(key2_s));
         name2_cnt = z_p.count_s_i(s_xml_json_name_a) - 1;
         while (-1 < name2_cnt) {
-            if (z_p.e2s_b(z_p.upper_s(key_s), z_p.at_s(s_xml_json_name_a, name2_cnt))) {
+            if (z_p.e2s_b(z_p.upper_s(key2_s), z_p.at_s(s_xml_json_name_a, name2_cnt))) {
                 break;
             }
             name2_cnt--;
