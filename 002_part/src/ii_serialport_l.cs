@@ -36,8 +36,8 @@ public class ii_serialport_l
     }
     try
     { char[] data_xl=new char[i_ii];
-      SerialPort_n.Read(data_xl,0,i_ii);
-      data_s=z_p.to_cx_s(data_xl,i_ii);
+      int read_l=SerialPort_n.Read(data_xl,0,i_ii);
+      data_s=z_p.to_cx_s(data_xl,read_l);
     }
     catch(Exception Exception_ni)
     { z_p.err_s=z_p.message_s(Exception_ni);
