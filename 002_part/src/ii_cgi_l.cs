@@ -121,7 +121,7 @@ public class ii_cgi_l
                 ii_zz_l na = new ii_zz_l();
                 ii_zz_l va = new ii_zz_l();
                 bool result = true;
-                for (i = 0; i < cgi_z_p.count_sx_i(p); i++)
+                for (i = 0; result && i < cgi_z_p.count_sx_i(p); i++)
                 {
                     if (!cgi_z_mt_p.name_value_b(na, va, p[i]))
                     {

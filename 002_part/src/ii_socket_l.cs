@@ -265,7 +265,8 @@ public class ii_socket_l
           { Socket2_xl.Connect(RemoteIpEndPoint_xl);
           }
           catch(Exception Exception_ni)
-          { if(0 <= pos_xi)
+          { Socket2_xl.Close();
+            if(0 <= pos_xi)
             { continue;
             }
             z_p.err_s=z_p.message_s(Exception_ni);

@@ -259,7 +259,7 @@ internal class itime_l
         {
             rc = 9;
             err9_v();
-            return 0;
+            return rc;
         }
         if (z_p.e2s_b(opt_s, "TRACE") || z_p.e2s_b(z_p.test_s, "TEST"))
         {
