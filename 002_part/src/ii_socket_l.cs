@@ -165,20 +165,25 @@ public class ii_socket_l
     byte                ACK_xc              =(byte)'0';
     data_xal[0]   =ACK_xc;
     int    Length_xi;
+    int    Read_xi;
     int    err_xi=0;
     int    File_no_xi=1;
     bool   debug_sw=false;
     while(0 == err_xi)
     { try
-      { Length_xi=Socket_ni.Receive(return_data_xal,1024+2,System.Net.Sockets.SocketFlags.None);
+      { Length_xi=Read_xi=Socket_ni.Receive(return_data_xal,1024+2,System.Net.Sockets.SocketFlags.None);
+        while(0 < Read_xi && 1024+1 > Length_xi && Socket_ni.Poll(200000,System.Net.Sockets.SelectMode.SelectRead))   // the rest of a block within 0.2 s
+        { Read_xi=Socket_ni.Receive(return_data_xal,Length_xi,1024+2-Length_xi,System.Net.Sockets.SocketFlags.None);
+          Length_xi+=Read_xi;
+        }
       }
       catch(Exception Exception_ni)
       { z_p.err_s=z_p.message_s(Exception_ni);
         err_xi=1;
         break;
       }
-      if(ACK_xc != return_data_xal[0])
-      { if(1 < Length_xi)
+      if(ACK_xc != return_data_xal[0] || 0 == Read_xi)
+      { if(1 < Length_xi && ACK_xc != return_data_xal[0])
         { z_p.err_s=z_p.to_utf8_s(return_data_xal,1,Length_xi-1);
         }
         else
