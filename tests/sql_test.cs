@@ -49,6 +49,13 @@ public class sql_test
 			run_v("UPDATE " + table_s("_ETC_TABLE") + " SET SYSTEM_ETC='2' WHERE SYSTEM_KEY1='TSQL' AND SYSTEM_KEY2='" + key_s + "'");
 			sql.sql_close_v("COMMIT" == key_s ? z_mt.z_p.COMMIT : z_mt.z_p.ROLLBACK, 1);
 		}
+		run_v("SELECT SYSTEM_KEY2 FROM " + table_s("_ETC_TABLE") + " WHERE SYSTEM_KEY1='TSQL'");
+		run_v("BEGIN TRANSACTION");
+		run_v("INSERT INTO " + table_s("_ETC_TABLE") + "(SYSTEM_KEY1,SYSTEM_KEY2,SYSTEM_ETC) VALUES('TSQL','LOST','1')");
+		run_v("SELECT CONNECTION_ID()");
+		Assert.Equal(0, behind_check.z_mt(db_soft_si).sql_n.sql_dbo_zzzz1("KILL " + sql.s_sql_a[0]));
+		Assert.Equal(5, sql.sql_dbo_zzzz1("COMMIT TRANSACTION"));
+		Assert.StartsWith("Commit():", z_mt.z_p.err_s);
 		open_v(db_soft_si);
 		List<string> s_a = new List<string>();
 		Assert.Equal(0, sql.sql_dbo_zzzz2(s_a, "SELECT SYSTEM_KEY2,SYSTEM_ETC FROM " + table_s("_ETC_TABLE") + " WHERE SYSTEM_KEY1='TSQL'"));
@@ -62,6 +69,11 @@ public class sql_test
 	public void a_bad_statement_sets_the_database_error(string db_soft_si, string error_si)
 	{
 		open_v(db_soft_si);
+		string password_s = z_mt.z_p.password_real_s;
+		z_mt.z_p.password_real_s = z_mt.z_p.password_n.pwddb_s("WRONG_PW", "_PASSWORD_REAL", "IN");
+		Assert.Equal(5, sql.sql_dbo_zzzz1("SELECT SYSTEM_KEY1 FROM " + table_s("_ETC_TABLE")));
+		z_mt.z_p.password_real_s = password_s;
+		run_v("SELECT SYSTEM_KEY1 FROM " + table_s("_ETC_TABLE"));
 		Assert.Equal(5, sql.sql_dbo_zzzz1("SELECT 1 FROM " + table_s("_NO_SUCH_TABLE")));
 		Assert.Equal(error_si, z_mt.z_p.db_error_s);
 		Assert.Equal("NOT_EXIST", z_mt.z_p.db_i_error_s);

@@ -111,13 +111,13 @@ public class ii_sql2i_l
 
 			string connection_s = sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s;
 			if( SQL2_OFF_0 == sql2_sw_sql )
-			{	sql2_sw_sql = SQL2_ON_1;
-				connection_s = connection_s + "User ID=" + sql2_user_id_s + ";Password=" + sql2_z_mt_p.sql_char_s( passwd_si ) + ";";
+			{	connection_s = connection_s + "User ID=" + sql2_user_id_s + ";Password=" + sql2_z_mt_p.sql_char_s( passwd_si ) + ";";
 
 				exception_s = "ConnectionString";
 				ConnectionDb2DB2_n.ConnectionString = connection_s;
 				exception_s = "Open()";
 				ConnectionDb2DB2_n.Open();
+				sql2_sw_sql = SQL2_ON_1;
 
 				exception_s = "CreateComand()";
 				CommandDb2_n = ConnectionDb2DB2_n.CreateCommand();
@@ -343,11 +343,10 @@ public class ii_sql2i_l
 					TransactionDb2_n.Rollback();
 				}
 			}
-			#pragma warning disable CS0168
 			catch( System.Exception e)
-			{
+			{	sql2_z_p.err_s = ( sql2_z_p.COMMIT == commit_ii ? "Commit()" : "Rollback()" ) + ":" + sql2_z_p.message_s( e );
+				rc = sql2_z_p.SW_ERROR_5;
 			}
-			#pragma warning restore CS0168
 			sql2_sw_transaction = 0;
 		}
 

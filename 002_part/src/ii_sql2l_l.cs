@@ -110,13 +110,13 @@ public class ii_sql2l_l
 
 			string connection_s = sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s;
 			if( SQL2_OFF_0 == sql2_sw_sql )
-			{	sql2_sw_sql = SQL2_ON_1;
-				connection_s = connection_s + "User ID=" + sql2_user_id_s + ";Password=" + passwd_si + ";";
+			{	connection_s = connection_s + "User ID=" + sql2_user_id_s + ";Password=" + passwd_si + ";";
 
 				exception_s = "ConnectionString";
 				ConnectionMySql_n.ConnectionString = connection_s;
 				exception_s = "Open()";
 				ConnectionMySql_n.Open();
+				sql2_sw_sql = SQL2_ON_1;
 
 				exception_s = "CreateComand()";
 				CommandMySql_n = ConnectionMySql_n.CreateCommand();
@@ -365,12 +365,12 @@ public class ii_sql2l_l
 					TransactionMySql_n.Rollback();
 				}
 			}
-			#pragma warning disable CS0168
 			catch( System.Exception e)
-			{
+			{	sql2_z_p.err_s = ( sql2_z_p.COMMIT == commit_ii ? "Commit()" : "Rollback()" ) + ":" + sql2_z_p.message_s( e );
+				rc = sql2_z_p.SW_ERROR_5;
 			}
-			#pragma warning restore CS0168
 			sql2_sw_transaction = 0;
+			CommandMySql_n.Transaction = null;
 		}
 
 		return rc;

@@ -28,7 +28,7 @@ public class ii_sql2m_l {
 
         sql2_connection1_s = "Server=" + sql2_z_p.server_name_s + ";";
         sql2_connection1_s = "Data Source=" + sql2_z_p.server_name_s + (sql2_z_p.e2s_b(sql2_z_p.instance_s, "") ? "" : "\\" + sql2_z_p.instance_s) + ";Connect Timeout=" + sql2_z_p.timeout_connect.ToString() + ";";
-        sql2_connection2_s = "Encrypt=true;TrustServerCertificate=true;";
+        sql2_connection2_s = "Encrypt=true;TrustServerCertificate=false;";
         sql2_sw_sql = SQL2_OFF_0;
     }
 
@@ -60,12 +60,12 @@ public class ii_sql2m_l {
                 string s;
                 s = sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s;
                 if( SQL2_OFF_0 == sql2_sw_sql ) {
-                    sql2_sw_sql = SQL2_ON_1;
                     s += "User ID=" + sql2_user_id_s + ";Password=" + sql2_z_mt_p.sql_char_s(passwd_si) + ";";
                     exception_s = "ConnectionString";
                     Connection_n.ConnectionString = s;
                     exception_s = "Open()";
                     Connection_n.Open();
+                    sql2_sw_sql = SQL2_ON_1;
                     exception_s = "CreateComand()";
                     Command_n = Connection_n.CreateCommand();
                     Command_n.CommandTimeout = sql2_z_p.timeout_sql;
@@ -238,7 +238,7 @@ public class ii_sql2m_l {
                     sql2_z_mt_p.trace_v( 0, ":#####(ROLLBACK TRANSACTION)" + s_i + "#####:" );
                     Transaction_n.Rollback();
                 }
-            } catch( System.Exception e ) { /*no_log*/ }
+            } catch( System.Exception e ) { sql2_z_p.err_s = (sql2_z_p.COMMIT == commit_ii ? "Commit()" : "Rollback()") + ":" + sql2_z_p.message_s(e); rc = sql2_z_p.SW_ERROR_5; }
             sql2_sw_transaction = 0;
         }
         return rc;
