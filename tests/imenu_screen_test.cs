@@ -165,6 +165,24 @@ public class imenu_screen_test
 		imenu_t.end_v(menu_n);
 	}
 
+	// _RETURN_SQL=1 set by STOP_AFTER: after the write the Return goes to the SET line, which reads the list again (the added T000 first)
+	[Fact]
+	public void return_sql_reads_the_list_again_after_the_write() {
+		List<string> program_a = new List<string>(PROGRAM_SX) { "=SET{_RETURN_SQL=1};" };
+		start_v("03", "INPUT", program_a.ToArray());
+		type_v("03", Keys.Return);
+		record_v(9);
+		type_v("2", Keys.Return);
+		type_v("T000", Keys.Return);
+		type_v("NEW ITEM", Keys.Return);
+		type_v("5", Keys.Return);
+		Assert.Equal("NEW ITEM|5|", row_s("T000"));
+		Assert.Equal("SET", pr.now_kind_s);
+		Assert.Equal(y_i("T001") - 1, y_i("T000"));
+		Assert.Equal("||T000|NEW ITEM|5", line_s(y_i("T000")));
+		imenu_t.end_v(menu_n);
+	}
+
 	// clicks: on record line 3 of the list (the caret to it), on the key field from the name field (back to it), on the SET lines
 	[Fact]
 	public void clicks_choose_a_record_and_a_field() {

@@ -1015,7 +1015,6 @@ public partial class ii_program_l
         z_mt_p.sql_n.sql_close_v(z_p.COMMIT, 1);
         if (2 == z_p.sw_return_sql)
         {
-            z_p.sw_return_sql = 0;
             main_v(Keys.Return, false, 0);
         }
         z_p.t_v(z_p.PR, "main_v)25");
