@@ -201,9 +201,11 @@ public class imenu_screen_test
 		imenu_t.end_v(menu_n);
 	}
 
-	// menu entry 02: a field whose dictionary is {LISTBOX}{table}{column} shows the names of TITEM_TABLE; Down twice, Return takes the third
-	[Fact]
-	public void a_listbox_dictionary_offers_candidates_and_return_takes_the_chosen() {
+	// menu entry 02: a field whose dictionary is {LISTBOX}{table}{column} shows the names of TITEM_TABLE; Down twice, Return (or Tab) takes the third
+	[Theory]
+	[InlineData(Keys.Return)]
+	[InlineData(Keys.Tab)]
+	public void a_listbox_dictionary_offers_candidates_and_return_takes_the_chosen(Keys keys_ni) {
 		start_v("02", "NOT", new string[] { "PROGRAM=NOT", "DATA=PICK{20}{}{}{品名}{LISTBOX}{" + TABLE_S + "}{ITEM_NAME}", "DATA=NOTE{10}" });
 		type_v("02", Keys.Return);
 		Assert.Equal("PICK", pr.da_now_p.name_s);
@@ -213,7 +215,7 @@ public class imenu_screen_test
 		Assert.True(menu_n.ClientRectangle.Contains(z_mt.listbox_n.listbox2_n.Bounds), z_mt.listbox_n.listbox2_n.Bounds.ToString());
 		menu_n.key_v(Keys.Down, false, false);
 		menu_n.key_v(Keys.Down, false, false);
-		menu_n.key_v(Keys.Return, false, false);
+		menu_n.key_v(keys_ni, false, false);
 		Assert.Equal(0, z_mt.listbox_n.sw);
 		Assert.Equal("NOTE", pr.da_now_p.name_s);
 		Assert.Equal("品目3", z_mt.z_p.at_da(pr.da_data_a, 1).data_s);

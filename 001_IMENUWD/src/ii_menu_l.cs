@@ -226,7 +226,7 @@ public class ii_menu_l : UserControl
 	// one key: ii_keyboard_l edits the field; a key that leaves it goes on to main_v
 	public void key_v(Keys keys_ni, bool shift_bi, bool control_bi) {
 		ii_program_l program_p = z_mt_p.program_p;
-		if (0 != z_mt_p.listbox_n.sw && (z_p.e4i_b((int)keys_ni, (int)Keys.Up, (int)Keys.Down, (int)Keys.Escape) || Keys.Return == keys_ni) && !z_mt_p.listbox_n.key_down_b(keys_ni)) return;
+		if (0 != z_mt_p.listbox_n.sw && (z_p.e5i_b((int)keys_ni, (int)Keys.Up, (int)Keys.Down, (int)Keys.Escape, (int)Keys.Tab) || Keys.Return == keys_ni) && !z_mt_p.listbox_n.key_down_b(keys_ni)) return;
 		if (0 != program_p.keyboard_n.key_down_v(keys_ni, shift_bi, control_bi)) return;
 		program_p.main_v(keys_ni, shift_bi, 1);
 		program_v();
