@@ -119,7 +119,7 @@ public partial class ii_program_l
             if (1 != sw_ii) z_mt_p.menu_p.y_scroll_n.set_value_v(scroll_cnt_start);
             z_mt_p.menu_p.Invalidate();
         }
-        else if (2 == sw_y_scroll)
+        else if (2 == sw_y_scroll && first_record_i() + form_max < record_down_limit)
         {
             line_now++;
             sql_cnt_ix[0] += sql_column_cnt_ix[0];
