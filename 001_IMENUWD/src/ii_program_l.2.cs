@@ -1271,6 +1271,7 @@ public partial class ii_program_l {
                       }
                       else if(-1 < (pos=z_p.index3s_i(z_p.prog_s_n.s,"SET2&",q_start))) {
                         pos += 5;
+                        kind = 2;
                       }
                       if (-1 < pos) {
                         int amp_pos = pos;
@@ -2291,10 +2292,10 @@ public partial class ii_program_l {
           z_p.err_s="bad type2 \"" + z_p.trim_s(sx[3]) + "\"";
         }
         else if (st_bad_mark == step) {
-          z_p.err_s = "bad mark \"" + z_p.to_c_s(z_p.at_s_c(sx[0], i)) + "\"";
+          z_p.err_s = "bad mark \"" + z_p.to_c_s(z_p.at_s_c(w_s_n.s, i)) + "\"";
         }
         else if (st_bad_filler == step) {
-          z_p.err_s = "not numeric or < 1 filler \"" + z_p.trim_s(sx[1]) + "\"";
+          z_p.err_s = "not numeric or < 1 filler \"" + z_p.trim_s(sx[2]) + "\"";
         }
         if (st_error <= step) {
           if (z_p.e2s_b(file_no_s, "")) {
