@@ -17,8 +17,10 @@ public class imenu_l : Form
             {
                 Application.Run(new imenu_l(z_n));
             }
-            catch (Exception)
-            { }
+            catch (Exception z_ei)
+            {
+                z_n.dialog_box_error_v(z_n.message_s(z_ei), "IMENU");
+            }
         }
     }
 

@@ -89,6 +89,7 @@ public void set_b(int y_ii, int x_ii, int length_ii, string data_si, string font
  y=y_ii; x=x_ii; length=length_ii;
  data_s = data_si;
  font_s = font_si;
+ if (null != Brush_n) Brush_n.Dispose();
  Brush_n =(Brush)Brush_ni.Clone();
  on_paint_v();
 }
