@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-// The fields, constants and constructor of ii_program_l, as ii_program_l.cs, ii_program_l.2.cs and the classes that use it read them.
+// The fields, constants and constructor of ii_program_l.
 public partial class ii_program_l
 {
     public readonly int BEGIN_0 = 0, C_0 = 0, C_1 = 1, C_2 = 2, C_3 = 3, C_JUDGE_8 = 8, C_MAX_9 = 9, C_PROGRAM_10 = 10, C_PROGRAM_ERROR_11 = 11, C_PROGRAM_TEST_12 = 12, C_SAME_13 = 13, C_SCROLL_14 = 14, C_SQL_DBO_16 = 16, C_SQL_D_17 = 17, C_SQL_OUT_18 = 18, C_SQL_O_19 = 19, C_SQL_LOGIN_20 = 20, C_SQL_TEST_21 = 21, C_WIDTH_22 = 22, C_HIGH_23 = 23, C_2_KEY_24 = 24, C_1_TABLE_25 = 25, CANCEL_DATA_11 = 11, COLOR_5 = 5, END_3 = 3, FIRST_5 = 5, INPUT_START_12 = 12, JUDGE_6 = 6, KEYBORD_START_14 = 14, KEYBORD_NONE_15 = 15, KEYBORD_17 = 17, MODORI_SECTION_2 = 2, MODORI_STOP_TEST_6 = 6, MODORI_STOP_REAL_8 = 8, NOT_SECTUIN_4 = 4, PASSWORD_1 = 1, PERSON_0 = 0, PROGRAM_SKIP_10 = 10, RE_ENTER_16 = 16, REAL_SKIP_9 = 9, SECTION_1 = 1, SECTION_SKIP_3 = 3, SET_CANCEL_START_13 = 13, SQL_4 = 4, START_0 = 0, STOP_BEFORE_1 = 1, STOP_AFTER_2 = 2, SW_NON_0 = 0, SW_DATA_1 = 1, SW_SET_2 = 2, SW_WORK_3 = 3, SW_START_5 = 5, SW_BEGIN_END_8 = 8, SW_ETC_9 = 9, TEST_SKIP_7 = 7;
