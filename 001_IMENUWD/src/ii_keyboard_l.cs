@@ -148,7 +148,7 @@ public class ii_keyboard_l
 
 	// the field as typed, highlighted (a field without a cell: the caret only), then the caret
 	void display_v() {
-		if (0 < data_p.length0) z_mt_p.program_p.paint_list_n.add_v(z_p.set_display_s(data_p.type2_c, buffer_s), data_p.line + line_i, data_p.column + column_i, data_p.length0, data_p.font_s, data_p.Font_n, z_p.Brush_nx[z_mt_p.YELOW]);
+		if (0 < data_p.length0) z_mt_p.program_p.paint_list_n.add_v(z_p.set_display_s(data_p.type2_c, buffer_s), data_p.line + line_i, data_p.column + column_i, data_p.length0, data_p.font_s, data_p.Font_n, z_p.Brush_nx[z_mt_p.YELLOW]);
 		caret_v();
 	}
 }

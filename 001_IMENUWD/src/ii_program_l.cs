@@ -6,8 +6,8 @@ public partial class ii_program_l
     {
         z_p.t_v(z_p.PR, "main_v(");
         int a, b;
-        string c;
-        int d = 0;
+        string sep_s;
+        int step = 0;
         bool column_same_b = false;
         sw_caret_keep = 0;
         if (modori_prog > 0)
@@ -16,7 +16,7 @@ public partial class ii_program_l
             if (z_p.e4s_b(modori_now_kind_s, "DATA", "SET", "START"))
             {
                 keys_ni = modori_keys;
-                d = MODORI_SECTION_2;
+                step = MODORI_SECTION_2;
             }
             else
             {
@@ -28,21 +28,21 @@ public partial class ii_program_l
                 }
                 if (z_p.ends_with_b(modori_now_kind_s, "TEST"))
                 {
-                    d = MODORI_STOP_TEST_6;
+                    step = MODORI_STOP_TEST_6;
                 }
                 else if (z_p.starts_with_b(modori_now_kind_s, "STOP"))
                 {
-                    d = MODORI_STOP_REAL_8;
+                    step = MODORI_STOP_REAL_8;
                 }
             }
-            if (d == 0)
+            if (step == 0)
             {
                 modori_prog = 0;
             }
         }
-        if (d == 0)
+        if (step == 0)
         {
-            z_p.t_v(z_p.PR2, "main_v(1/for(sw=" + z_p.to_i_s(d));
+            z_p.t_v(z_p.PR2, "main_v(1/for(sw=" + z_p.to_i_s(step));
             if (z_mt_p.listbox_n.sw != 0)
             {
                 z_mt_p.listbox_n.clear_v();
@@ -51,14 +51,14 @@ public partial class ii_program_l
             {
                 if (2 != z_p.sw_return_sql)
                 {
-                    d = FIRST_5;
+                    step = FIRST_5;
                 }
                 else
                 {
                     z_p.sw_return_sql = 0;
                     if (z_p.e2s_b(program_s, "NOT"))
                     {
-                        d = FIRST_5;
+                        step = FIRST_5;
                     }
                     else
                     {
@@ -68,18 +68,18 @@ public partial class ii_program_l
                     }
                 }
             }
-            if (d == 0)
+            if (step == 0)
             {
                 display_v(2);
                 if (Keys.Return == keys_ni)
                 {
-                    d = SECTION_1;
+                    step = SECTION_1;
                 }
                 else if (Keys.Escape == keys_ni)
                 {
                     if (z_p.e2s_b(program_s, "INPUT") && z_p.e2s_b(now_kind_s, "DATA"))
                     {
-                        d = CANCEL_DATA_11;
+                        step = CANCEL_DATA_11;
                     }
                     else
                     {
@@ -92,20 +92,20 @@ public partial class ii_program_l
                             if (z_p.e2s_b(program_s, "INPUT"))
                             {
                                 data_cancel_v("DATA");
-                                d = INPUT_START_12;
+                                step = INPUT_START_12;
                             }
                             else if (-1 != data_input_end_cnt)
                             {
                                 begin_data_v();
-                                d = FIRST_5;
+                                step = FIRST_5;
                             }
                         }
-                        if (d == 0)
+                        if (step == 0)
                         {
                             if ('M' == z_mt_p.program_c)
                             {
                                 keyboard_n.auto_v(1, "00");
-                                d = SECTION_1;
+                                step = SECTION_1;
                             }
                             else
                             {
@@ -118,21 +118,20 @@ public partial class ii_program_l
                 }
                 else if (z_p.e2s_b(now_kind_s, "JUDGE"))
                 {
-                    d = KEYBORD_NONE_15;
+                    step = KEYBOARD_NONE_15;
                 }
                 else if (Keys.Tab == keys_ni && !shift_bi && z_p.e3s_b(now_kind_s, "SET", "DATA"))
                 {
-                    d = SECTION_1;
+                    step = SECTION_1;
                 }
             }
         }
-        if (d == 0)
+        if (step == 0)
         {
-            z_p.t_v(z_p.PR2, "main_v(2/for(sw=" + z_p.to_i_s(d));
-            string e = now_kind_s;
-            if (z_p.e3s_b(e, "SET", "DATA"))
+            z_p.t_v(z_p.PR2, "main_v(2/for(sw=" + z_p.to_i_s(step));
+            if (z_p.e3s_b(now_kind_s, "SET", "DATA"))
             {
-                if (z_p.e2s_b(e, "SET") && (keys_ni == Keys.None || now_cnt == set_input_start))
+                if (z_p.e2s_b(now_kind_s, "SET") && (keys_ni == Keys.None || now_cnt == set_input_start))
                 {
                     if (Keys.Up == keys_ni)
                     {
@@ -149,7 +148,7 @@ public partial class ii_program_l
                             z_p.t_v(z_p.PR, "main_v)3");
                             return;
                         }
-                        d = KEYBORD_NONE_15;
+                        step = KEYBOARD_NONE_15;
                     }
                     else if (Keys.Down == keys_ni)
                     {
@@ -166,7 +165,7 @@ public partial class ii_program_l
                             z_p.t_v(z_p.PR, "main_v)4");
                             return;
                         }
-                        d = KEYBORD_NONE_15;
+                        step = KEYBOARD_NONE_15;
                     }
                     else if (Keys.Left == keys_ni)
                     {
@@ -176,31 +175,31 @@ public partial class ii_program_l
                             {
                                 if (0 < record_max)
                                 {
-                                    d = SET_CANCEL_START_13;
+                                    step = SET_CANCEL_START_13;
                                 }
                                 else
                                 {
-                                    d = KEYBORD_NONE_15;
+                                    step = KEYBOARD_NONE_15;
                                 }
                             }
                             else if (0 < sql_column_cnt_ix[0])
                             {
-                                d = SET_CANCEL_START_13;
+                                step = SET_CANCEL_START_13;
                             }
                             else
                             {
-                                d = KEYBORD_NONE_15;
+                                step = KEYBOARD_NONE_15;
                             }
                         }
                         else if (z_p.e2s_b(program_s, "OUTPUT") && 1 == CONTROL_IX[C_0])
                         {
                             if (0 < record_max)
                             {
-                                d = SET_CANCEL_START_13;
+                                step = SET_CANCEL_START_13;
                             }
                             else
                             {
-                                d = KEYBORD_NONE_15;
+                                step = KEYBOARD_NONE_15;
                             }
                         }
                         else
@@ -213,23 +212,23 @@ public partial class ii_program_l
                             {
                                 page_s = "LINE";
                             }
-                            d = KEYBORD_NONE_15;
+                            step = KEYBOARD_NONE_15;
                         }
                     }
                     else if (keys_ni == Keys.None)
                     {
-                        d = KEYBORD_NONE_15;
+                        step = KEYBOARD_NONE_15;
                     }
                     else if (-1 != keyboard_start_cnt)
                     {
                         now_cnt = keyboard_start_cnt;
-                        d = FIRST_5;
+                        step = FIRST_5;
                     }
                 }
                 else if (Keys.Up == keys_ni && -1 != keyboard_start_cnt)
                 {
                     now_cnt = keyboard_start_cnt;
-                    d = FIRST_5;
+                    step = FIRST_5;
                 }
                 else if (Keys.Left == keys_ni || Keys.Tab == keys_ni && shift_bi)
                 {
@@ -237,14 +236,14 @@ public partial class ii_program_l
                     {
                         now_cnt = da_now_p.left_cnt;
                     }
-                    d = KEYBORD_NONE_15;
+                    step = KEYBOARD_NONE_15;
                 }
                 else if (keys_ni == Keys.None)
                 {
-                    d = KEYBORD_NONE_15;
+                    step = KEYBOARD_NONE_15;
                 }
             }
-            else if (z_p.e2s_b(e, "START"))
+            else if (z_p.e2s_b(now_kind_s, "START"))
             {
                 if (keys_ni == Keys.None && !sw_click_program_b)
                 {
@@ -296,7 +295,7 @@ public partial class ii_program_l
                         }
                         if (!column_same_b)
                         {
-                            d = KEYBORD_START_14;
+                            step = KEYBOARD_START_14;
                         }
                     }
                     else if (sw_click_program_b)
@@ -305,13 +304,13 @@ public partial class ii_program_l
                         line_cnt = click_line_cnt;
                         column_cnt = click_column_cnt;
                         set_record_cnt_v();
-                        d = KEYBORD_START_14;
+                        step = KEYBOARD_START_14;
                     }
                     else if (Keys.Down == keys_ni)
                     {
                         if (record_down_limit <= record_cnt)
                         {
-                            d = KEYBORD_NONE_15;
+                            step = KEYBOARD_NONE_15;
                         }
                         else
                         {
@@ -334,14 +333,14 @@ public partial class ii_program_l
                                     return;
                                 }
                             }
-                            d = KEYBORD_START_14;
+                            step = KEYBOARD_START_14;
                         }
                     }
                     else if (Keys.Up == keys_ni)
                     {
                         if (1 == record_cnt)
                         {
-                            d = KEYBORD_NONE_15;
+                            step = KEYBOARD_NONE_15;
                         }
                         else
                         {
@@ -364,19 +363,19 @@ public partial class ii_program_l
                                     return;
                                 }
                             }
-                            d = KEYBORD_START_14;
+                            step = KEYBOARD_START_14;
                         }
                     }
                     else if (Keys.Left == keys_ni)
                     {
                         begin_set_b(set_start);
                         page_s = "PAGE";
-                        d = KEYBORD_NONE_15;
+                        step = KEYBOARD_NONE_15;
                     }
                     else if (Keys.Home == keys_ni)
                     {
                         set_record_cnt_first_v();
-                        d = KEYBORD_START_14;
+                        step = KEYBOARD_START_14;
                     }
                     else if (Keys.End == keys_ni)
                     {
@@ -393,31 +392,31 @@ public partial class ii_program_l
                             column_cnt = record_cnt / line_occurs + 1;
                             record_cnt = record_max;
                         }
-                        d = KEYBORD_START_14;
+                        step = KEYBOARD_START_14;
                     }
                 }
             }
-            else if (z_p.e2s_b(e, "PASSWORD"))
+            else if (z_p.e2s_b(now_kind_s, "PASSWORD"))
             {
                 if (Keys.Up == keys_ni || Keys.Left == keys_ni)
                 {
                     now_cnt = PERSON_0;
-                    d = KEYBORD_NONE_15;
+                    step = KEYBOARD_NONE_15;
                 }
                 else if (keys_ni == Keys.None)
                 {
-                    d = KEYBORD_NONE_15;
+                    step = KEYBOARD_NONE_15;
                 }
             }
         }
         while (true)
         {
-            z_p.t_v(z_p.PR2, "main_v(3/for(sw=" + z_p.to_i_s(d));
-            if (SECTION_1 >= d)
+            z_p.t_v(z_p.PR2, "main_v(3/for(sw=" + z_p.to_i_s(step));
+            if (SECTION_1 >= step)
             {
                 if (z_p.SW_OFF_0 != z_mt_p.sw_err)
                 {
-                    d = SECTION_SKIP_3;
+                    step = SECTION_SKIP_3;
                     continue;
                 }
                 z_p.err_s = "";
@@ -449,14 +448,14 @@ public partial class ii_program_l
                             return;
                         }
                         skip_cnt = -1;
-                        d = KEYBORD_NONE_15;
+                        step = KEYBOARD_NONE_15;
                         continue;
                     }
                 }
                 z_p.x_s = z_mt_p.alias_s(w_sya_n, w_at_n, w_ast_n, w_amp_n, z_p.at_da(da_now_ap, now_cnt));
                 z_p.at_da(da_now_ap, now_cnt).where_s = w_ast_n.i != 0 || z_p.e2s_b(z_p.trim_s(z_p.at_da(da_now_ap, now_cnt).data_s), "") ? "" : z_mt_p.set_where_s(z_p.at_da(da_now_ap, now_cnt));
             }
-            if (MODORI_SECTION_2 >= d)
+            if (MODORI_SECTION_2 >= step)
             {
                 rc = section_n.section(modori_prog);
                 modori_prog = 0;
@@ -481,7 +480,7 @@ public partial class ii_program_l
                     }
                     exit2_cnt = 0;
                     skip_cnt = -1;
-                    d = KEYBORD_NONE_15;
+                    step = KEYBOARD_NONE_15;
                     continue;
                 }
                 exit2_cnt = 0;
@@ -501,7 +500,7 @@ public partial class ii_program_l
                     return;
                 }
             }
-            if (SECTION_SKIP_3 >= d && data_key_cnt == now_cnt && z_p.e2s_b(now_kind_s, "DATA") && z_p.e3s_b(z_p.at_da(da_data_a, 0).data_s, "2", "") && CONTROL_IX[C_2] == 0 && CONTROL_IX[C_2_KEY_24] == 0 && !z_p.e2s_b(table_s, "") && !z_p.e3c_b(z_p.at_da(da_now_ap, now_cnt).mark2_c, 'O', 'N'))
+            if (SECTION_SKIP_3 >= step && data_key_cnt == now_cnt && z_p.e2s_b(now_kind_s, "DATA") && z_p.e3s_b(z_p.at_da(da_data_a, 0).data_s, "2", "") && CONTROL_IX[C_2] == 0 && CONTROL_IX[C_2_KEY_24] == 0 && !z_p.e2s_b(table_s, "") && !z_p.e3c_b(z_p.at_da(da_now_ap, now_cnt).mark2_c, 'O', 'N'))
             {
                 if (z_mt_p.sql_n.sql_usr2(get_sql_select_s("Z_CANCEL", 0), z_p.inp_out_s) != 0)
                 {
@@ -513,19 +512,19 @@ public partial class ii_program_l
                     z_mt_p.sw_err = z_p.SW_ERROR_5;
                 }
             }
-            if (NOT_SECTUIN_4 >= d)
+            if (NOT_SECTION_4 >= step)
             {
                 if (z_p.SW_ERROR_5 == z_mt_p.sw_err)
                 {
                     skip_cnt = -1;
                     if (-1 != keyboard_cnt)
                     {
-                        d = RE_ENTER_16;
+                        step = RE_ENTER_16;
                         continue;
                     }
                     if (z_p.e2s_b(program_s, "INPUT") && z_p.e2s_b(now_kind_s, "DATA"))
                     {
-                        d = CANCEL_DATA_11;
+                        step = CANCEL_DATA_11;
                         continue;
                     }
                     z_mt_p.sw_err = z_p.SW_ABORT_9;
@@ -582,7 +581,7 @@ public partial class ii_program_l
                         }
                     }
                     z_mt_p.sw_exit = 0;
-                    d = FIRST_5;
+                    step = FIRST_5;
                     continue;
                 }
                 exit2_cnt = 0;
@@ -608,7 +607,7 @@ public partial class ii_program_l
                         now_cnt = exit_cnt;
                         da_now_p = z_p.at_da(da_now_ap, now_cnt);
                         z_mt_p.trace_v(0, "*=(" + z_p.to1_i_s(z_p.count_pr_i(z_mt_p.program_list_n.pr_a)) + "," + now_kind_s + "=" + da_now_p.name_s + ")(SECTION_1,EXIT2)=*");
-                        d = SECTION_1;
+                        step = SECTION_1;
                         continue;
                     }
                     if (3 == z_mt_p.sw_exit)
@@ -617,11 +616,11 @@ public partial class ii_program_l
                     }
                 }
             }
-            if (FIRST_5 >= d)
+            if (FIRST_5 >= step)
             {
                 if (now_cnt < z_p.count_da_i(da_now_ap))
                 {
-                    d = KEYBORD_17;
+                    step = KEYBOARD_17;
                     continue;
                 }
                 if (z_p.e2s_b(now_kind_s, "DATA") && z_p.e2s_b(program_s, "NOT") && !z_p.e2s_b(table_s, "") && CONTROL_IX[C_PROGRAM_10] == 0)
@@ -655,13 +654,13 @@ public partial class ii_program_l
                     if (CONTROL_IX[C_JUDGE_8] == 0)
                     {
                         display_v(0);
-                        d = FIRST_5;
+                        step = FIRST_5;
                         continue;
                     }
                 }
                 if (!z_p.e3s_b(now_kind_s, "JUDGE", "DATA") || z_p.e2s_b(program_s, "OUTPUT"))
                 {
-                    d = PROGRAM_SKIP_10;
+                    step = PROGRAM_SKIP_10;
                     continue;
                 }
                 rc = 0;
@@ -674,11 +673,11 @@ public partial class ii_program_l
                 }
                 if (CONTROL_IX[C_PROGRAM_TEST_12] == 0 || !z_p.e2s_b(z_p.test_s, "REAL") || !z_p.e2s_b(z_p.real_test_s, "REAL"))
                 {
-                    d = TEST_SKIP_7;
+                    step = TEST_SKIP_7;
                     continue;
                 }
             }
-            if (MODORI_STOP_TEST_6 >= d)
+            if (MODORI_STOP_TEST_6 >= step)
             {
                 rc = program_i(1, "TEST");
                 if (-2 == z_p.sw_program)
@@ -693,13 +692,13 @@ public partial class ii_program_l
                     return;
                 }
             }
-            if (TEST_SKIP_7 >= d && rc != 0)
+            if (TEST_SKIP_7 >= step && rc != 0)
             {
-                d = REAL_SKIP_9;
+                step = REAL_SKIP_9;
             }
             else
             {
-                if (MODORI_STOP_REAL_8 >= d)
+                if (MODORI_STOP_REAL_8 >= step)
                 {
                     rc = program_i(CONTROL_IX[C_PROGRAM_ERROR_11], z_p.test_s);
                     if (-2 == z_p.sw_program)
@@ -720,7 +719,7 @@ public partial class ii_program_l
                         }
                     }
                 }
-                if (REAL_SKIP_9 >= d)
+                if (REAL_SKIP_9 >= step)
                 {
                     if ('J' == z_mt_p.program_c)
                     {
@@ -729,7 +728,7 @@ public partial class ii_program_l
                     z_p.at_da(da_data_a, 0).data_s = "";
                     if (z_p.e2s_b(program_s, "INPUT"))
                     {
-                        d = INPUT_START_12;
+                        step = INPUT_START_12;
                     }
                     else
                     {
@@ -748,17 +747,17 @@ public partial class ii_program_l
                         }
                         begin_data_v();
                         data_save_v("DATA");
-                        d = KEYBORD_17;
+                        step = KEYBOARD_17;
                     }
                 }
-                else if (PROGRAM_SKIP_10 >= d)
+                else if (PROGRAM_SKIP_10 >= step)
                 {
                     if (z_p.e2s_b(now_kind_s, "PASSWORD"))
                     {
                         if (!password_b(0))
                         {
                             now_cnt = PERSON_0;
-                            d = KEYBORD_17;
+                            step = KEYBOARD_17;
                             continue;
                         }
                         begin2_v();
@@ -778,21 +777,21 @@ public partial class ii_program_l
                         }
                         begin_set_b(set_start);
                         keys_ni = Keys.None;
-                        d = KEYBORD_17;
+                        step = KEYBOARD_17;
                     }
                     else
                     {
                         now_cnt = set_start;
-                        d = KEYBORD_NONE_15;
+                        step = KEYBOARD_NONE_15;
                     }
                 }
                 else
                 {
-                    if (CANCEL_DATA_11 >= d)
+                    if (CANCEL_DATA_11 >= step)
                     {
                         data_cancel_v("DATA");
                     }
-                    if (INPUT_START_12 >= d)
+                    if (INPUT_START_12 >= step)
                     {
                         now_kind_s = "START";
                         da_now_ap = da_data_a;
@@ -801,9 +800,9 @@ public partial class ii_program_l
                         {
                             z_mt_p.menu_p.y_scroll_n.set_max_large_v(y_maximum, y_largechange);
                         }
-                        d = KEYBORD_START_14;
+                        step = KEYBOARD_START_14;
                     }
-                    if (SET_CANCEL_START_13 >= d)
+                    if (SET_CANCEL_START_13 >= step)
                     {
                         data_cancel_v("SET");
                         now_kind_s = "START";
@@ -815,16 +814,16 @@ public partial class ii_program_l
                         }
                         page_s = "LINE";
                     }
-                    if (KEYBORD_START_14 >= d)
+                    if (KEYBOARD_START_14 >= step)
                     {
                         set_line_column_v();
                     }
-                    if (KEYBORD_NONE_15 >= d)
+                    if (KEYBOARD_NONE_15 >= step)
                     {
                         keys_ni = Keys.None;
-                        d = KEYBORD_17;
+                        step = KEYBOARD_17;
                     }
-                    if (RE_ENTER_16 >= d)
+                    if (RE_ENTER_16 >= step)
                     {
                         z_mt_p.sw_exit = 0;
                         now_cnt = keyboard_cnt;
@@ -846,11 +845,11 @@ public partial class ii_program_l
                     z_p.set_s = z_p.e2s_b(now_kind_s, "SET") ? "S" : "";
                     if (!z_p.e5c_b(z_p.at_da(da_now_ap, now_cnt).mark2_c, ' ', '!', '/', '#') && 3 != z_mt_p.sw_exit)
                     {
-                        d = SECTION_1;
+                        step = SECTION_1;
                     }
                     else if ('K' == z_p.at_da(da_now_ap, now_cnt).mark1_c && z_p.e2s_b(z_p.at_da(da_data_a, 0).data_s, "3"))
                     {
-                        d = NOT_SECTUIN_4;
+                        step = NOT_SECTION_4;
                     }
                     else
                     {
@@ -874,7 +873,7 @@ public partial class ii_program_l
                         {
                             now_cnt = exit_cnt;
                             z_mt_p.sw_exit = 0;
-                            d = SECTION_1;
+                            step = SECTION_1;
                         }
                         else
                         {
@@ -910,7 +909,7 @@ public partial class ii_program_l
                             if (z_p.e2s_b(now_kind_s, "START") && z_p.e2s_b(program_s, "INPUT"))
                             {
                                 da_now_p.check2_s = "";
-                                c = "";
+                                sep_s = "";
                                 if (z_p.count_i_i(i_msg_a) > record_cnt)
                                 {
                                     if (-2 == z_p.at_i(i_msg_a, record_cnt) || -1 < z_p.at_i(i_msg_a, record_cnt) && '2' == z_p.at_s_c(z_p.at_s(z_p.s_lang_a, z_p.at_i(i_msg_a, record_cnt)), 0))
@@ -918,25 +917,25 @@ public partial class ii_program_l
                                         if (CONTROL_IX[C_0] != 0)
                                         {
                                             da_now_p.check2_s += "0," + z_p.lang_find_s("START_0");
-                                            c = ",";
+                                            sep_s = ",";
                                         }
                                         if (CONTROL_IX[C_1] == 0)
                                         {
-                                            da_now_p.check2_s += c + "1," + z_p.lang_find_s("START_1");
-                                            c = ",";
+                                            da_now_p.check2_s += sep_s + "1," + z_p.lang_find_s("START_1");
+                                            sep_s = ",";
                                         }
                                     }
                                     if (CONTROL_IX[C_2] == 0)
                                     {
-                                        da_now_p.check2_s += c + "2," + z_p.lang_find_s("START_2");
-                                        c = ",";
+                                        da_now_p.check2_s += sep_s + "2," + z_p.lang_find_s("START_2");
+                                        sep_s = ",";
                                     }
                                     if (-2 == z_p.at_i(i_msg_a, record_cnt) || -1 < z_p.at_i(i_msg_a, record_cnt) && '2' == z_p.at_s_c(z_p.at_s(z_p.s_lang_a, z_p.at_i(i_msg_a, record_cnt)), 0))
                                     {
                                         if (CONTROL_IX[C_3] == 0)
                                         {
-                                            da_now_p.check2_s += c + "3," + z_p.lang_find_s("START_3");
-                                            c = ",";
+                                            da_now_p.check2_s += sep_s + "3," + z_p.lang_find_s("START_3");
+                                            sep_s = ",";
                                         }
                                     }
                                 }
@@ -960,10 +959,10 @@ public partial class ii_program_l
                             if (z_p.e3s_b(now_kind_s, "DATA", "SET") && Keys.Down == keys_ni || ((z_p.e3s_b(now_kind_s, "SET", "START") || z_p.e2s_b(now_kind_s, "DATA") && z_p.e2s_b(program_s, "NOT") && sw_data_first_b) && Keys.Return == keys_ni || (skip_cnt > now_cnt || z_mt_p.sw_exit != 0)))
                             {
                                 z_mt_p.sw_exit = 0;
-                                Keys f = Keys.Tab;
+                                Keys keys_n = Keys.Tab;
                                 if (z_p.e2s_b(now_kind_s, "DATA") && z_p.e2s_b(program_s, "NOT") && sw_data_first_b)
                                 {
-                                    f = Keys.Return;
+                                    keys_n = Keys.Return;
                                     sw_data_first_b = false;
                                     keyboard_n.caret_v(0);
                                     z_mt_p.imenu_p.repaint_v();
@@ -981,7 +980,7 @@ public partial class ii_program_l
                                         return;
                                     }
                                 }
-                                else if (keyboard_n.key_down_v(f, false, false) != 0)
+                                else if (keyboard_n.key_down_v(keys_n, false, false) != 0)
                                 {
                                     skip_cnt = -1;
                                     z_p.t_v(z_p.PR, "main_v)24");
@@ -991,7 +990,7 @@ public partial class ii_program_l
                                 z_mt_p.sw_on_keyboard = z_mt_p.sw_keyboard = 0;
                                 z_p.t_v(z_p.PR2, "z_mt_p.sw_on_keyboard=0;ii_program/2");
                                 z_p.t_v(z_p.PR2, "z_mt_p.sw_keyboard=0;ii_program/2");
-                                d = SECTION_1;
+                                step = SECTION_1;
                             }
                             else
                             {
@@ -1005,7 +1004,7 @@ public partial class ii_program_l
                                     break;
                                 }
                                 z_mt_p.sw_exit = 0;
-                                d = SECTION_1;
+                                step = SECTION_1;
                             }
                         }
                     }

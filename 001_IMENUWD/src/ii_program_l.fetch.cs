@@ -212,7 +212,7 @@ public partial class ii_program_l {
               for (; z_p.length(z_p.prog_s_n.s) > i && ('0' <= z_p.at_s_c(z_p.prog_s_n.s,i) && '9' >= z_p.at_s_c(z_p.prog_s_n.s,i)); i++) {
               }
               if (i != z_p.prog_n.i) {
-                if (2 == (i = sw_check_b(i - z_p.prog_n.i,z_p.to2_i_s(repeat_cnt,i - z_p.prog_n.i),""))) {
+                if (2 == (i = sw_check_i(i - z_p.prog_n.i,z_p.to2_i_s(repeat_cnt,i - z_p.prog_n.i),""))) {
                   step=st_cond_true;
                   continue;
                 }
@@ -227,12 +227,12 @@ public partial class ii_program_l {
                 }
                 if (i != z_p.prog_n.i) {
                   if (0 != repeat0_cnt) {
-                    if (2 == (i = sw_check_b(i - z_p.prog_n.i,z_p.to2_i_s(repeat0_cnt,i - z_p.prog_n.i),""))) {
+                    if (2 == (i = sw_check_i(i - z_p.prog_n.i,z_p.to2_i_s(repeat0_cnt,i - z_p.prog_n.i),""))) {
                       step = st_cond_true;
                       continue;
                     }
                   }
-                  else if (2 == (i = sw_check_b(i - z_p.prog_n.i,z_p.to2_i_s(repeat2_cnt,i - z_p.prog_n.i),""))) {
+                  else if (2 == (i = sw_check_i(i - z_p.prog_n.i,z_p.to2_i_s(repeat2_cnt,i - z_p.prog_n.i),""))) {
                     step = st_cond_true;
                     continue;
                   }
@@ -242,49 +242,49 @@ public partial class ii_program_l {
                   }
                 }
               }
-              if (2 == (i = sw_check_b(1,z_p.to_c_s(z_p.os_c),z_p.to_c_s(z_p.db_c)))) {
+              if (2 == (i = sw_check_i(1,z_p.to_c_s(z_p.os_c),z_p.to_c_s(z_p.db_c)))) {
                 step = st_cond_true;
               }
               else if (1 == i) {
                 step = st_cond_false;
               }
-              else if (2 == (i = sw_check_b(2,z_p.lang_s,""))) {
+              else if (2 == (i = sw_check_i(2,z_p.lang_s,""))) {
                 step = st_cond_true;
               }
               else if (1 == i) {
                 step = st_cond_false;
               }
-              else if (2 == (i = sw_check_b(3,program_s,""))) {
+              else if (2 == (i = sw_check_i(3,program_s,""))) {
                 step = st_cond_true;
               }
               else if (1 == i) {
                 step = st_cond_false;
               }
-              else if (2 == (i = sw_check_b(4,z_p.test_s,""))) {
+              else if (2 == (i = sw_check_i(4,z_p.test_s,""))) {
                 step = st_cond_true;
               }
               else if (1 == i) {
                 step = st_cond_false;
               }
-              else if (2 == (i = sw_check_b(5,program_s,""))) {
+              else if (2 == (i = sw_check_i(5,program_s,""))) {
                 step = st_cond_true;
               }
               else if (1 == i) {
                 step = st_cond_false;
               }
-              else if (2 == (i = sw_check_b(6,program_s,""))) {
+              else if (2 == (i = sw_check_i(6,program_s,""))) {
                 step = st_cond_true;
               }
               else if (1 == i) {
                 step = st_cond_false;
               }
-              else if (2 == (i = sw_check_b(10,"MENU_" + z_p.menu_kind_s,""))) {
+              else if (2 == (i = sw_check_i(10,"MENU_" + z_p.menu_kind_s,""))) {
                 step = st_cond_true;
               }
               else if (1 == i) {
                 step = st_cond_false;
               }
-              else if (2 == (i = sw_check_b(11,"MENU_" + z_p.menu_kind_s,""))) {
+              else if (2 == (i = sw_check_i(11,"MENU_" + z_p.menu_kind_s,""))) {
                 step = st_cond_true;
               }
               else if (1 == i) {
@@ -953,7 +953,7 @@ public partial class ii_program_l {
                     for(;i < z_p.count_s_i(z_mt_p.sql_n.s_index_a);i+=3){
                       if (z_p.e2s_b(w_s_n.s, z_p.at_s(z_mt_p.sql_n.s_index_a, i))) {
                         z_p.add_s(s_join_key_my_a,z_p.at_s(z_mt_p.sql_n.s_index_a,i + 2));
-                        z_p.add_s(s_join_key_othor_a,z_p.at_s(z_mt_p.sql_n.s_index_a,i + 2));
+                        z_p.add_s(s_join_key_other_a,z_p.at_s(z_mt_p.sql_n.s_index_a,i + 2));
                       }
                     }
                     if(0 == z_p.count_s_i(s_join_key_my_a)){
@@ -1258,18 +1258,17 @@ public partial class ii_program_l {
                     if (-1 != (pos = z_p.index3s_i(z_p.prog_s_n.s,"?",pos))) {
                       int q_pos = pos;
                       int kind = 0;
-                      int q_start = pos;
-                      if(-1 < (pos=z_p.index3s_i(z_p.prog_s_n.s,"DATA&",q_start))) {
+                      if(-1 < (pos=z_p.index3s_i(z_p.prog_s_n.s,"DATA&",q_pos))) {
                         pos += 5;
                       }
-                      else if (-1 < (pos = z_p.index3s_i(z_p.prog_s_n.s, "SET&", q_start))) {
+                      else if (-1 < (pos = z_p.index3s_i(z_p.prog_s_n.s, "SET&", q_pos))) {
                         pos += 4;
                       }
-                      else if (-1 < (pos = z_p.index3s_i(z_p.prog_s_n.s, "DATA2&", q_start))) {
+                      else if (-1 < (pos = z_p.index3s_i(z_p.prog_s_n.s, "DATA2&", q_pos))) {
                         pos += 6;
                         kind = 2;
                       }
-                      else if(-1 < (pos=z_p.index3s_i(z_p.prog_s_n.s,"SET2&",q_start))) {
+                      else if(-1 < (pos=z_p.index3s_i(z_p.prog_s_n.s,"SET2&",q_pos))) {
                         pos += 5;
                         kind = 2;
                       }

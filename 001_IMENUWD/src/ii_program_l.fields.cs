@@ -4,7 +4,7 @@ using System.Windows.Forms;
 // The fields, constants and constructor of ii_program_l.
 public partial class ii_program_l
 {
-    public readonly int BEGIN_0 = 0, C_0 = 0, C_1 = 1, C_2 = 2, C_3 = 3, C_JUDGE_8 = 8, C_MAX_9 = 9, C_PROGRAM_10 = 10, C_PROGRAM_ERROR_11 = 11, C_PROGRAM_TEST_12 = 12, C_SAME_13 = 13, C_SCROLL_14 = 14, C_SQL_DBO_16 = 16, C_SQL_D_17 = 17, C_SQL_OUT_18 = 18, C_SQL_O_19 = 19, C_SQL_LOGIN_20 = 20, C_SQL_TEST_21 = 21, C_WIDTH_22 = 22, C_HIGH_23 = 23, C_2_KEY_24 = 24, C_1_TABLE_25 = 25, CANCEL_DATA_11 = 11, COLOR_5 = 5, END_3 = 3, FIRST_5 = 5, INPUT_START_12 = 12, JUDGE_6 = 6, KEYBORD_START_14 = 14, KEYBORD_NONE_15 = 15, KEYBORD_17 = 17, MODORI_SECTION_2 = 2, MODORI_STOP_TEST_6 = 6, MODORI_STOP_REAL_8 = 8, NOT_SECTUIN_4 = 4, PASSWORD_1 = 1, PERSON_0 = 0, PROGRAM_SKIP_10 = 10, RE_ENTER_16 = 16, REAL_SKIP_9 = 9, SECTION_1 = 1, SECTION_SKIP_3 = 3, SET_CANCEL_START_13 = 13, SQL_4 = 4, START_0 = 0, STOP_BEFORE_1 = 1, STOP_AFTER_2 = 2, SW_NON_0 = 0, SW_DATA_1 = 1, SW_SET_2 = 2, SW_WORK_3 = 3, SW_START_5 = 5, SW_BEGIN_END_8 = 8, SW_ETC_9 = 9, TEST_SKIP_7 = 7;
+    public readonly int BEGIN_0 = 0, C_0 = 0, C_1 = 1, C_2 = 2, C_3 = 3, C_JUDGE_8 = 8, C_MAX_9 = 9, C_PROGRAM_10 = 10, C_PROGRAM_ERROR_11 = 11, C_PROGRAM_TEST_12 = 12, C_SAME_13 = 13, C_SCROLL_14 = 14, C_SQL_DBO_16 = 16, C_SQL_D_17 = 17, C_SQL_OUT_18 = 18, C_SQL_O_19 = 19, C_SQL_LOGIN_20 = 20, C_SQL_TEST_21 = 21, C_WIDTH_22 = 22, C_HIGH_23 = 23, C_2_KEY_24 = 24, C_1_TABLE_25 = 25, CANCEL_DATA_11 = 11, COLOR_5 = 5, END_3 = 3, FIRST_5 = 5, INPUT_START_12 = 12, JUDGE_6 = 6, KEYBOARD_START_14 = 14, KEYBOARD_NONE_15 = 15, KEYBOARD_17 = 17, MODORI_SECTION_2 = 2, MODORI_STOP_TEST_6 = 6, MODORI_STOP_REAL_8 = 8, NOT_SECTION_4 = 4, PASSWORD_1 = 1, PERSON_0 = 0, PROGRAM_SKIP_10 = 10, RE_ENTER_16 = 16, REAL_SKIP_9 = 9, SECTION_1 = 1, SECTION_SKIP_3 = 3, SET_CANCEL_START_13 = 13, SQL_4 = 4, START_0 = 0, STOP_BEFORE_1 = 1, STOP_AFTER_2 = 2, SW_NON_0 = 0, SW_DATA_1 = 1, SW_SET_2 = 2, SW_WORK_3 = 3, SW_START_5 = 5, SW_BEGIN_END_8 = 8, SW_ETC_9 = 9, TEST_SKIP_7 = 7;
     public readonly string PM_S = "+-";
     public readonly string[] CONTROL_SX = { "0", "1", "2", "3", "4", "5", "6", "7", "JUDGE", "MAX", "PROGRAM", "PROGRAM_ERROR", "PROGRAM_TEST", "SAME", "SCROLL", "15", "SQL_DBO", "SQL_D", "SQL_OUT", "SQL_O", "SQL_LOGIN", "SQL_TEST", "WIDTH", "HIGH", "2_KEY", "1_TABLE" };
     public int[] CONTROL_IX = new int[26];
@@ -56,7 +56,7 @@ public partial class ii_program_l
     public List<string> s_join_alias_my_a = new List<string>();
     public List<string> s_join_alias_other_a = new List<string>();
     public List<string> s_join_key_my_a = new List<string>();
-    public List<string> s_join_key_othor_a = new List<string>();
+    public List<string> s_join_key_other_a = new List<string>();
     public List<string> s_keep_alias_a = new List<string>();
     public List<string> s_keep_table_a = new List<string>();
     public List<string> s_name_a = new List<string>();
@@ -203,7 +203,7 @@ public partial class ii_program_l
 
     // a condition at the head of a program line (fetch_b): "KEY:" of length_ii characters (a REPEAT count's digits, os_c or db_c,
     // lang, NOT, REAL/TEST, INPUT, OUTPUT, MENU_kind): 0 none here, 1 false, 2 true (KEY is s1_si or s2_si; the condition is passed over)
-    public int sw_check_b(int length_ii, string s1_si, string s2_si)
+    public int sw_check_i(int length_ii, string s1_si, string s2_si)
     {
         int p = z_p.prog_n.i;
         if (z_p.length(z_p.prog_s_n.s) <= p + length_ii || ':' != z_p.at_s_c(z_p.prog_s_n.s, p + length_ii)) { return 0; }
@@ -246,7 +246,7 @@ public partial class ii_program_l
         string on_s = "";
         string[] key_sx = z_p.split_sx(join_key_s, ',');
         for (int i = 0; z_p.count_s_i(s_join_key_my_a) > i; i++) {
-            string key_s = i < z_p.count_sx_i(key_sx) && !z_p.e2s_b(z_p.trim_s(key_sx[i]), "") ? z_p.trim_s(key_sx[i]) : z_p.at_s(s_join_key_othor_a, i);
+            string key_s = i < z_p.count_sx_i(key_sx) && !z_p.e2s_b(z_p.trim_s(key_sx[i]), "") ? z_p.trim_s(key_sx[i]) : z_p.at_s(s_join_key_other_a, i);
             on_s += (z_p.e2s_b(on_s, "") ? "" : " AND ") + alias_s + "." + z_p.at_s(s_join_key_my_a, i) + "=" + other_s + "." + key_s;
         }
         if (!z_p.e2s_b(join_on_s, "")) { on_s += (z_p.e2s_b(on_s, "") ? "" : " AND ") + "(" + join_on_s + ")"; }
@@ -255,7 +255,7 @@ public partial class ii_program_l
             : z_p.new_line_s() + (z_p.e2s_b(kind_s, "INNER") ? "" : kind_s + " OUTER") + " JOIN " + join_table_s + " " + alias_s + (z_p.e2s_b(on_s, "") ? "" : " ON " + on_s);
         join_cmd_s = join_key_s = join_on_s = "";
         z_p.clear_s_v(s_join_key_my_a);
-        z_p.clear_s_v(s_join_key_othor_a);
+        z_p.clear_s_v(s_join_key_other_a);
     }
 
     // a table name head (z_mt_p.db_n.db_s): database (main/work, REAL/TEST) + permission + part + INP/OUT

@@ -365,7 +365,7 @@ public partial class ii_program_l
                 if ('N' == data_p.mark2_c || 0 == data_p.length0) continue;
                 string s = now_b && rec_i + 1 == record_cnt ? data_p.data_s : n >= a && z_p.count_s_i(s_sql0_a) > rec_i * n + a - 1 ? z_p.at_s(s_sql0_a, rec_i * n + a - 1) : "";
                 // no START cell (begin2_v): the record under the caret in yellow
-                paint_list_n.add_v(z_p.set_display_s(data_p.type2_c, s), data_p.line + line_i, data_p.column + column_i, data_p.length0, data_p.font_s, data_p.Font_n, caret_b && 0 == start_p.length0 ? z_p.Brush_nx[z_mt_p.YELOW] : data_p.Brush_n);
+                paint_list_n.add_v(z_p.set_display_s(data_p.type2_c, s), data_p.line + line_i, data_p.column + column_i, data_p.length0, data_p.font_s, data_p.Font_n, caret_b && 0 == start_p.length0 ? z_p.Brush_nx[z_mt_p.YELLOW] : data_p.Brush_n);
             }
             if (!caret_b && 0 < start_p.length0) display_v("", start_p.line + line_i, start_p.column + column_i, 1, 'W');
             if (z_p.e2s_b(program_s, "INPUT"))

@@ -238,7 +238,7 @@ readonly public int BLACK     = 4;
 /// <summary>
 /// Text color level (Hilighted)
 /// </summary>
-readonly public int YELOW     = 5;
+readonly public int YELLOW    = 5;
 /// <summary>
 /// Text color level (Error)
 /// </summary>
@@ -258,7 +258,7 @@ readonly public int WHITE;
 /// <summary>
 /// DB Record
 /// </summary>
-public int db_reacord_cnt = 0;
+public int db_record_cnt = 0;
 /// <summary>
 /// DB Colums
 /// </summary>
