@@ -123,8 +123,8 @@ public class ii_data_l
 
     public System.Drawing.Brush set_color_Brush_n(string s_si)
     {
-        int tmp1_i = 0;
-        int tmp2_i = 0;
+        int rgb_cnt_i = 0;
+        int start_i = 0;
         int set_red_i = 255;
         int set_green_i = 255;
         int set_blue_i = 255;
@@ -135,49 +135,49 @@ public class ii_data_l
             {
                 if ('R' == z_p.at_s_c(z_p.upper_s(s_si), cnt_i))
                 {
-                    if (0 != tmp1_i)
+                    if (0 != rgb_cnt_i)
                     {
                         break;
                     }
-                    tmp1_i++;
-                    tmp2_i = cnt_i + 1;
+                    rgb_cnt_i++;
+                    start_i = cnt_i + 1;
                 }
                 else if ('G' == z_p.at_s_c(z_p.upper_s(s_si), cnt_i))
                 {
-                    if (1 != tmp1_i)
+                    if (1 != rgb_cnt_i)
                     {
                         break;
                     }
-                    set_red_i = z_p.to_int1s_i(z_p.substring3_s(s_si, tmp2_i, cnt_i - tmp2_i));
+                    set_red_i = z_p.to_int1s_i(z_p.substring3_s(s_si, start_i, cnt_i - start_i));
                     if (255 < set_red_i)
                     {
                         set_red_i = 255;
                     }
-                    tmp1_i++;
-                    tmp2_i = cnt_i + 1;
+                    rgb_cnt_i++;
+                    start_i = cnt_i + 1;
                 }
                 else if ('B' == z_p.at_s_c(z_p.upper_s(s_si), cnt_i))
                 {
-                    if (2 != tmp1_i)
+                    if (2 != rgb_cnt_i)
                     {
                         break;
                     }
-                    set_green_i = z_p.to_int1s_i(z_p.substring3_s(s_si, tmp2_i, cnt_i - tmp2_i));
+                    set_green_i = z_p.to_int1s_i(z_p.substring3_s(s_si, start_i, cnt_i - start_i));
                     if (255 < set_green_i)
                     {
                         set_green_i = 255;
                     }
-                    tmp1_i++;
-                    tmp2_i = cnt_i + 1;
+                    rgb_cnt_i++;
+                    start_i = cnt_i + 1;
                 }
                 else if ('0' > z_p.at_s_c(s_si, cnt_i) || '9' < z_p.at_s_c(s_si, cnt_i))
                 {
                     break;
                 }
             }
-            if (cnt_i == z_p.length(s_si) && 3 == tmp1_i)
+            if (cnt_i == z_p.length(s_si) && 3 == rgb_cnt_i)
             {
-                set_blue_i = z_p.to_int1s_i(z_p.substring3_s(s_si, tmp2_i, cnt_i - tmp2_i));
+                set_blue_i = z_p.to_int1s_i(z_p.substring3_s(s_si, start_i, cnt_i - start_i));
                 if (255 < set_blue_i)
                 {
                     set_blue_i = 255;
@@ -202,8 +202,7 @@ public class ii_data_l
     public bool compare_save_b(string s_si)
     {
         ii_zz_l zz_p = new ii_zz_l();
-        int cnt_i = z_p.compare(zz_p, s_si, z_p.at_s_c(type1_s, 0),0, 1, 0, data_save_s);
-        if (cnt_i == 0)
+        if (0 == z_p.compare(zz_p, s_si, z_p.at_s_c(type1_s, 0),0, 1, 0, data_save_s))
         {
             return true;
         }

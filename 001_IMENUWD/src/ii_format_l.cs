@@ -26,7 +26,7 @@ public class ii_format_l
         int prev_line;
         int prev_column;
         int entry_edit_x;
-        int entry_edit_y;
+        int title_x;
         int filler;
         bool sw_resize = false;
         string s;
@@ -536,21 +536,21 @@ public class ii_format_l
                                 scroll_x = "";
                             }
                             line_occurs2 = line_occurs1;
-                            entry_edit_y = entry_edit_x;
+                            title_x = entry_edit_x;
                             entry_edit_x += len;
                             if (z_p.X_MAX < entry_edit_x)
                             {
                                 line_occurs1++;
                                 entry_edit_x = 1;
                                 line_occurs2 = line_occurs1;
-                                entry_edit_y = entry_edit_x;
+                                title_x = entry_edit_x;
                                 entry_edit_x += len;
                             }
                             if (z_p.X_MAX < entry_edit_x + da_p.length0 + 2)
                             {
                                 if (z_p.X_MAX > len + da_p.length0 + 2)
                                 {
-                                    entry_edit_y = 1;
+                                    title_x = 1;
                                     entry_edit_x = 1 + len;
                                     line_occurs2 = line_occurs1 + 1;
                                 }
@@ -571,7 +571,7 @@ public class ii_format_l
                             if (1 == scroll1 && ! z_p.e2s_b(scroll_x, ""))
                             {
                                 z_mt_p.program_p.paint_list_n.add_v(scroll_x, range_start + line_occurs2,
-                                     entry_edit_y, len + 1,
+                                     title_x, len + 1,
                                      z_p.font_s, z_p.Font_n, z_p.Brush_nx[z_mt_p.BACKCOLOR]);
                             }
                         }

@@ -48,8 +48,8 @@ public class ii_keyboard_l
 	}
 
 	// the caret to a position (0: the left end)
-	public void caret_v(int sw_ii) {
-		caret_i = System.Math.Max(0, System.Math.Min(sw_ii, z_p.length(buffer_s)));
+	public void caret_v(int caret_ii) {
+		caret_i = System.Math.Max(0, System.Math.Min(caret_ii, z_p.length(buffer_s)));
 		display_v();
 	}
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-// The candidate list of a field (MT1 listbox_n): holds the IMENUWD.ii_listbox2_l ListBox.
+// The candidate list of a field (ii_z_mt_l.listbox_n): holds the IMENUWD.ii_listbox2_l ListBox.
 public class ii_listbox_l
 {
 	ii_z_l z_p;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// The stack of running programs (MT program_list_n): the last one is z_mt_p.program_p.
+// The stack of running programs (ii_z_mt_l.program_list_n): the last one is z_mt_p.program_p.
 public class ii_program_list_l
 {
 	ii_z_l z_p;

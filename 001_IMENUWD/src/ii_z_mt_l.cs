@@ -317,8 +317,8 @@ public void window_point_v ( )
 	try
 	{
 		ret_p = imenu_p.DesktopLocation;
-	} catch ( Exception e )
-	{ _ = e;
+	} catch ( Exception )
+	{
 		ret_p = new Point( 0, 0 );
 	}
 
@@ -340,18 +340,17 @@ public int y_desktop_size ( )
 	return System.Windows.Forms.SystemInformation.PrimaryMonitorMaximizedWindowSize.Height;
 }
 // --------------------
-public bool text_renderer_b ( Graphics Graphics_ni, string s_si, int x_ii, int y_ii, Font Font_ni, Color Color_Color_ni, Brush Brush_ni, float left_fi, float top_fi, int len_ii )
+public bool text_renderer_b ( Graphics Graphics_ni, string s_si, int x_ii, int y_ii, Font Font_ni, Color Color_ni, Brush Brush_ni, float left_fi, float top_fi, int len_ii )
 {
-	return text_renderer_b( Graphics_ni, 0, s_si, x_ii, y_ii, Font_ni, Color_Color_ni, Brush_ni, left_fi, top_fi, len_ii, z_p.lang_x_width, z_p.lang_y_high );
+	return text_renderer_b( Graphics_ni, 0, s_si, x_ii, y_ii, Font_ni, Color_ni, Brush_ni, left_fi, top_fi, len_ii, z_p.lang_x_width, z_p.lang_y_high );
 }
 // -------------------------------
-public bool text_renderer_b ( Graphics Graphics_ni, int printer_ii, string s_si, int x_ii, int y_ii, Font Font_ni, Color Color_Color_ni, Brush Brush_ni, float left_fi, float top_fi, int len_ii, int xx_ii, int yy_ii )
+public bool text_renderer_b ( Graphics Graphics_ni, int printer_ii, string s_si, int x_ii, int y_ii, Font Font_ni, Color Color_ni, Brush Brush_ni, float left_fi, float top_fi, int len_ii, int xx_ii, int yy_ii )
 {
 	float	x_left_fi;
 	float	y_top_fi;
-	float	text_y_top_fi;
-	float	ax_len_fi;
-	float	ay_len_fi;
+	float	fill_x_left_fi;
+	float	fill_x_len_fi;
 	string	text_s;
 	int		form_length_i;
 	bool	ok_b = true;
@@ -359,21 +358,20 @@ public bool text_renderer_b ( Graphics Graphics_ni, int printer_ii, string s_si,
 
 	x_left_fi      = ( x_ii - 1 ) * xx_ii + left_fi;
 	y_top_fi       = ( y_ii - 1 ) * yy_ii + top_fi;
-	text_y_top_fi  = y_top_fi;
 
 	form_length_i = z_p.form_length( s_si );
 
 	if ( 0 == len_ii )
 	{
-		ax_len_fi = xx_ii * ( x_ii - 1 ) + xx_ii / 2 - 2 + left_fi;
-		ay_len_fi = xx_ii * ( 0 == form_length_i ? 1 : form_length_i );
+		fill_x_left_fi = xx_ii * ( x_ii - 1 ) + xx_ii / 2 - 2 + left_fi;
+		fill_x_len_fi = xx_ii * ( 0 == form_length_i ? 1 : form_length_i );
 	} else
 	{
-		ax_len_fi = xx_ii * ( x_ii - 1 ) - 1 + left_fi;
-		ay_len_fi = xx_ii * ( len_ii + 1 ) - 1;
+		fill_x_left_fi = xx_ii * ( x_ii - 1 ) - 1 + left_fi;
+		fill_x_len_fi = xx_ii * ( len_ii + 1 ) - 1;
 	}
 
-	fill_rect_geta_v( Graphics_ni, Brush_ni, ax_len_fi, y_top_fi, ay_len_fi, yy_ii - 1 );
+	fill_rect_geta_v( Graphics_ni, Brush_ni, fill_x_left_fi, y_top_fi, fill_x_len_fi, yy_ii - 1 );
 
 	if ( z_p.e2s_b( s_si, "" ) ) return true;
 
@@ -398,10 +396,10 @@ public bool text_renderer_b ( Graphics Graphics_ni, int printer_ii, string s_si,
 
 		if ( 0 == printer_ii ) // screen
 		{
-			ok_b = text_renderer2_b( Graphics_ni, text_s, x_left_fi + x_offset_i, text_y_top_fi, Font_ni, Color_Color_ni );
+			ok_b = text_renderer2_b( Graphics_ni, text_s, x_left_fi + x_offset_i, y_top_fi, Font_ni, Color_ni );
 		} else
 		{
-			draw_string_geta_v( Graphics_ni, text_s, Font_ni, Brushes.Black, x_left_fi + x_offset_i, text_y_top_fi );
+			draw_string_geta_v( Graphics_ni, text_s, Font_ni, Brushes.Black, x_left_fi + x_offset_i, y_top_fi );
 		}
 
 		x_left_fi += xx_ii * form_length_i;
@@ -413,23 +411,22 @@ public bool text_renderer_b ( Graphics Graphics_ni, int printer_ii, string s_si,
 	return ok_b;
 }
 // ------------------------------------
-public bool text_renderer2_b ( System.Drawing.Graphics Graphics_ni, string s_si, float x_left_text_fi, float y_top_text_fi, Font Font_ni, Color Color_Color_ni )
+public bool text_renderer2_b ( System.Drawing.Graphics Graphics_ni, string s_si, float x_left_text_fi, float y_top_text_fi, Font Font_ni, Color Color_ni )
 {
 	try
 	{
 		if ( 'W' != z_p.os_c )
 		{
-			System.Drawing.Brush Brush_n = System.Drawing.Color.Black == Color_Color_ni ? System.Drawing.Brushes.Black : System.Drawing.Brushes.White;
+			System.Drawing.Brush Brush_n = System.Drawing.Color.Black == Color_ni ? System.Drawing.Brushes.Black : System.Drawing.Brushes.White;
 
 			Graphics_ni.DrawString( s_si, Font_ni, Brush_n, x_left_text_fi + z_p.lang_x_offset, y_top_text_fi + z_p.lang_y_offset, StringFormat_n );
 		} else
 		{
-			TextRenderer.DrawText( Graphics_ni, s_si, Font_ni, new Point( ( int ) x_left_text_fi + z_p.lang_x_offset, ( int ) ( y_top_text_fi + z_p.lang_y_offset ) ), Color_Color_ni, TextFormatFlags.NoPrefix );
+			TextRenderer.DrawText( Graphics_ni, s_si, Font_ni, new Point( ( int ) x_left_text_fi + z_p.lang_x_offset, ( int ) ( y_top_text_fi + z_p.lang_y_offset ) ), Color_ni, TextFormatFlags.NoPrefix );
 		}
 		return true;
-	} catch ( Exception ee )
+	} catch ( Exception )
 	{
-		_ = ee;
 		return false;
 	}
 }
@@ -444,9 +441,8 @@ public void draw_string_geta_v ( Graphics Graphics_ni, string s_si, Font Font_ni
 	try
 	{
 		Graphics_ni.DrawString( s_si, Font_ni, Brush_ni, x_left_fi + z_p.lang_x_offset, y_left_fi + z_p.lang_y_offset, StringFormat_n );
-	} catch ( Exception e )
+	} catch ( Exception )
 	{
-		_ = e;
 	}
 }
 // -------------
@@ -641,9 +637,8 @@ public void title_bar_v ( )
 	try
 	{
 		imenu_p.Text = text_s;
-	} catch ( Exception e )
+	} catch ( Exception )
 	{
-		_ = e;
 	}
 }
 // ----------------
@@ -1330,7 +1325,7 @@ public string sql_data_s ( ii_data_l data_ni, string s_si )
 	if ( z_p.e2s_b( s_si, "" ) && z_p.e4s_b( data_ni.type1_s, "+", "-", "F" ) )
 	{
 		left_s = "";
-		if ( z_p.e2s_b( data_ni.data_s, "" ) ) right_s = "0"; // NUMBER ERROR PREVENTION NUMBER ERROR PREVENTION 数値エラー防止
+		if ( z_p.e2s_b( data_ni.data_s, "" ) ) right_s = "0"; // NUMBER ERROR PREVENTION 数値エラー防止
 
 		// BLANK DATA TO 0
 		// BLANKデータを0に変える
@@ -1381,9 +1376,8 @@ public string sql_permission_s ( )
 	try
 	{
 	return program_p.sql_permission_s;
-	} catch( Exception e )
+	} catch( Exception )
 	{
-		_ = e;
 		return "ZZZZ";
 	}
 }
