@@ -220,7 +220,7 @@ public partial class ii_section_l
 	{
 		z_p.t_v(z_p.SE, "program(");
 		string sql_cancel_0_s = z_p.e2s_b(opt5_si, "") ? "" : (z_p.e2s_b(opt4_si, "") ? " WHERE" : " AND") + z_p.DUMMY_S + " (" + opt5_si + ") ";
-		string _;
+		string sql_s;
 		string s_sep_s = "";
 		int c = 3;
 		bool program2_addcancel_b = true;
@@ -228,13 +228,13 @@ public partial class ii_section_l
 			program2_addcancel_b = false;
 		}
 		z_mt_p.program_p.sql_cnt_ix[c] = 0;
-		_ = "SELECT " + ('0' == z_p.at_s_c(opt1_si, 0) && (!z_p.e2s_b(z_p.trim_s(z_p.at_s(s_work_data_a, 0)), "") || 1 != z_p.count_s_i(s_work_data_a)) ? sql_data_s("", ",", s_work_data_a) : (program2_addcancel_b ? "Z_CANCEL" : "' '")) + " FROM " + opt3_si + " "
+		sql_s = "SELECT " + ('0' == z_p.at_s_c(opt1_si, 0) && (!z_p.e2s_b(z_p.trim_s(z_p.at_s(s_work_data_a, 0)), "") || 1 != z_p.count_s_i(s_work_data_a)) ? sql_data_s("", ",", s_work_data_a) : (program2_addcancel_b ? "Z_CANCEL" : "' '")) + " FROM " + opt3_si + " "
 		+ (sw_0_program_b ? "" : z_mt_p.db_n.lock1_s)
 		+ (z_p.e2s_b(opt4_si, "") ? "" : sql_data_s(" WHERE ", " AND ", s_work_key_a, "=", s_key_a))
 		+ sql_cancel_0_s 
 		+ ((('0' == z_p.at_s_c(opt1_si, 0) || sw_p_program_b) & program2_addcancel_b ? (z_p.e2s_b(opt4_si, "") && z_p.e2s_b(opt5_si, "") ? " WHERE" : " AND") + z_p.DUMMY_S + " Z_CANCEL=' '" : ""))
 		+ (sw_0_program_b ? "" : z_mt_p.db_n.lock2_s);
-		if (z_mt_p.sql_n.sql_usr2(_, usr_s) != 0) { return 1; }
+		if (z_mt_p.sql_n.sql_usr2(sql_s, usr_s) != 0) { return 1; }
 		z_mt_p.program_p.sql_record_cnt_ix[c] = z_p.db_record_cnt;
 		if ('0' == z_p.at_s_c(opt1_si, 0)) {
 			if (z_p.e2s_b(z_p.trim_s(z_p.at_s(s_work_data_a, 0)), "") && 1 == z_p.count_s_i(s_work_data_a)) { return 0; }
@@ -268,27 +268,27 @@ public partial class ii_section_l
 			}
 		}
 		if ('1' == z_p.at_s_c(opt1_si, 0)) {
-			if (program2_addcancel_b) { _ = "UPDATE " + opt3_si + " SET " + z_mt_p.z_update_s("CANCEL", "", "") + sql_data_s(" WHERE ", " AND ", s_work_key_a, "=", s_key_a) + sql_cancel_0_s + " AND Z_CANCEL=' '"; }
-			else { _ = "DELETE FROM " + opt3_si + sql_data_s(" WHERE ", " AND ", s_work_key_a, "=", s_key_a) + sql_cancel_0_s; }
+			if (program2_addcancel_b) { sql_s = "UPDATE " + opt3_si + " SET " + z_mt_p.z_update_s("CANCEL", "", "") + sql_data_s(" WHERE ", " AND ", s_work_key_a, "=", s_key_a) + sql_cancel_0_s + " AND Z_CANCEL=' '"; }
+			else { sql_s = "DELETE FROM " + opt3_si + sql_data_s(" WHERE ", " AND ", s_work_key_a, "=", s_key_a) + sql_cancel_0_s; }
 		}
 		else {
 			if (z_p.db_record_cnt == 0 && ('2' == z_p.at_s_c(opt1_si, 0) || '3' == z_p.at_s_c(opt1_si, 0) && sw_e_program_b)) {
-				_ = "INSERT INTO " + opt3_si + sql_insert_s(program2_addcancel_b);
+				sql_s = "INSERT INTO " + opt3_si + sql_insert_s(program2_addcancel_b);
 			}
 			else if (sw_data_b || 0 < z_p.db_record_cnt && !z_p.e2s_b(z_p.at_s(z_mt_p.sql_n.s_sql_a, 0), "")) {
-				_ = "UPDATE " + opt3_si + " SET ";
+				sql_s = "UPDATE " + opt3_si + " SET ";
 				if (program2_addcancel_b) {
-					_ += z_mt_p.z_update_s("ADD_CHANGE_PROGRAM", "", "");
+					sql_s += z_mt_p.z_update_s("ADD_CHANGE_PROGRAM", "", "");
 					s_sep_s = ",";
 				}
-				_ = _ + ((sw_data_b ? sql_data_s(s_sep_s, ",", s_work_data_a, "=", s_data_a) : ""))
+				sql_s = sql_s + ((sw_data_b ? sql_data_s(s_sep_s, ",", s_work_data_a, "=", s_data_a) : ""))
 				+ sql_data_s(" WHERE ", " AND ", s_work_key_a, "=", s_key_a) + sql_cancel_0_s
 				+ ((('3' == z_p.at_s_c(opt1_si, 0) && sw_p_program_b) & program2_addcancel_b ? " AND Z_CANCEL=' '" : ""))
 				+ ((sw_data_b ? sql_data_s(" AND(", " OR ", s_work_data_a, "<>", s_data_a) + (program2_addcancel_b ? " OR Z_CANCEL<>' '" : "") + ")" : ""));
 			}
 			else { return 0; }
 		}
-		int RC = z_mt_p.sql_n.sql_usr2(_, usr_s);
+		int RC = z_mt_p.sql_n.sql_usr2(sql_s, usr_s);
 		if (RC == 0) { z_mt_p.program_p.sql_record_cnt_ix[c] = z_p.db_affected_cnt; }
 		return RC;
 	}
@@ -332,17 +332,17 @@ public partial class ii_section_l
 	string sql_data_s(string sep1_si, string sep2_si, List<string> s_name_ai, string pat_si, List<string> s_data_ai)
 	{ z_p.t_v(z_p.SE, "sql_data_s(1");
 		int i;
-		string _ = "";
-		for (i = 0; i < z_p.count_s_i(s_name_ai); i++) { _ = _ + ((i == 0 ? sep1_si : sep2_si)) + z_p.dot_string_s(z_p.at_s(s_name_ai, i)) + pat_si + z_p.at_s(s_data_ai, i); }
-		return _;
+		string sql_s = "";
+		for (i = 0; i < z_p.count_s_i(s_name_ai); i++) { sql_s = sql_s + ((i == 0 ? sep1_si : sep2_si)) + z_p.dot_string_s(z_p.at_s(s_name_ai, i)) + pat_si + z_p.at_s(s_data_ai, i); }
+		return sql_s;
 	}
 
 	string sql_data_s(string sep1_si, string sep2_si, List<string> s_name_ai)
 	{ z_p.t_v(z_p.SE, "sql_data_s(2");
 		int i;
-		string _ = "";
-		for (i = 0; i < z_p.count_s_i(s_name_ai); i++) { _ = _ + (i == 0 ? sep1_si : sep2_si) + z_p.dot_string_s(z_p.at_s(s_name_ai, i)); }
-		return _;
+		string sql_s = "";
+		for (i = 0; i < z_p.count_s_i(s_name_ai); i++) { sql_s = sql_s + (i == 0 ? sep1_si : sep2_si) + z_p.dot_string_s(z_p.at_s(s_name_ai, i)); }
+		return sql_s;
 	}
 
 	public bool edit_left_b(string s_si) { return edit_e_left_b(s_si, edit_s); }

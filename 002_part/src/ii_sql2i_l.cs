@@ -28,7 +28,7 @@ public class ii_sql2i_l
 	private string exception_s = "";
 	private string sql_trace_s = "";
 
-	IBM.Data.DB2.Core.DB2Connection ConnectionDb2DB2_n;
+	IBM.Data.DB2.Core.DB2Connection ConnectionDb2_n;
 
 	IBM.Data.DB2.Core.DB2Command CommandDb2_n;
 
@@ -45,7 +45,7 @@ public class ii_sql2i_l
 		sql2_z_mt_p = z_mt_ni;
 		sql2_write_n = new ii_write_l( sql2_z_p );
 
-		ConnectionDb2DB2_n = new IBM.Data.DB2.Core.DB2Connection();
+		ConnectionDb2_n = new IBM.Data.DB2.Core.DB2Connection();
 		if( SQL2_OFF_0 != sql2_sw_sql ) 
 		{	this.close_v( sql2_z_p.COMMIT);
 		}
@@ -114,13 +114,13 @@ public class ii_sql2i_l
 			{	connection_s = connection_s + "User ID=" + sql2_user_id_s + ";Password=" + sql2_z_mt_p.sql_char_s( passwd_si ) + ";";
 
 				exception_s = "ConnectionString";
-				ConnectionDb2DB2_n.ConnectionString = connection_s;
+				ConnectionDb2_n.ConnectionString = connection_s;
 				exception_s = "Open()";
-				ConnectionDb2DB2_n.Open();
+				ConnectionDb2_n.Open();
 				sql2_sw_sql = SQL2_ON_1;
 
 				exception_s = "CreateComand()";
-				CommandDb2_n = ConnectionDb2DB2_n.CreateCommand();
+				CommandDb2_n = ConnectionDb2_n.CreateCommand();
 				CommandDb2_n.CommandTimeout = sql2_z_p.timeout_sql;
 			}
 
@@ -144,7 +144,7 @@ public class ii_sql2i_l
 				{	if( sql2_sw_transaction == 0 )
 					{	sql2_z_mt_p.trace_v( 0, ":#####(BEGIN TRANSACTION)#####:" );
 						exception_s = "BeginTransaction()";
-						TransactionDb2_n = ConnectionDb2DB2_n.BeginTransaction();
+						TransactionDb2_n = ConnectionDb2_n.BeginTransaction();
 						CommandDb2_n.Transaction = TransactionDb2_n;
 						sql2_sw_transaction = 1;
 					}
@@ -171,7 +171,7 @@ public class ii_sql2i_l
 			sql2_z_p.sql_old_s = sql2_z_p.sql_s;
 			sql2_z_p.sql_s = sql_si;
 			CommandDb2_n.CommandText = sql_si + ( sql2_z_p.e2s_b( login_si, "") ? "" : sql2_z_mt_p.password_s( login_si) + add_si);
-			CommandDb2_n.Connection = ConnectionDb2DB2_n;
+			CommandDb2_n.Connection = ConnectionDb2_n;
 
 			exception_s = "ExecuteReader()";
 			DataReaderDb2_n = CommandDb2_n.ExecuteReader();
@@ -363,7 +363,7 @@ public class ii_sql2i_l
 		if( SQL2_OFF_0 != sql2_sw_sql)
 		{	// mtk 3.53 get_import_directory対応
 			try
-			{	ConnectionDb2DB2_n.Close();
+			{	ConnectionDb2_n.Close();
 			}
 			#pragma warning disable CS0168
 			catch( System.Exception e )

@@ -122,13 +122,13 @@ public class ii_sql2o_l {
                 int I_1 = 0; int I_2 = 1; int I_3 = 2;      //phase1:=0<--phase2:=1<-->phase3:=2
                 int phase_i = I_1;
                 sql2_z_p.db_column_cnt = 0;
-                int t_columne_cnt_i = 0;
+                int t_column_cnt_i = 0;
                 for(;;) {   //bof_sw
                     if( I_1 >= phase_i ) {
                         sql2_z_p.db_column_cnt = DataReader_n.FieldCount;
-                        if( 0 == t_columne_cnt_i ) { t_columne_cnt_i = sql2_z_p.db_column_cnt; }
-                        else if( t_columne_cnt_i != sql2_z_p.db_column_cnt ) {
-                            sql2_z_p.err_s = "column count error (" + sql2_z_p.to_i_s(t_columne_cnt_i) + "!=" + sql2_z_p.to_i_s(sql2_z_p.db_column_cnt) + ")";
+                        if( 0 == t_column_cnt_i ) { t_column_cnt_i = sql2_z_p.db_column_cnt; }
+                        else if( t_column_cnt_i != sql2_z_p.db_column_cnt ) {
+                            sql2_z_p.err_s = "column count error (" + sql2_z_p.to_i_s(t_column_cnt_i) + "!=" + sql2_z_p.to_i_s(sql2_z_p.db_column_cnt) + ")";
                             return error(sql_si);
                         }
                         exception_s = "getGetName(...)";

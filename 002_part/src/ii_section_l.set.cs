@@ -733,7 +733,7 @@ for(;;)
 			else
 			if(z_p.e2s_b(ww_s,"_ESC")) 
 				{
-				z_mt_p.program_p.sw_esc_b = z_p.e2s_b(w2_s_n.s,"1") ? true : false;
+				z_mt_p.program_p.sw_esc_b = z_p.e2s_b(w2_s_n.s,"1");
 				w3_s_n.s = w2_s_n.s;
 				}
 			else
@@ -760,7 +760,7 @@ for(;;)
 			else
 			if(z_p.e2s_b(ww_s,"_RETURN_SQL")) 
 				{
-				z_p.sw_return_sql = z_p.e2s_b(w2_s_n.s,"1") != false ? 2 : 0;
+				z_p.sw_return_sql = z_p.e2s_b(w2_s_n.s,"1") ? 2 : 0;
 				w3_s_n.s = w2_s_n.s;
 				}
 			else
