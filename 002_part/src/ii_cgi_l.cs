@@ -89,20 +89,20 @@ public class ii_cgi_l
                 goto ERROR;
             }
             string parameter = "";
-            string sm2 = cgi_z_p.environment_s("REQUEST_METHOD");      // GET/POST
-            if (null == sm2) sm2 = "";
-            if (cgi_z_p.e2s_b(sm2, "GET"))     //GET
+            string request_method = cgi_z_p.environment_s("REQUEST_METHOD");      // GET/POST
+            if (null == request_method) request_method = "";
+            if (cgi_z_p.e2s_b(request_method, "GET"))     //GET
             {
                 parameter = cgi_z_p.environment_s("QUERY_STRING");
                 if (null == parameter) parameter = "";
             }
             else    // POST
             {
-                string sm3 = cgi_z_p.environment_s("CONTENT_LENGTH");
-                if (null == sm3) sm3 = "";
-                if (!cgi_z_p.e2s_b(sm3, ""))
+                string content_length = cgi_z_p.environment_s("CONTENT_LENGTH");
+                if (null == content_length) content_length = "";
+                if (!cgi_z_p.e2s_b(content_length, ""))
                 {
-                    int length = cgi_z_p.to_int1s_i(sm3);
+                    int length = cgi_z_p.to_int1s_i(content_length);
                     try
                     {
                         for (i = 0; i < length; i++)

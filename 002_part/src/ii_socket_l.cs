@@ -45,8 +45,8 @@ public class ii_socket_l
             }
           }
         }
-        catch(Exception Exception_xi)
-        { z_p.err_s=z_p.err_s+"("+computer_name_s+")"+z_p.message_s(Exception_xi);
+        catch(Exception Exception_ni)
+        { z_p.err_s=z_p.err_s+"("+computer_name_s+")"+z_p.message_s(Exception_ni);
           err_xi=1;
           state_i=loop_goto2_xi;
           continue;
@@ -72,8 +72,8 @@ public class ii_socket_l
         try
         { Socket_xl.Send(return_data_xal,return_data_xal.Length,System.Net.Sockets.SocketFlags.None);
         }
-        catch(Exception Exception_xi)
-        { z_p.err_s=z_p.err_s+"("+computer_name_s+")"+z_p.message_s(Exception_xi);
+        catch(Exception Exception_ni)
+        { z_p.err_s=z_p.err_s+"("+computer_name_s+")"+z_p.message_s(Exception_ni);
           err_xi=1;
           state_i=loop_goto1_xi;
           continue;
@@ -168,7 +168,7 @@ public class ii_socket_l
     int    Read_xi;
     int    err_xi=0;
     int    File_no_xi=1;
-    bool   debug_sw=false;
+    bool   Deletefile_b=false;
     while(0 == err_xi)
     { try
       { Length_xi=Read_xi=Socket_ni.Receive(return_data_xal,1024+2,System.Net.Sockets.SocketFlags.None);
@@ -202,7 +202,7 @@ public class ii_socket_l
           err_xi=-1;
           break;
         }
-        debug_sw=true;
+        Deletefile_b=true;
       }
       if(1 >= Length_xi)
       { break;
@@ -231,7 +231,7 @@ public class ii_socket_l
       if(null != FileStream_xl)
       { FileStream_xl.Close();
       }
-      if((0 != err_xi) && debug_sw)
+      if((0 != err_xi) && Deletefile_b)
       { z_p.delete_file_b(file_si,"");
       }
     }

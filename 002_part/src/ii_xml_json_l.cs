@@ -11,7 +11,7 @@ public class ii_xml_json_l {
     private int xml_json_cnt = 0;
     private int xml_json_begin = 0;
     private int psw = 0;
-    private int skip_qute = 0; private int sw_quote = 0; private int level = 0;
+    private int skip_quote = 0; private int sw_quote = 0; private int level = 0;
     public List<string> s_xml_json_data_a = new List<string>();
     public List<int> i_xml_json_sw_a = new List<int>();
     public List<string> s_xml_json_name_a = new List<string>();
@@ -145,13 +145,13 @@ public class ii_xml_json_l {
                     if (sw_quote == 0 && ' ' == c_c) {
                         continue;
                     } else {
-                        if (1 == skip_qute) {
-                            skip_qute = 0;
+                        if (1 == skip_quote) {
+                            skip_quote = 0;
                         } else if ('"' == c_c) {
                             sw_quote = 0 == sw_quote ? 1 : 0;
                         }
                         if ('\\' == c_c) {
-                            skip_qute = 1;
+                            skip_quote = 1;
                         }
 
                         if (0 == sw_quote) {
@@ -212,7 +212,7 @@ public class ii_xml_json_l {
                 }
             }
         }
-        vml_json_v();
+        xml_json_v();
         return 0;
     }
     private bool key_end_b() {
@@ -268,7 +268,7 @@ public class ii_xml_json_l {
             } else {
                 z_p.set_s_v(s_xml_json_data_a, name_cnt_ii, value_s);
                 z_p.set_i_v(i_xml_json_sw_a, name_cnt_ii, 1);
-                vml_json_v();
+                xml_json_v();
                 if (1 == xml_json) {
                     for (int i = 0; (i < z_p.count_i_i(i_xml_json_sw_a)); i++) {
                         z_p.set_i_v(i_xml_json_sw_a, i, 0);
@@ -279,7 +279,7 @@ public class ii_xml_json_l {
         value_s = "";
         return 1 == xml_json;
     }
-    private void vml_json_v() {
+    private void xml_json_v() {
         int d1 = 0;
         int d2 = 0;
         for (int i = 0; (i < z_p.count_i_i(i_xml_json_sw_a)); i++) {

@@ -617,43 +617,43 @@ public partial class ii_z_l {
 	}
 	public byte add_b(System.Collections.Generic.List<byte> b_ai,byte n_i) {
 		b_ai.Add(n_i);
-		return (byte)(b_ai[(b_ai.Count)-1]);
+		return b_ai[(b_ai.Count)-1];
 	}
 	public char add_c(System.Collections.Generic.List<char> c_ai,char n_i) {
 		c_ai.Add(n_i);
-		return (char)(c_ai[(c_ai.Count)-1]);
+		return c_ai[(c_ai.Count)-1];
 	}
 	public float add_f(System.Collections.Generic.List<float> f_ai,float n_i) {
 		f_ai.Add(n_i);
-		return (float)(f_ai[(f_ai.Count)-1]);
+		return f_ai[(f_ai.Count)-1];
 	}
 	public int add_i(System.Collections.Generic.List<int> i_ai,int n_i) {
 		i_ai.Add(n_i);
-		return (int)(i_ai[(i_ai.Count)-1]);
+		return i_ai[(i_ai.Count)-1];
 	}
 	public ii_data_l add_da(System.Collections.Generic.List<ii_data_l> da_ai,ii_data_l n_i) {
 		da_ai.Add(n_i);
-		return (ii_data_l)(da_ai[(da_ai.Count)-1]);
+		return da_ai[(da_ai.Count)-1];
 	}
 	public ii_program_l add_pr(System.Collections.Generic.List<ii_program_l> pr_ai,ii_program_l n_i) {
 		pr_ai.Add(n_i);
-		return (ii_program_l)(pr_ai[(pr_ai.Count)-1]);
+		return pr_ai[(pr_ai.Count)-1];
 	}
 	public ii_xml_json_l add_xm(System.Collections.Generic.List<ii_xml_json_l> xm_ai,ii_xml_json_l n_i) {
 		xm_ai.Add(n_i);
-		return (ii_xml_json_l)(xm_ai[(xm_ai.Count)-1]);
+		return xm_ai[(xm_ai.Count)-1];
 	}
 	public string add_s(System.Collections.Generic.List<string> s_ai,string n_i) {
 		s_ai.Add(n_i);
-		return (string)(s_ai[(s_ai.Count)-1]);
+		return s_ai[(s_ai.Count)-1];
 	}
 	public ii_read_l add_re(System.Collections.Generic.List<ii_read_l> re_ai,ii_read_l n_i) {
 		re_ai.Add(n_i);
-		return (ii_read_l)(re_ai[(re_ai.Count)-1]);
+		return re_ai[(re_ai.Count)-1];
 	}
 	public ii_write_l add_wr(System.Collections.Generic.List<ii_write_l> wr_ai,ii_write_l n_i) {
 		wr_ai.Add(n_i);
-		return (ii_write_l)(wr_ai[(wr_ai.Count)-1]);
+		return wr_ai[(wr_ai.Count)-1];
 	}
 	public void clear_b_v(System.Collections.Generic.List<byte> b_ai) {
 		b_ai.Clear();
@@ -1190,9 +1190,9 @@ public partial class ii_z_l {
 			return 9;
 		}
 		if('F'==type_ci) {
-			double n1_l = to_double_o(s1_si,'-',(double)(0),1);
+			double n1_l = to_double_o(s1_si,'-',0,1);
 			if(return_b) {
-				double n2_l = to_double_o(s2_si,'-',(double)(0),1);
+				double n2_l = to_double_o(s2_si,'-',0,1);
 				if(return_b) {
 					if(n1_l==n2_l) {
 						s_ni.s="=";
@@ -1301,142 +1301,142 @@ public partial class ii_z_l {
 		return s_si;
 	}
 	public string date_good_s(string s_si,int sw) {
-		char[] yyyymmdd_channel_l = new char[8];
+		char[] yyyymmdd_cx_l = new char[8];
 		int i_l=0;
 		int year_l=0;
 		for(;i_l<8;i_l++) {
-			yyyymmdd_channel_l[i_l] = '0';
+			yyyymmdd_cx_l[i_l] = '0';
 		}
 		for(i_l=0;8>i_l && length(s_si)>i_l;i_l++) {
 			if('0'<=at_s_c(s_si,i_l) && '9'>=at_s_c(s_si,i_l)) {
-				yyyymmdd_channel_l[i_l] = at_s_c(s_si,i_l);
+				yyyymmdd_cx_l[i_l] = at_s_c(s_si,i_l);
 			}
 		}
-		if('0'==yyyymmdd_channel_l[0] && '0'==yyyymmdd_channel_l[1] && '0'==yyyymmdd_channel_l[2] && '0'==yyyymmdd_channel_l[3]) {
-			yyyymmdd_channel_l[3] = '1';
+		if('0'==yyyymmdd_cx_l[0] && '0'==yyyymmdd_cx_l[1] && '0'==yyyymmdd_cx_l[2] && '0'==yyyymmdd_cx_l[3]) {
+			yyyymmdd_cx_l[3] = '1';
 		}
 		if(1==sw) {
 			if(
-				'1'>yyyymmdd_channel_l[0] ||
-				('1'==yyyymmdd_channel_l[0] &&
+				'1'>yyyymmdd_cx_l[0] ||
+				('1'==yyyymmdd_cx_l[0] &&
 					(
-						'7'>yyyymmdd_channel_l[1] ||
-						('7'==yyyymmdd_channel_l[1] &&
+						'7'>yyyymmdd_cx_l[1] ||
+						('7'==yyyymmdd_cx_l[1] &&
 							(
-								'5'>yyyymmdd_channel_l[2] ||
-								('5'==yyyymmdd_channel_l[2] && '3'>yyyymmdd_channel_l[3])
+								'5'>yyyymmdd_cx_l[2] ||
+								('5'==yyyymmdd_cx_l[2] && '3'>yyyymmdd_cx_l[3])
 							)
 						)
 					)
 				)
 			) {
-				yyyymmdd_channel_l[0] = '1';
-				yyyymmdd_channel_l[1] = '7';
-				yyyymmdd_channel_l[2] = '5';
-				yyyymmdd_channel_l[3] = '3';
+				yyyymmdd_cx_l[0] = '1';
+				yyyymmdd_cx_l[1] = '7';
+				yyyymmdd_cx_l[2] = '5';
+				yyyymmdd_cx_l[3] = '3';
 			}
 		}
-		if('1'<yyyymmdd_channel_l[4]) {
-			yyyymmdd_channel_l[4] = '1';
+		if('1'<yyyymmdd_cx_l[4]) {
+			yyyymmdd_cx_l[4] = '1';
 		}
-		if('1'==yyyymmdd_channel_l[4]) {
-			if('2'<yyyymmdd_channel_l[5]) {
-				yyyymmdd_channel_l[5] = '2';
+		if('1'==yyyymmdd_cx_l[4]) {
+			if('2'<yyyymmdd_cx_l[5]) {
+				yyyymmdd_cx_l[5] = '2';
 			}
-		} else if('0'==yyyymmdd_channel_l[5]) {
-			yyyymmdd_channel_l[5] = '1';
+		} else if('0'==yyyymmdd_cx_l[5]) {
+			yyyymmdd_cx_l[5] = '1';
 		}
-		if('2'<yyyymmdd_channel_l[6]) {
-			if('0'==yyyymmdd_channel_l[4] && '2'==yyyymmdd_channel_l[5]) {
-				yyyymmdd_channel_l[6] = '2';
-				yyyymmdd_channel_l[7] = '9';
+		if('2'<yyyymmdd_cx_l[6]) {
+			if('0'==yyyymmdd_cx_l[4] && '2'==yyyymmdd_cx_l[5]) {
+				yyyymmdd_cx_l[6] = '2';
+				yyyymmdd_cx_l[7] = '9';
 			} else {
-				yyyymmdd_channel_l[6] = '3';
+				yyyymmdd_cx_l[6] = '3';
 			}
 		}
-		if('0'==yyyymmdd_channel_l[6]) {
-			if('0'==yyyymmdd_channel_l[7]) {
-				yyyymmdd_channel_l[7] = '1';
+		if('0'==yyyymmdd_cx_l[6]) {
+			if('0'==yyyymmdd_cx_l[7]) {
+				yyyymmdd_cx_l[7] = '1';
 			}
-		} else if('3'==yyyymmdd_channel_l[6] && '0'<yyyymmdd_channel_l[7]) {
-			if(e4c_b(yyyymmdd_channel_l[5],'4','6','9') || ('1'==yyyymmdd_channel_l[4] && '1'==yyyymmdd_channel_l[5])) {
-				yyyymmdd_channel_l[7]='0';
+		} else if('3'==yyyymmdd_cx_l[6] && '0'<yyyymmdd_cx_l[7]) {
+			if(e4c_b(yyyymmdd_cx_l[5],'4','6','9') || ('1'==yyyymmdd_cx_l[4] && '1'==yyyymmdd_cx_l[5])) {
+				yyyymmdd_cx_l[7]='0';
 			} else {
-				yyyymmdd_channel_l[7]='1';
+				yyyymmdd_cx_l[7]='1';
 			}
 		}
-		if('0'==yyyymmdd_channel_l[4] && '2'==yyyymmdd_channel_l[5] && '2'==yyyymmdd_channel_l[6] && '9'==yyyymmdd_channel_l[7]) {
-			year_l=to_int1s_i(substring3_s(new string(yyyymmdd_channel_l),0,4));
+		if('0'==yyyymmdd_cx_l[4] && '2'==yyyymmdd_cx_l[5] && '2'==yyyymmdd_cx_l[6] && '9'==yyyymmdd_cx_l[7]) {
+			year_l=to_int1s_i(substring3_s(new string(yyyymmdd_cx_l),0,4));
 			if(year_l%400 != 0) {
 				if(year_l%100 == 0 || year_l%4 != 0) {
 					//非閏年
-					yyyymmdd_channel_l[7] = '8';
+					yyyymmdd_cx_l[7] = '8';
 				}
 			}
 		}
-		return to_cx_s(yyyymmdd_channel_l,8);
+		return to_cx_s(yyyymmdd_cx_l,8);
 	}
 
 	public string date_time_good_s(string s_si) {
 		int i_l,j_l;
-		char[] h9_channel_l = new char[9];
+		char[] h9_cx_l = new char[9];
 		for(i_l=0;i_l<9;i_l++) {
-			h9_channel_l[i_l] = '0';
+			h9_cx_l[i_l] = '0';
 		}
 		for(i_l=0,j_l=8;17>j_l && length(s_si)>j_l;j_l++) {
 			if('0'<=at_s_c(s_si,j_l) && '9'>=at_s_c(s_si,j_l)) {
-				h9_channel_l[i_l] = at_s_c(s_si,j_l);
+				h9_cx_l[i_l] = at_s_c(s_si,j_l);
 			}
 			i_l++;
 		}
-		if('2'<h9_channel_l[0]) {
-			h9_channel_l[0] = '2';
+		if('2'<h9_cx_l[0]) {
+			h9_cx_l[0] = '2';
 		}
-		if('2'==h9_channel_l[0] && '3'<h9_channel_l[1]) {
-			h9_channel_l[1] = '3';
+		if('2'==h9_cx_l[0] && '3'<h9_cx_l[1]) {
+			h9_cx_l[1] = '3';
 		}
-		if('5'<h9_channel_l[2]) {
-			h9_channel_l[2] = '5';
+		if('5'<h9_cx_l[2]) {
+			h9_cx_l[2] = '5';
 		}
-		if('5'<h9_channel_l[4]) {
-			h9_channel_l[4] = '5';
+		if('5'<h9_cx_l[4]) {
+			h9_cx_l[4] = '5';
 		}
-		if('2'==h9_channel_l[0] && '3'==h9_channel_l[1] && '5'==h9_channel_l[2] && '9'==h9_channel_l[3] && '5'==h9_channel_l[4] && '9'==h9_channel_l[5] && '9'==h9_channel_l[6] && '9'==h9_channel_l[7] && '9'==h9_channel_l[8]) {
-			h9_channel_l[8] = '8';
+		if('2'==h9_cx_l[0] && '3'==h9_cx_l[1] && '5'==h9_cx_l[2] && '9'==h9_cx_l[3] && '5'==h9_cx_l[4] && '9'==h9_cx_l[5] && '9'==h9_cx_l[6] && '9'==h9_cx_l[7] && '9'==h9_cx_l[8]) {
+			h9_cx_l[8] = '8';
 		}
-		return date_good_s(s_si,1) + to_cx_s(h9_channel_l,9);
+		return date_good_s(s_si,1) + to_cx_s(h9_cx_l,9);
 	}
 
 	public string date_time_s(DateTime DateTime_nni,int i_ii) {
-		string sep1_channel ="";
-		string sep2_channel ="";
-		string sep3_channel ="";
-		string mps_channel ="";
+		string sep1_s ="";
+		string sep2_s ="";
+		string sep3_s ="";
+		string mps_s ="";
 		if(i_ii!=0) {
-			sep1_channel ="-";
-			sep2_channel =" ";
-			sep3_channel =":";
-			mps_channel = ".";
+			sep1_s ="-";
+			sep2_s =" ";
+			sep3_s =":";
+			mps_s = ".";
 		}
 		return DateTime_nni.Year.ToString("d4")
-		 +sep1_channel+DateTime_nni.Month .ToString("d2")
-		 +sep1_channel+DateTime_nni.Day   .ToString("d2")
-		 +sep2_channel+DateTime_nni.Hour  .ToString("d2")
-		 +sep3_channel+DateTime_nni.Minute.ToString("d2")
-		 +sep3_channel+DateTime_nni.Second.ToString("d2")
-		 +mps_channel+DateTime_nni.Millisecond.ToString("d3");
+		 +sep1_s+DateTime_nni.Month .ToString("d2")
+		 +sep1_s+DateTime_nni.Day   .ToString("d2")
+		 +sep2_s+DateTime_nni.Hour  .ToString("d2")
+		 +sep3_s+DateTime_nni.Minute.ToString("d2")
+		 +sep3_s+DateTime_nni.Second.ToString("d2")
+		 +mps_s+DateTime_nni.Millisecond.ToString("d3");
 	}
 	public string date_time_edit_s(string s_si, int sw_ii) {
 		string r_l="";
-		string sep1_channel = "";
-		string sep2_channel = "";
-		string sep3_channel = "";
-		string mps_channel = "";
+		string sep1_s = "";
+		string sep2_s = "";
+		string sep3_s = "";
+		string mps_s = "";
 		if(sw_ii!=0) {
-			sep1_channel = 1==sw_ii?date_sep_s:"-";
-			sep2_channel = " ";
-			sep3_channel = ":";
-			mps_channel = ".";
+			sep1_s = 1==sw_ii?date_sep_s:"-";
+			sep2_s = " ";
+			sep3_s = ":";
+			mps_s = ".";
 		}
 		if(8>length(s_si)) {
 			return s_si;
@@ -1448,20 +1448,20 @@ public partial class ii_z_l {
 			 +""+at_s_c(s_si,1)
 			 +""+at_s_c(s_si,2)
 			 +""+at_s_c(s_si,3)
-			 +sep1_channel
+			 +sep1_s
 			 +""+at_s_c(s_si,4)
 			 +""+at_s_c(s_si,5)
-			 +sep1_channel
+			 +sep1_s
 			 +""+at_s_c(s_si,6)
 			 +""+at_s_c(s_si,7);
 		} else if(e2s_b(date_ymd_s,"M")) {
 			r_l =
 			 ""+at_s_c(s_si,4)
 			 +""+at_s_c(s_si,5)
-			 +sep1_channel
+			 +sep1_s
 			 +""+at_s_c(s_si,6)
 			 +""+at_s_c(s_si,7)
-			 +sep1_channel
+			 +sep1_s
 			 +""+at_s_c(s_si,0)
 			 +""+at_s_c(s_si,1)
 			 +""+at_s_c(s_si,2)
@@ -1470,10 +1470,10 @@ public partial class ii_z_l {
 			r_l =
 			 ""+at_s_c(s_si,6)
 			 +""+at_s_c(s_si,7)
-			 +sep1_channel
+			 +sep1_s
 			 +""+at_s_c(s_si,4)
 			 +""+at_s_c(s_si,5)
-			 +sep1_channel
+			 +sep1_s
 			 +""+at_s_c(s_si,0)
 			 +""+at_s_c(s_si,1)
 			 +""+at_s_c(s_si,2)
@@ -1481,22 +1481,22 @@ public partial class ii_z_l {
 		}
 		if(11<length(s_si)) {
 			r_l
-			 += sep2_channel
+			 += sep2_s
 			 +""+at_s_c(s_si,8)
 			 +""+at_s_c(s_si,9)
-			 +sep3_channel
+			 +sep3_s
 			 +""+at_s_c(s_si,10)
 			 +""+at_s_c(s_si,11);
 		}
 		if(13<length(s_si)) {
 			r_l
-			 += sep3_channel
+			 += sep3_s
 			 +""+at_s_c(s_si,12)
 			 +""+at_s_c(s_si,13);
 		}
 		if(16<length(s_si)) {
 			r_l
-			 += mps_channel
+			 += mps_s
 			 +""+at_s_c(s_si,14)
 			 +""+at_s_c(s_si,15)
 			 +""+at_s_c(s_si,16);
@@ -1639,7 +1639,7 @@ public partial class ii_z_l {
 		return form_position_sub(te_l,s_si,i_ii);
 	}
 	public int form_position_sub(ii_zz_l length_ni,string s_si,int i_ii) {
-		int r_l,l_l;
+		int l_l;
 		ii_zz_l i_l = new ii_zz_l();
 		length_ni.i = i_l.i = 0;
 		while(length(s_si) > i_l.i && i_ii > length_ni.i) {
@@ -1656,8 +1656,7 @@ public partial class ii_z_l {
 				i_l.i++;
 			}
 		}
-		r_l = i_l.i;
-		return r_l;
+		return i_l.i;
 	}
 
 	public int form_position_code(string s_si,int i_ii) {
@@ -1921,8 +1920,7 @@ public partial class ii_z_l {
 		return word_b(word_s_l,prog_n,prog_c_n,prog_s_n.s,s_si,0);
 	}
 	public string fix_form_length_s(string s_si,int i_ii) {
-		string r_l = set_form_length_s(s_si,i_ii);
-		return pad_end_s(r_l,i_ii);
+		return pad_end_s(set_form_length_s(s_si,i_ii),i_ii);
 	}
 	public string set_form_length_s(string s_si,int i_ii) {
 		int width_l,start_l;
