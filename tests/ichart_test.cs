@@ -23,7 +23,7 @@ public class ichart_test
 		string[] a = new string[data_sx.Length + 1];
 		for (int i = 0; i < a.Length; i++) File.WriteAllText(a[i] = Path.Combine(dir_s, i + ".txt"), 0 == i ? def_s : data_sx[i - 1]);
 		ii_z_l z = new ii_z_l("ICHART");
-		field("z_n", null, z); field("z_p", null, z); field("sw_err", null, 0); field("sereis_count", null, -1);
+		field("z_n", null, z); field("z_p", null, z); field("sw_err", null, 0); field("series_count", null, -1);
 		return new ichart_l(a);
 	}
 

@@ -14,7 +14,7 @@ public class ichart_l : Form {
 	private static int width_max;
 	private string cmd_s;
 	private static int sw_err = 0;
-	private static int sereis_count = -1;
+	private static int series_count = -1;
 	private static int ERR = 5;
 	private static int help = 0;
 	private static bool rc_b = true;
@@ -136,21 +136,21 @@ public class ichart_l : Form {
 						if ( !(z_p.e2s_b(class_s,"")) ) { continue; }
 						if ( z_p.e2s_b(cmd_s,"CHARTTYPE")) {
 							chart_n.Series.Add(new System.Windows.Forms.DataVisualization.Charting.Series());
-							sereis_count++;
-							chart_n.Series[sereis_count].ChartType=(SeriesChartType)Enum.Parse(typeof(SeriesChartType),data_enum_s,true);
-							chart_n.Series[sereis_count].IsValueShownAsLabel=true;
-							chart_n.Series[sereis_count].LegendText="LEGEND_TEXT";
+							series_count++;
+							chart_n.Series[series_count].ChartType=(SeriesChartType)Enum.Parse(typeof(SeriesChartType),data_enum_s,true);
+							chart_n.Series[series_count].IsValueShownAsLabel=true;
+							chart_n.Series[series_count].LegendText="LEGEND_TEXT";
 							continue;
 						}
-						if ( -1 == sereis_count ) {
+						if ( -1 == series_count ) {
 							z_p.err_s="ChartType= not found(before)";
 							sw_err=ERR; break;
 						}
-						ni_series_v(chart_n.Series[sereis_count]);
+						ni_series_v(chart_n.Series[series_count]);
 						if ( ERR == sw_err ) { break; }
 						continue;
 					}
-					if ( sereis_count >= indexList_i-1 ) {
+					if ( series_count >= indexList_i-1 ) {
 						System.Windows.Forms.DataVisualization.Charting.DataPoint dp_n=new System.Windows.Forms.DataVisualization.Charting.DataPoint();
 						string [] ar_sx=z_p.split_sx( read_n.read_data_s,'\t');
 						double x_d=z_p.to_double_o( ar_sx[0],'-',0);
@@ -1675,8 +1675,7 @@ public class ichart_l : Form {
 		}
 		custom_properties_v();
 		foreach(System.Drawing.FontFamily ff_n in System.Drawing.FontFamily.Families ) {
-			string s_s=ff_n.Name;
-			ii_chart_n.w_enum_v("Font",s_s);
+			ii_chart_n.w_enum_v("Font",ff_n.Name);
 		}
        if ( (1 == help) && !(write_n.write_b("</body></html>")) ) { return false; }
        write_n.write_close_v();

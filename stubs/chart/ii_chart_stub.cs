@@ -211,13 +211,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		void draw_area(Graphics g, ChartArea ca, RectangleF rest)
 		{
 			// the extents of the values: X by index when no point has an X value (or the series says so)
-			bool indexed = true, columns = false, y2_used = false, x2_used = false;
+			bool indexed = true, y2_used = false, x2_used = false;
 			int count = 0;
 			foreach (Series s in Series)
 			{
 				if (!s.Enabled) continue;
 				count = Math.Max(count, s.Points.Count);
-				columns |= is_column(s.ChartType);
 				y2_used |= s.YAxisType == AxisType.Secondary;
 				x2_used |= s.XAxisType == AxisType.Secondary;
 				if (!s.IsXValueIndexed) foreach (DataPoint p in s.Points) if (p.XValue != 0) indexed = false;
