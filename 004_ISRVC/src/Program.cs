@@ -11,9 +11,9 @@ public static class ServiceBaseLifetimeHostExtensions
         });
     }
 
-    public static Task RunAsServiceAsync(this IHostBuilder ihost_builder_ni, CancellationToken cancell_ation_token_ni = default(CancellationToken))
+    public static Task RunAsServiceAsync(this IHostBuilder ihost_builder_ni, CancellationToken cancellation_token_ni = default(CancellationToken))
     {
-        return ihost_builder_ni.UseServiceBaseLifetime().Build().RunAsync(cancell_ation_token_ni);
+        return ihost_builder_ni.UseServiceBaseLifetime().Build().RunAsync(cancellation_token_ni);
     }
 
 }

@@ -30,18 +30,18 @@ public class ii_version_l
         }
         var file_s = z_p.os_drive_s + z_p.dir_s + "I" + z_p.dir_s + "TMP" + z_p.dir_s + "VERSION_" +
                      z_p.main_program_s + ".TXT";
-        var Write_ = new ii_write_l(z_p);
-        if (Write_.open_b(file_s, "OT", "/"))
+        var write_l = new ii_write_l(z_p);
+        if (write_l.open_b(file_s, "OT", "/"))
         {
             if (z_p.e2s_b(z_p.main_program_s, "ICHART"))
             {
-                Write_.write_b(z_p.to_i_s(VERSION_CHART));
+                write_l.write_b(z_p.to_i_s(VERSION_CHART));
             }
             else
             {
-                Write_.write_b(z_p.e2s_b(z_p.main_program_s, "IPRINT") ? z_p.to_i_s(VERSION_PRINT) : z_p.to_i_s(VERSION1) + "\t" + VERSION2_S);
+                write_l.write_b(z_p.e2s_b(z_p.main_program_s, "IPRINT") ? z_p.to_i_s(VERSION_PRINT) : z_p.to_i_s(VERSION1) + "\t" + VERSION2_S);
             }
-            Write_.write_close_v();
+            write_l.write_close_v();
         }
         return true;
     }
