@@ -6,7 +6,7 @@ using Xunit;
 // The windows of IMENU and ICHART and the statics of itime_l do not bear parallel runs under Mono: the tests run one at a time.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
-// behind_check.z_mt("MYSQL"|"IBM_DB2"|"ORACLE"): ii_z_l + ii_z_mt_l built as ITIME's Main builds them, with the fields option_b sets (server localhost, system SYS, the passwords of 002_part/I_SYS.sql) set directly: the licence check is not passed.
+// behind_check.z_mt("MYSQL"|"IBM_DB2"|"ORACLE"): ii_z_l + ii_z_mt_l built as ITIME's Main builds them, with the fields option_b sets (server localhost, system SYS, the passwords of ITIME/I_SYS.sql) set directly: the licence check is not passed.
 // behind_check.option_v(z_mt, db_soft): only the fields option_b sets, on objects already built (itime_l.begin_v's).
 // behind_check.sql_a(statements): runs them on MYSQL and commits; the rows of the last. behind_check.root_s(): the project's folder.
 public static class behind_check

@@ -11,7 +11,7 @@ public static class imenu_t
 	public static ii_menu_l start_n(string[] arg_sxi, Action<ii_z_mt_l> option_v) {
 		Directory.CreateDirectory("/home/I/TMP");
 		ii_z_l z_n = new ii_z_l("IMENU", arg_sxi);
-		z_n.bin_path_s = behind_check.root_s() + "001_IMENUWD/";
+		z_n.bin_path_s = behind_check.root_s() + "IMENU/";
 		imenu_l imenu_n = new imenu_l(z_n);
 		ii_menu_l menu_n = (ii_menu_l)imenu_n.Controls[0];
 		menu_n.arg_v();
@@ -138,8 +138,8 @@ public class imenu_test
 
 	[Fact]
 	public void the_exe_without_an_accepted_option_file_reports_the_error() {
-		string exe_s = behind_check.root_s() + "001_IMENUWD/bin/Debug/IMENU.exe";
-		Assert.True(File.Exists(exe_s), "build 001_IMENUWD/IMENU.csproj first");
+		string exe_s = behind_check.root_s() + "IMENU/bin/Debug/IMENU.exe";
+		Assert.True(File.Exists(exe_s), "build IMENU/IMENU.csproj first");
 		ProcessStartInfo info_n = new ProcessStartInfo("mono", "\"" + exe_s + "\" JA 30/600 I_NOSERVER_NOSYSTEM.I") {
 			UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true
 		};

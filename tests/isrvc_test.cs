@@ -138,8 +138,8 @@ public class isrvc_test
 	[Fact]
 	public void mono_service_runs_the_built_isrvc_and_kill_stops_it()
 	{
-		string bin_s = behind_check.root_s() + "004_ISRVC/bin/Debug";
-		Assert.True(File.Exists(bin_s + "/ISRVC.exe"), "build 004_ISRVC/ISRVC.csproj first");
+		string bin_s = behind_check.root_s() + "ISRVC/bin/Debug";
+		Assert.True(File.Exists(bin_s + "/ISRVC.exe"), "build ISRVC/ISRVC.csproj first");
 		string lock_s = Path.GetTempPath() + "isrvc_test.lock";
 		File.Delete(lock_s);
 		var service_n = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono-service", "--no-daemon -l:" + lock_s + " -d:" + bin_s + " ISRVC.exe")

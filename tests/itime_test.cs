@@ -129,8 +129,8 @@ public class itime_test
 	[Fact]
 	public void the_exe_stops_at_the_licence_check_with_rc_9_and_its_error_file()
 	{
-		string exe_s = behind_check.root_s() + "002_part/bin/Debug/ITIME.exe", err_s = "/home/I/SHARE/MESSAGE/ERROR_ZZZZ000000.TXT";
-		Assert.True(File.Exists(exe_s), "build 002_part/ITIME.csproj first");
+		string exe_s = behind_check.root_s() + "ITIME/bin/Debug/ITIME.exe", err_s = "/home/I/SHARE/MESSAGE/ERROR_ZZZZ000000.TXT";
+		Assert.True(File.Exists(exe_s), "build ITIME/ITIME.csproj first");
 		File.Delete(err_s);
 		using (Process process_n = Process.Start(new ProcessStartInfo("mono", "\"" + exe_s + "\" JA 30 600 TEST NOSYS - 23 59 TIME5001 ALL") { UseShellExecute = false }))
 		{

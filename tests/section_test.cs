@@ -12,7 +12,7 @@ public class section_test
 	{
 		z_mt = behind_check.z_mt("MYSQL");
 		z_p = z_mt.z_p;
-		z_p.bin_path_s = behind_check.root_s() + "002_part/bin/Debug/";
+		z_p.bin_path_s = behind_check.root_s() + "ITIME/bin/Debug/";
 		z_mt.program_list_n = new ii_program_list_l(z_p, z_mt);
 		z_mt.program_c = 'T';
 		z_p.test_s = z_p.real_test_s = real_test_si;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Xunit;
 
-// ii_sql_l through ii_z_mt_l on the local MariaDB (002_part/I_SYS.sql loaded), for db soft MYSQL, IBM_DB2 (DB2: db_c 'I') and ORACLE; rows keyed TSQL are the tests' own.
+// ii_sql_l through ii_z_mt_l on the local MariaDB (ITIME/I_SYS.sql loaded), for db soft MYSQL, IBM_DB2 (DB2: db_c 'I') and ORACLE; rows keyed TSQL are the tests' own.
 public class sql_test
 {
 	ii_z_mt_l z_mt;

@@ -1,6 +1,6 @@
 // A stand-in for System.Windows.Forms.DataVisualization.Charting, which is unimplemented under Mono (BeginInit,
 // ChartAreas/Legends/Titles/Series.Add, the custom-property indexer and Printing.PrintPaint throw NotImplementedException).
-// It holds the types and members that 003_part/src/ichart_l.cs and ii_chart_l.cs name, and only those; it keeps what they
+// It holds the types and members that ICHART/src/ichart_l.cs and ii_chart_l.cs name, and only those; it keeps what they
 // set, and its Chart paints it plainly: the titles, each series' points as a line, columns or points after its ChartType,
 // the axis extents and titles, and the legend texts. Printing.PrintPaint paints the same onto a page.
 // It builds as ii_chart_stub.dll, so Mono's copy of System.Windows.Forms.DataVisualization is never loaded.

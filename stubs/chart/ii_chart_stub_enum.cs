@@ -1,5 +1,5 @@
 // A stand-in for System.Windows.Forms.DataVisualization.Charting, which is unimplemented under Mono: the enums that
-// 003_part/src/ichart_l.cs parses and ii_chart_l.cs lists (SETTING SETTING), with the members and values of the real ones.
+// ICHART/src/ichart_l.cs parses and ii_chart_l.cs lists (SETTING SETTING), with the members and values of the real ones.
 namespace System.Windows.Forms.DataVisualization.Charting
 {
 	[Flags]

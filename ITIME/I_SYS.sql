@@ -1,4 +1,4 @@
--- System SYS on the local MariaDB: the databases, users and system tables the jobs use (load: mysql -uroot < 002_part/I_SYS.sql).
+-- System SYS on the local MariaDB: the databases, users and system tables the jobs use (load: mysql -uroot < ITIME/I_SYS.sql).
 -- Loaded again on each run: it creates only what is missing and keeps the rows.
 --
 -- ii_sql_l names the system tables m_real_dbo_zzzzzz_s() + "_I_..._TABLE" (REAL main database, permission ZZZZ, part ZZ), so per db soft:
